@@ -1,0 +1,7 @@
+namespace EvviRel.Modulos
+{
+    partial class Impressao
+    {
+        public static object ProductVersion { get; private set; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace PelriRa.Properties
+{
+    using System.CodeDom.Compiler;
+    using System.Configuration;
+
+    [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
+    internal sealed class Settings : ApplicationSettingsBase
+    {
+        private static Settings defaultInstance = (Settings)Synchronized(new Settings());
+
+        public static Settings Default => defaultInstance;
+    }
+}

@@ -1,0 +1,6 @@
+namespace MelreLix.Modulos
+{
+    internal class Autenticacao
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace MelreLix.Modulos
+{
+    internal class Impressao
+    {
+        public static object ProductVersion { get; private set; }
+    }
+}

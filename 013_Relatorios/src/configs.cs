@@ -1,0 +1,9 @@
+namespace PritaNor
+{
+    internal class configs
+    {
+        public Banco db = new Banco();
+        public static string bancodedadoslocal = Banco.Setdb();
+        public static string ErroBanco = "";
+    }
+}

@@ -1,0 +1,24 @@
+using System;
+using System.Windows.Forms;
+using System.Text.RegularExpressions;
+
+namespace EvvoVik.Configuracoes
+{
+    class Auxiliares
+    {
+        public static int PegarApenasNumerosDeString(string frase)
+        {
+            if (frase == "")
+            {
+                return 0;
+            }
+            else
+            {
+                return Convert.ToInt32(Regex.Replace(frase, "[^0-9.]", ""));
+            }
+
+
+        }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace EvvoVik.Modulos
+{
+    internal partial class Impressao
+    {
+        public static object ProductVersion { get; private set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace EntradaNF
+{
+    partial class NFsaida
+    {
+    }
+}

@@ -151,7 +151,7 @@ namespace Sistemas
         {
             try
             {
-                var httpWebRequest = (HttpWebRequest)WebRequest.Create("http://validacao.example/api/v1/sistemasserial/");
+                var httpWebRequest = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["urlValidacao"] ?? "http://validacao.example/api/v1/sistemasserial/");
                 if (httpWebRequest != null)
                 {
 

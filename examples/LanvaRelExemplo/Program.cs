@@ -1,0 +1,17 @@
+// Example host of the 009 LanvaRel library: creates the cached customer report and runs a query through its Banco.
+using System;
+using System.Data;
+using LanvaRel;
+
+class Program
+{
+    static void Main(string[] args)
+    {
+        var relatorio = new Cachedclientes1();
+        Console.WriteLine("relatorio: " + relatorio.CreateReport().GetType().Name + " cache " + relatorio.CacheTimeOut);
+
+        DataTable tabela = Banco.consulta(args.Length > 0 ? args[0] : "SELECT NOW()");
+        if (tabela == null) { Console.WriteLine("nenhuma linha"); return; }
+        foreach (DataRow linha in tabela.Rows) Console.WriteLine(string.Join(" | ", linha.ItemArray));
+    }
+}

@@ -134,7 +134,8 @@ namespace LorlaRa
             {
                 IncludeSubdirectories = false,
                 Filter = "*.*",
-                NotifyFilter = NotifyFilters.FileName | NotifyFilters.Size | NotifyFilters.LastWrite
+                NotifyFilter = NotifyFilters.FileName | NotifyFilters.Size | NotifyFilters.LastWrite,
+                SynchronizingObject = this
             };
             _fsw.Created += (s, e) => OnFsChange(e.FullPath);
             _fsw.Changed += (s, e) => OnFsChange(e.FullPath);

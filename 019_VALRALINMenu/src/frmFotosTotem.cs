@@ -126,7 +126,8 @@ namespace LorlaRa
             {
                 IncludeSubdirectories = false,
                 Filter = "*.*",
-                NotifyFilter = NotifyFilters.FileName | NotifyFilters.Size | NotifyFilters.LastWrite
+                NotifyFilter = NotifyFilters.FileName | NotifyFilters.Size | NotifyFilters.LastWrite,
+                SynchronizingObject = this
             };
 
             _fsw.Created += (s, e) => OnFsChange(e.FullPath);

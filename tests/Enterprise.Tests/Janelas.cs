@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Enterprise.Tests
+{
+    /// <summary>
+    /// Drives WinForms windows as a user does under Xvfb: pumps messages until something happens, and answers the modal
+    /// message boxes and file dialogs the code opens (Mono's own dialog forms), recording the message texts.
+    /// </summary>
+    sealed class Janelas : IDisposable
+    {
+        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+        public List<string> Mensagens { get; } = new List<string>();
+        readonly Dictionary<Form, DateTime> vistos = new Dictionary<Form, DateTime>();
+        /// <summary>Answer to the next message boxes (Yes by default; a box with only OK ignores it).</summary>
+        public DialogResult Resposta = DialogResult.Yes;
+        /// <summary>Files chosen in the next file dialog.</summary>
+        public string[] Arquivos;
+
+        public Janelas()
+        {
+            timer.Tick += (s, e) => Responder();
+            timer.Start();
+        }
+
+        void Responder()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                string tipo = f.GetType().Name;
+                if (tipo == "MessageBoxForm")
+                {
+                    Mensagens.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                    f.DialogResult = Resposta;
+                }
+                else if (tipo == "DialogForm" && Arquivos != null)
+                {
+                    // Mono's file dialog deadlocks when closed while it still makes its thumbnails: act as a user, after a moment
+                    if (!vistos.ContainsKey(f)) vistos[f] = DateTime.Now;
+                    if (DateTime.Now - vistos[f] < TimeSpan.FromSeconds(2)) continue;
+                    var nome = Todos(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox));
+                    nome.Text = string.Join(" ", Arquivos.Select(a => "\"" + a + "\""));
+                    Arquivos = null;
+                    ((Button)f.AcceptButton).PerformClick();
+                }
+            }
+        }
+
+        static IEnumerable<Control> Todos(Control c) => c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
+
+        public static T Controle<T>(Control janela, string nome) where T : Control => (T)janela.Controls.Find(nome, true).Single();
+
+        /// <summary>Pumps the message loop until the condition holds (or fails after the time).</summary>
+        public static void Esperar(Func<bool> condicao, int segundos = 15)
+        {
+            var fim = DateTime.Now.AddSeconds(segundos);
+            while (!condicao())
+            {
+                if (DateTime.Now > fim) throw new TimeoutException("a janela não chegou ao estado esperado");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public void Dispose() => timer.Dispose();
+    }
+}

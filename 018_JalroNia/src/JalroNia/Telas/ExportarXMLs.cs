@@ -144,7 +144,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["protNFe"] != null
@@ -186,7 +186,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["retInutNFe"] != null
@@ -230,7 +230,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["retEvento"] != null
@@ -279,7 +279,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["protNFe"] != null
@@ -325,7 +325,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["retInutNFe"] != null
@@ -372,7 +372,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["retEvento"] != null
@@ -418,7 +418,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["retEvento"] != null
@@ -463,7 +463,7 @@ namespace EntradaNF
                                 {
                                     XmlDocument xmlAux = new XmlDocument();
                                     xmlAux.XmlResolver = null;
-                                    xmlAux.Load(filePath);
+                                    xmlAux.LoadXml(File.ReadAllText(filePath));
 
                                     if (
                                         xmlAux.DocumentElement["procEventoNFe"] != null

@@ -93,6 +93,7 @@ namespace Enterprise.Tests
             {
                 Configs.bancodedados = Conexao + "elmevex";
                 Configs.cnpj = "11222333000181";
+                Configs.dirPadrao = pasta;   // its Logs folder
                 using (var usuario = new Usuario { Arquivo = zip })
                 using (var janela = new ExportarXMLs())
                 {

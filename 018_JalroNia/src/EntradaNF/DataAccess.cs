@@ -7,7 +7,7 @@ namespace EntradaNF
 {
     /// <summary>
     /// Acesso ao banco MySQL. Os parâmetros são posicionais: cada "?" do comando recebe, em ordem, os parâmetros
-    /// adicionados (o nome serve só para leitura). Os parâmetros ficam até serem removidos; os que sobram são ignorados.
+    /// adicionados (o nome serve só para quem lê o código). Eles ficam até serem removidos; os que sobram são ignorados.
     /// </summary>
     public class DataAccess : IDisposable
     {
@@ -20,18 +20,14 @@ namespace EntradaNF
             conexao.Open();
         }
 
-        private static MySqlParameter Parametro(string nome, MySqlDbType tipo, object valor)
-        {
-            return new MySqlParameter { ParameterName = nome, MySqlDbType = tipo, Value = valor ?? DBNull.Value };
-        }
+        public void AdicionarParametro(MySqlDbType tipo, object valor) => InserirParametro(parametros.Count, tipo, valor);
 
-        public void AdicionarParametro(MySqlDbType tipo, object valor) => parametros.Add(Parametro(null, tipo, valor));
+        public void AdicionarParametro(string nome, MySqlDbType tipo, object valor) => AdicionarParametro(tipo, valor);
 
-        public void AdicionarParametro(string nome, MySqlDbType tipo, object valor) => parametros.Add(Parametro(nome, tipo, valor));
+        public void InserirParametro(int posicao, MySqlDbType tipo, object valor) =>
+            parametros.Insert(posicao, new MySqlParameter { MySqlDbType = tipo, Value = valor ?? DBNull.Value });
 
-        public void InserirParametro(int posicao, MySqlDbType tipo, object valor) => parametros.Insert(posicao, Parametro(null, tipo, valor));
-
-        public void InserirParametro(int posicao, string nome, MySqlDbType tipo, object valor) => parametros.Insert(posicao, Parametro(nome, tipo, valor));
+        public void InserirParametro(int posicao, string nome, MySqlDbType tipo, object valor) => InserirParametro(posicao, tipo, valor);
 
         public void RemoverParametro(int posicao) => parametros.RemoveAt(posicao);
 
@@ -41,33 +37,13 @@ namespace EntradaNF
 
         public void LimparParametros() => parametros.Clear();
 
-        // Troca cada "?" fora de aspas por @p0, @p1, ... e liga a ele o parâmetro da mesma posição.
         private MySqlCommand Comando(string sql)
         {
-            MySqlCommand cmd = conexao.CreateCommand();
-            System.Text.StringBuilder texto = new System.Text.StringBuilder();
-            char aspas = '\0';
-            int i = 0;
-            foreach (char c in sql)
+            MySqlCommand cmd = new MySqlCommand(sql, conexao);
+            foreach (MySqlParameter p in parametros)
             {
-                if (aspas != '\0')
-                {
-                    if (c == aspas) aspas = '\0';
-                }
-                else if (c == '\'' || c == '"' || c == '`')
-                {
-                    aspas = c;
-                }
-                else if (c == '?')
-                {
-                    MySqlParameter p = parametros[i];
-                    cmd.Parameters.Add(new MySqlParameter("@p" + i, p.MySqlDbType) { Value = p.Value });
-                    texto.Append("@p" + i++);
-                    continue;
-                }
-                texto.Append(c);
+                cmd.Parameters.Add(p.Clone());
             }
-            cmd.CommandText = texto.ToString();
             return cmd;
         }
 

@@ -15,7 +15,9 @@ dotnet build Enterprise.sln -nologo -v q -clp:ErrorsOnly
 
 # Windows' kernel32 INI calls: stubs/kernel32 built into libkernel32.so
 gcc -shared -fPIC -O2 -o stubs/kernel32/libkernel32.so stubs/kernel32/kernel32.c
-export LD_LIBRARY_PATH=$ROOT/stubs/kernel32${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}
+# Windows' service manager (advapi32) for 006: stubs/advapi32 built into libadvapi32.so, starts services with mono-service
+gcc -shared -fPIC -O2 -o stubs/advapi32/libadvapi32.so stubs/advapi32/advapi32.c
+export LD_LIBRARY_PATH=$ROOT/stubs/kernel32:$ROOT/stubs/advapi32${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}
 
 if [ -z "${DISPLAY:-}" ]; then
   for n in $(seq 90 120); do [ -e /tmp/.X11-unix/X$n ] || break; done

@@ -45,25 +45,25 @@ namespace BackupDRADATOSystem
         {
             LogClass.WriteLog("Inicio do serviço de backup");
 
-            ElmeVex = ExternalMethods.INIGetKeyValue("Backup", "ElmeVex", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", "1");
-            ElmeVexLocalMySQL = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexMysql", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"C:\ElmeVex\xampp\mysql\bin\");
-            ElmeVexLog = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexDefaultLog", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"C:\ElmeVex\backups\");
-            ElmeVexLocal = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexlocal", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"C:\ElmeVex\backups\");
-            ElmeVexLocal2 = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexlocalsecundario", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"");
+            ElmeVex = ExternalMethods.INIGetKeyValue("Backup", "ElmeVex", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), "1");
+            ElmeVexLocalMySQL = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexMysql", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"C:\ElmeVex\xampp\mysql\bin\");
+            ElmeVexLog = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexDefaultLog", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"C:\ElmeVex\backups\");
+            ElmeVexLocal = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexlocal", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"C:\ElmeVex\backups\");
+            ElmeVexLocal2 = ExternalMethods.INIGetKeyValue("Backup", "ElmeVexlocalsecundario", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"");
 
-            DRADATOLoja = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJA", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", "");
-            DRADATOLojaDir = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJADir", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"C:\wpsloja\");
-            DRADATOLojaLocalMySQL = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJAMysql", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", "");
-            DRADATOLojaLog = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJADefaultLog", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", "");
-            DRADATOLojaLocal = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJAlocal", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"C:\wpsloja\backups\");
-            DRADATOLojaLocal2 = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJAlocalsecundario", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"");
+            DRADATOLoja = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJA", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), "");
+            DRADATOLojaDir = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJADir", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"C:\wpsloja\");
+            DRADATOLojaLocalMySQL = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJAMysql", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), "");
+            DRADATOLojaLog = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJADefaultLog", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), "");
+            DRADATOLojaLocal = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJAlocal", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"C:\wpsloja\backups\");
+            DRADATOLojaLocal2 = ExternalMethods.INIGetKeyValue("Backup", "WPSLOJAlocalsecundario", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"");
             DRADATOLojaSenha = ExternalMethods.INIGetKeyValue("Estoque", "Senha", DRADATOLojaDir + "config.ini", "<ESTOQUE_DB_PASSWORD>");
 
-            CEVSis = ExternalMethods.INIGetKeyValue("Backup", "CEVSIS", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", "");
-            CEVSisLocalMySQL = ExternalMethods.INIGetKeyValue("Backup", "CEVSISMysql", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", "");
-            CEVSisLog = ExternalMethods.INIGetKeyValue("Backup", "CEVSISDefaultLog", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", "");
-            CEVSisLocal = ExternalMethods.INIGetKeyValue("Backup", "CEVSISlocal", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"C:\cevsis\backups\");
-            CEVSisLocal2 = ExternalMethods.INIGetKeyValue("Backup", "CEVSISlocalsecundario", AppDomain.CurrentDomain.BaseDirectory + "configBackup.ini", @"");
+            CEVSis = ExternalMethods.INIGetKeyValue("Backup", "CEVSIS", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), "");
+            CEVSisLocalMySQL = ExternalMethods.INIGetKeyValue("Backup", "CEVSISMysql", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), "");
+            CEVSisLog = ExternalMethods.INIGetKeyValue("Backup", "CEVSISDefaultLog", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), "");
+            CEVSisLocal = ExternalMethods.INIGetKeyValue("Backup", "CEVSISlocal", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"C:\cevsis\backups\");
+            CEVSisLocal2 = ExternalMethods.INIGetKeyValue("Backup", "CEVSISlocalsecundario", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "configBackup.ini"), @"");
 
             if (ElmeVex == "1" || DRADATOLoja == "1" || CEVSis == "1")
             {

@@ -17,7 +17,7 @@ namespace BackupDRADATOSystem
 		static LogClass()
 		{
 			var dtNow = DateTime.Now;
-			Directory = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "\\";
+			Directory = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + Path.DirectorySeparatorChar;
 			path = Path.Combine(Directory + "backups\\", string.Format("bk_{0:dd-MM-yyyy}.log", dtNow));
 
 			//Cria pasta caso ela não exista

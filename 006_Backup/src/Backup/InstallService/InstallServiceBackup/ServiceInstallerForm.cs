@@ -2,7 +2,6 @@ using InstallServiceBackup.Utilities;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using AsyncCompatLib;
 using System.Threading.Tasks;
 
 namespace InstallServiceBackup

@@ -225,6 +225,7 @@ namespace CatracaCliente
                     client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 
                     connectDone.WaitOne();
+                    if (!client.Connected) return; //falhou: o ConnectCallback já reconecta em outra thread
 
                     //Recebe resposta do server
                     Receive(client);
@@ -264,6 +265,7 @@ namespace CatracaCliente
 
                     Socket client = (Socket)ar.AsyncState;
                     FecharSocket(client);
+                    connectDone.Set(); //libera o StartClient que espera, a reconexão segue em outra thread
                 }
             }
 
@@ -319,6 +321,7 @@ namespace CatracaCliente
                     {
                         response = state.sb.ToString();
                     }
+                    else FecharSocket(client); //retorno de 0 bytes implica que a catraca desconectou
                     response = ""; //limpa buffer antes de preencher novamente.
                     response = state.sb.ToString();
                     try

@@ -18,3 +18,11 @@ CREATE TABLE IF NOT EXISTS infeentrada (id INT AUTO_INCREMENT PRIMARY KEY, nfeid
   ICMSCST DECIMAL(15,2), IPIvIPI DECIMAL(15,2));
 CREATE TABLE IF NOT EXISTS tempnota (nnfe VARCHAR(20), valornota DECIMAL(15,2));
 CREATE TABLE IF NOT EXISTS municipio (codigo INT PRIMARY KEY, municipio VARCHAR(60), uf VARCHAR(2));
+-- 003 CatracaLib with 007 Diversos (turnstile exit control)
+CREATE TABLE IF NOT EXISTS cadcomanda (Numero int);
+ALTER TABLE cadcomanda ADD COLUMN IF NOT EXISTS catraca varchar(20);
+CREATE TABLE IF NOT EXISTS comanda (comanda int);
+-- logs: CatracaCli inserts 5 values in this order (id, log, datahora, usuario, tipo)
+CREATE TABLE IF NOT EXISTS logs (id int AUTO_INCREMENT PRIMARY KEY);
+ALTER TABLE logs ADD COLUMN IF NOT EXISTS log text, ADD COLUMN IF NOT EXISTS datahora datetime,
+  ADD COLUMN IF NOT EXISTS usuario varchar(50), ADD COLUMN IF NOT EXISTS tipo varchar(50);

@@ -15,12 +15,14 @@ namespace IFOODIntegration.Views
         private Label lblMensagem;
 
         private bool IsPergunta { get; }
+        private bool IsRetry { get; }
 
         public Messages(string message, bool retry = false, bool pergunta = false, bool pausar = false)
         {
             InitializeComponent();
 
             lblMensagem.Text = message;
+            IsRetry = retry;
 
             if (!retry)
             {
@@ -40,7 +42,7 @@ namespace IFOODIntegration.Views
 
         private void BtnOK_Click(object sender, EventArgs e)
         {
-            DialogResult = IsPergunta ? DialogResult.Yes : DialogResult.OK;
+            DialogResult = IsPergunta ? DialogResult.Yes : IsRetry ? DialogResult.Retry : DialogResult.OK;
             Close();
         }
 

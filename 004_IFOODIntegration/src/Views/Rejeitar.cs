@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using PelriRa.Models.iFood;
 
 namespace IFOODIntegration.Views
 {

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
 using IFOODIntegration.Properties;
-using IFOODIntegration.Views.Interfaces;
 using IFOODIntegration.Presenters;
 using System.ComponentModel;
 

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace IFOODIntegration.Views
+{
+    public class NumericTextBox : NumericUpDown
+    {
+    }
+}

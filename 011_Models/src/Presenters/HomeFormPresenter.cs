@@ -3,7 +3,6 @@ using Microsoft.Win32;
 using PelriRa.Models;
 using PelriRa.Models.Comanda;
 using PelriRa.Models.iFood;
-using PelriRa.Models.Valralin;
 using PelriRa.Views;
 using Newtonsoft.Json;
 using System;
@@ -461,7 +460,7 @@ namespace PelriRa.Presenters
 
                         await Task.Run(async () =>
                         {
-                            _ = await IntgrIFood.GetSalesAsync(code.MerchantId, code.Token.AccessToken, code.Loja, createdAtGTE: ultimaVenda, createdAtLTE: hoje);
+                            await IntgrIFood.GetSalesAsync(code.MerchantId, code.Token.AccessToken, code.Loja, beginOrderDate: ultimaVenda, endOrderDate: hoje);
                         });
                     }
                 }

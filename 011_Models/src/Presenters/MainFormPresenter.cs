@@ -55,7 +55,7 @@ namespace PelriRa.Presenters
 
         private void FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = new MessagesDialog("Ao fechar o QuameVel a sua loja também será fechada.\r\nTem certeza que deseja fechar?", showSimButton: true, showNaoButton: true, showOkButton: true).ShowDialog(View) != DialogResult.Yes;
+            e.Cancel = new MessagesDialog("Ao fechar o QuameVel a sua loja também será fechada.\r\nTem certeza que deseja fechar?", retry: true, pergunta: true, pausar: true).ShowDialog(View) != DialogResult.Yes;
         }
 
         private void ConfigsClick(object sender, EventArgs e)

@@ -1,4 +1,3 @@
-using QuameVel.Models;
 using Newtonsoft.Json;
 using System;
 

@@ -1,4 +1,3 @@
-using QuameVel.Services;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

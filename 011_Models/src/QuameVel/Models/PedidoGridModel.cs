@@ -1,4 +1,3 @@
-using QuameVel.Models;
 
 namespace PelriRa.Models
 {

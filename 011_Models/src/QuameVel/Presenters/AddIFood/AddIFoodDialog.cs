@@ -1,5 +1,3 @@
-using PelriRa.Apis.iFood;
-using PelriRa.Models.ConfigurationModule;
 using PelriRa.Models.iFood;
 using PelriRa.Presenters;
 using Newtonsoft.Json;

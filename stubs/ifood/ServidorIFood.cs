@@ -53,7 +53,8 @@ namespace Stubs.IFood
                 {
                     HttpListenerContext ctx;
                     try { ctx = listener.GetContext(); } catch { return; }
-                    lock (this) Atender(ctx);
+                    try { lock (this) Atender(ctx); }
+                    catch (Exception) { }   // stopped, or the client went away, while answering
                 }
             }) { IsBackground = true }.Start();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Drawing;
@@ -52,7 +53,17 @@ namespace Enterprise.Tests
             Thread.Sleep(500);
             servidor.Parar();
             Directory.SetCurrentDirectory(antes);
+            Integration.ExecutarComando("DELETE FROM pos_ifood WHERE terminal = ?; DELETE FROM ifoodstatus WHERE idifood = ?", P(terminal, referencia));
         }
+
+        /// <summary>How many requests to the stand-in hold the text (the stand-in answers on its own thread).</summary>
+        static int Chamadas(ServidorIFood s, string texto)
+        {
+            lock (s) return s.Requisicoes.Count(r => r.Contains(texto));
+        }
+
+        static List<Integration.ParameterSQL> P(params object[] valores) =>
+            valores.Select((v, i) => new Integration.ParameterSQL("p" + i, v, DbType.String)).ToList();
 
         JObject Pedido(string codigoItem2 = "P95002")
         {
@@ -66,11 +77,9 @@ namespace Enterprise.Tests
         /// <summary>Starts the program's window for this terminal (its pos_ifood row as given, none when user is null) and answers the start-up notice.</summary>
         void Abrir(bool automatico, string usuario = Usuario)
         {
-            Integration.ExecutarComando("DELETE FROM pos_ifood WHERE terminal = ?", new Integration.ParameterSQL[] { new Integration.ParameterSQL("terminal", terminal, DbType.String) }.ToList());
             if (usuario != null)
-                Assert.True(Integration.ExecutarComando("INSERT INTO pos_ifood VALUES (?, ?, ?, ?, 1)", new[] { terminal, usuario, Senha, automatico ? "1" : "0" }
-                    .Select((v, i) => new Integration.ParameterSQL("v" + i, v, DbType.String)).ToList()));
-            var pronta = new ManualResetEventSlim();
+                Assert.True(Integration.ExecutarComando("INSERT INTO pos_ifood VALUES (?, ?, ?, ?, 1)", P(terminal, usuario, Senha, automatico ? 1 : 0)));
+            ManualResetEventSlim pronta = new ManualResetEventSlim(), mostrada = new ManualResetEventSlim();
             var ui = new Thread(() =>
             {
                 // Mono posts every await of every window through one control made on the first UI thread of the process: this thread's now
@@ -78,6 +87,7 @@ namespace Enterprise.Tests
                 posto.CreateControl();
                 typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, posto);
                 janela = new Main();
+                janela.Shown += delegate { mostrada.Set(); };
                 pronta.Set();
                 Application.Run(janela);
             });
@@ -86,6 +96,7 @@ namespace Enterprise.Tests
             pronta.Wait();
             if (usuario == null) Responder("Bem vindo");
             Responder("desatualizada");
+            Assert.True(mostrada.Wait(20000));
         }
 
         static T Campo<T>(object objeto, string nome) =>
@@ -132,7 +143,7 @@ namespace Enterprise.Tests
         }));
 
         DataRow Delivery() => Integration.Consultar("SELECT * FROM delivery WHERE Integracao = ?",
-            new[] { new Integration.ParameterSQL("i", referencia, DbType.String) }.ToList())?.Rows[0];
+            P(referencia))?.Rows[0];
 
         [Fact]
         public void ListaOsEventosDoIFoodComOStatusDoPedido()
@@ -166,6 +177,21 @@ namespace Enterprise.Tests
         }
 
         [Fact]
+        public void TentarNovamenteRepeteAConsultaDoPedidoQueFalhou()
+        {
+            servidor.NovoPedido(Pedido());
+            Abrir(automatico: false);
+            Esperar(() => Status() == "PENDENTE|False");
+            lock (servidor) servidor.Pedidos.Remove(referencia);
+
+            ClicarNoPedido();
+            Responder("Erro ao consultar o Pedido");
+            Esperar(() => Chamadas(servidor, "GET v2.0/orders/") == 2);
+            Responder("Erro ao consultar o Pedido", "btnCancelar");
+            Assert.False(Ler(() => Campo<Button>(janela, "btnConfirmar").Enabled));
+        }
+
+        [Fact]
         public void ConfirmaNoIFoodImportaParaODeliveryEReconfirmaSeOPedidoSumir()
         {
             servidor.NovoPedido(Pedido());
@@ -182,21 +208,21 @@ namespace Enterprise.Tests
             DataRow d = Delivery();
             Assert.Equal(new object[] { "PEDIDO", "iFood", "IFOOD", 1, "CARTAO IFOOD", "ENTREGAR NO ENDERECO", "55443322", 67m, "Rua Azul", "4321" },
                 new[] { "status", "Lancado", "Origem", "Pago", "Pagamento", "TipoEntrega", "LocalizerIfood", "TotalIfood", "Endereco", "PedidoIfood" }.Select(c => d[c]).ToArray());
-            var pedido = new[] { new Integration.ParameterSQL("p", d["idPedido"], DbType.Int32) }.ToList();
+            var pedido = P(d["idPedido"]);
             Assert.Equal(new[] { "95001 PREPARANDO 54,00 sem cebola \\1 Borda recheada", "95002 NÃO MONITORADO 8,00 " },
                 Integration.Consultar("SELECT idProduto, status, valor, Obs FROM idelivery WHERE idpedido = ? ORDER BY idProduto", pedido).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
             Assert.Equal("9501 67,00", string.Join(" ", Integration.Consultar("SELECT idCond, Valor FROM dpagamentos WHERE Pedido = ?", pedido).Rows[0].ItemArray));
-            Assert.Equal("Maria Souza", Integration.Consultar("SELECT Nome FROM clientes WHERE Codigo = ?", new[] { new Integration.ParameterSQL("c", d["idCliente"], DbType.Int32) }.ToList()).Rows[0][0]);
+            Assert.Equal("Maria Souza", Integration.Consultar("SELECT Nome FROM clientes WHERE Codigo = ?", P(d["idCliente"])).Rows[0][0]);
 
-            Integration.ExecutarComando("DELETE FROM delivery WHERE Integracao = ?", new[] { new Integration.ParameterSQL("i", referencia, DbType.String) }.ToList());
+            Integration.ExecutarComando("DELETE FROM delivery WHERE Integracao = ?", P(referencia));
             Disparar("tPedidos");
             Esperar(() => Status() == "CONFIRMADO|True");
             ClicarNoPedido();
             Esperar(() => Ler(() => Campo<Button>(janela, "btnConfirmar").Text) == "Reconfirmar Pedido");
-            int chamadas = servidor.Requisicoes.Count(r => r.Contains("/statuses/"));
+            int chamadas = Chamadas(servidor, "/statuses/");
             Clicar(janela, "btnConfirmar");
             Esperar(() => Delivery() != null);
-            Assert.Equal(chamadas, servidor.Requisicoes.Count(r => r.Contains("/statuses/")));
+            Assert.Equal(chamadas, Chamadas(servidor, "/statuses/"));
         }
 
         [Fact]
@@ -269,10 +295,10 @@ namespace Enterprise.Tests
             foreach (var (descricao, status) in new[] { ("ENTREGANDO", "DISPATCHED"), ("ENTREGUE", "DELIVERED") })
             {
                 Assert.True(Integration.ExecutarComando("INSERT INTO ifoodstatus (idifood, descricao, status, dataCadastro) VALUES (?, ?, 0, NOW())",
-                    new[] { new Integration.ParameterSQL("i", referencia, DbType.String), new Integration.ParameterSQL("d", descricao, DbType.String) }.ToList()));
+                    P(referencia, descricao)));
                 Disparar("tEntregue");
                 Esperar(() => Integration.Consultar("SELECT 1 FROM ifoodstatus WHERE idifood = ? AND descricao = ? AND status = 1",
-                    new[] { new Integration.ParameterSQL("i", referencia, DbType.String), new Integration.ParameterSQL("d", descricao, DbType.String) }.ToList()) != null, 60);
+                    P(referencia, descricao)) != null, 60);
                 Assert.Equal(status, servidor.Status[referencia]);
             }
         }
@@ -281,24 +307,24 @@ namespace Enterprise.Tests
         public void PausaALojaPorMinutosSemBuscarPedidosEReabre()
         {
             Abrir(automatico: false);
-            Esperar(() => servidor.Requisicoes.Any(r => r.Contains("polling")));
+            Esperar(() => Chamadas(servidor, "polling") > 0);
             janela.Invoke(new MethodInvoker(() => Campo<NumericTextBox>(janela, "txtPausar").Text = "99"));
 
             Clicar(janela, "btnPausar");
             Responder("pausar a loja por 60 minuto(s)");
             Responder("Loja pausada");
             Esperar(() => Ler(() => Campo<Button>(janela, "btnPausar").Text) == "ABERTURA\r\nEM");
-            int buscas = servidor.Requisicoes.Count(r => r.Contains("polling"));
+            int buscas = Chamadas(servidor, "polling");
             Disparar("tPedidos");
             Disparar("tClock");
             Esperar(() => Ler(() => Campo<NumericTextBox>(janela, "txtPausar").Value) == 59);
-            Assert.Equal(buscas, servidor.Requisicoes.Count(r => r.Contains("polling")));
+            Assert.Equal(buscas, Chamadas(servidor, "polling"));
 
             Clicar(janela, "btnPausar");
             Responder("abrir novamente a loja");
             Esperar(() => Ler(() => Campo<Button>(janela, "btnPausar").Text) == "PAUSAR\r\nLOJA POR:");
             Disparar("tPedidos");
-            Esperar(() => servidor.Requisicoes.Count(r => r.Contains("polling")) > buscas);
+            Esperar(() => Chamadas(servidor, "polling") > buscas);
         }
 
         /// <summary>The status bar after one tick of its timer.</summary>
@@ -322,7 +348,7 @@ namespace Enterprise.Tests
             novo.Iniciar();
             try { Esperar(() => StatusLoja() == "ONLINE"); }
             finally { novo.Parar(); }
-            Assert.Contains(novo.Requisicoes, r => r.StartsWith("POST oauth/token"));
+            Assert.True(Chamadas(novo, "POST oauth/token") > 0);
         }
 
         [Fact]
@@ -343,7 +369,7 @@ namespace Enterprise.Tests
             Esperar(() => !Ler(() => Campo<Control>(janela, "pConteudo").Controls.ContainsKey("Configuracoes")));
 
             Assert.Equal(Usuario + " " + Senha + " False True", string.Join(" ", Integration.Consultar("SELECT pos_ifood, pos_senha, automatico, notificacoes FROM pos_ifood WHERE terminal = ?",
-                new[] { new Integration.ParameterSQL("t", terminal, DbType.String) }.ToList()).Rows[0].ItemArray));
+                P(terminal)).Rows[0].ItemArray));
             Esperar(() => StatusLoja() == "ONLINE");
         }
     }

@@ -2,3 +2,55 @@
 -- Loaded by test.sh on every run, so each statement may run again on a filled database.
 CREATE DATABASE IF NOT EXISTS elmevex CHARACTER SET utf8;
 USE elmevex;
+
+-- 014 EvvoVik (VALRALIN UaiRango)
+CREATE TABLE IF NOT EXISTS uairangoconfig (tokensys varchar(255), automatico varchar(1), notificacao varchar(1),
+  statusPuxaPedidos varchar(100), tempoPuxaPedidos varchar(10), link varchar(255));
+CREATE TABLE IF NOT EXISTS uairangolojas (id_estabelecimento varchar(20) PRIMARY KEY, token varchar(255));
+CREATE TABLE IF NOT EXISTS uairangotoken (token varchar(255), access_token varchar(255), refresh_token varchar(255),
+  expiraem datetime, datacadastro datetime DEFAULT CURRENT_TIMESTAMP);
+CREATE TABLE IF NOT EXISTS uairangopedidos (cod_pedido varchar(50) PRIMARY KEY, tipo_entrega varchar(50), data datetime,
+  id_estabelecimento varchar(20), cabecalho text, status varchar(20) NOT NULL DEFAULT 'pendente',
+  concluir varchar(1) NOT NULL DEFAULT '0', completo mediumtext NOT NULL DEFAULT '', user_name varchar(255) NOT NULL DEFAULT '',
+  datacadastro datetime);
+CREATE TABLE IF NOT EXISTS uai_rango_pedidos (idpedido varchar(50) PRIMARY KEY, cod_pedido varchar(50), data varchar(50),
+  tipo_entrega varchar(50), categoria_pagamento varchar(100), forma_pagamento varchar(100), valor_total varchar(20),
+  observacao text, taxa_entrega varchar(20), nome_taxa_entrega varchar(100), status varchar(20), status_description varchar(100),
+  cupom_codigo varchar(50), cupom_tipo varchar(50), cupom_valor varchar(20), cupom_desconto varchar(20), cliente_nome varchar(255),
+  cliente_cpf varchar(20), cliente_email varchar(255), cliente_telefone varchar(50), endereco_rua varchar(255),
+  endereco_numero varchar(20), endereco_comp varchar(255), endereco_lat varchar(30), endereco_long varchar(30));
+CREATE TABLE IF NOT EXISTS uai_rango_pedidos_itens (idpedido varchar(50), cod_pedido varchar(50), tipo varchar(50), nome varchar(255),
+  codigo varchar(50), quantidade varchar(20), unitario varchar(20), total_item varchar(20), observacao text, observacao_adicional text);
+CREATE TABLE IF NOT EXISTS Delivery (idPedido int PRIMARY KEY);
+ALTER TABLE Delivery ADD COLUMN IF NOT EXISTS idCliente int, ADD COLUMN IF NOT EXISTS pedido datetime,
+  ADD COLUMN IF NOT EXISTS status varchar(50), ADD COLUMN IF NOT EXISTS Lancado varchar(50), ADD COLUMN IF NOT EXISTS enderecoid int,
+  ADD COLUMN IF NOT EXISTS Fone varchar(50), ADD COLUMN IF NOT EXISTS taxentrega decimal(10,2), ADD COLUMN IF NOT EXISTS StatusImp int,
+  ADD COLUMN IF NOT EXISTS Liberado int, ADD COLUMN IF NOT EXISTS Origem varchar(50), ADD COLUMN IF NOT EXISTS Titulo varchar(50),
+  ADD COLUMN IF NOT EXISTS Endereco varchar(255), ADD COLUMN IF NOT EXISTS Bairro varchar(100), ADD COLUMN IF NOT EXISTS CEP varchar(20),
+  ADD COLUMN IF NOT EXISTS Cidade varchar(100), ADD COLUMN IF NOT EXISTS Estado varchar(50), ADD COLUMN IF NOT EXISTS Referencia varchar(255),
+  ADD COLUMN IF NOT EXISTS Numero varchar(20), ADD COLUMN IF NOT EXISTS Integracao varchar(50), ADD COLUMN IF NOT EXISTS Troco decimal(10,2),
+  ADD COLUMN IF NOT EXISTS Pago int, ADD COLUMN IF NOT EXISTS Pagamento varchar(100), ADD COLUMN IF NOT EXISTS Observacao text,
+  ADD COLUMN IF NOT EXISTS TipoEntrega varchar(50), ADD COLUMN IF NOT EXISTS uairangopedido varchar(50),
+  ADD COLUMN IF NOT EXISTS uairangoloja varchar(20);
+CREATE TABLE IF NOT EXISTS idelivery (idpedido int);
+ALTER TABLE idelivery ADD COLUMN IF NOT EXISTS idProduto int, ADD COLUMN IF NOT EXISTS qtde int, ADD COLUMN IF NOT EXISTS valor decimal(10,2),
+  ADD COLUMN IF NOT EXISTS desconto decimal(10,2), ADD COLUMN IF NOT EXISTS Unidade varchar(10), ADD COLUMN IF NOT EXISTS Obs text,
+  ADD COLUMN IF NOT EXISTS Lancado varchar(50), ADD COLUMN IF NOT EXISTS status varchar(50), ADD COLUMN IF NOT EXISTS tempoPreparo int,
+  ADD COLUMN IF NOT EXISTS idmeia varchar(20), ADD COLUMN IF NOT EXISTS Descricao2 varchar(255);
+CREATE TABLE IF NOT EXISTS dpagamentos (Pedido int);
+ALTER TABLE dpagamentos ADD COLUMN IF NOT EXISTS Comanda int, ADD COLUMN IF NOT EXISTS idCond int, ADD COLUMN IF NOT EXISTS Tipo varchar(50),
+  ADD COLUMN IF NOT EXISTS Valor decimal(10,2);
+CREATE TABLE IF NOT EXISTS clientes (Codigo int PRIMARY KEY);
+ALTER TABLE clientes ADD COLUMN IF NOT EXISTS Nome varchar(255), ADD COLUMN IF NOT EXISTS Telefone varchar(50),
+  ADD COLUMN IF NOT EXISTS email varchar(255);
+CREATE TABLE IF NOT EXISTS enderecos (id int AUTO_INCREMENT PRIMARY KEY);
+ALTER TABLE enderecos ADD COLUMN IF NOT EXISTS idCliente int, ADD COLUMN IF NOT EXISTS Titulo varchar(50),
+  ADD COLUMN IF NOT EXISTS Endereco varchar(255), ADD COLUMN IF NOT EXISTS Bairro varchar(100), ADD COLUMN IF NOT EXISTS CEP varchar(20),
+  ADD COLUMN IF NOT EXISTS Cidade varchar(100), ADD COLUMN IF NOT EXISTS Estado varchar(50), ADD COLUMN IF NOT EXISTS Referencia varchar(255),
+  ADD COLUMN IF NOT EXISTS Numero varchar(20), ADD COLUMN IF NOT EXISTS Fone varchar(50);
+CREATE TABLE IF NOT EXISTS sequencias (seqdelivery int);
+ALTER TABLE sequencias ADD COLUMN IF NOT EXISTS seqdelivery int;
+INSERT INTO sequencias (seqdelivery) SELECT 0 FROM DUAL WHERE NOT EXISTS (SELECT * FROM sequencias);
+CREATE TABLE IF NOT EXISTS produtos (Codigo int PRIMARY KEY);
+ALTER TABLE produtos ADD COLUMN IF NOT EXISTS tempopreparo int, ADD COLUMN IF NOT EXISTS monitorado tinyint(1),
+  ADD COLUMN IF NOT EXISTS descricao2 varchar(255);

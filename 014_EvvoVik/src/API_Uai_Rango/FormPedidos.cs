@@ -1,5 +1,4 @@
 using EvvoVik.Configuracoes;
-using EvvoVik.Model;
 using Newtonsoft.Json;
 using MySqlConnector;
 using System;

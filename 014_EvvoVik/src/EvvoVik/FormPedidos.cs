@@ -79,7 +79,7 @@ namespace EvvoVik
                 {
                     try
                     {
-                        string cod_pedido = row["Pedido"].ToString();
+                        string cod_pedido = row["cod_pedido"].ToString();
                         if (await Acoes.ConcluirPedido(cod_pedido, ""))
                         {
                             Logs.GravarLog("Pedido "+cod_pedido+" concluído e atualizado com sucesso!", true);
@@ -100,7 +100,7 @@ namespace EvvoVik
         private DataTable PegarPedidosProntosParaConcluir()
         {
             List<Banco.ParameterSQL> parametersSql = new List<Banco.ParameterSQL>();
-            return Banco.ConsultaSegura(parametersSql, "SELECT * FROM uairangopedidos where status='lido' and concluir='1' ORDER BY data DESC");
+            return Banco.ConsultaSegura(parametersSql, "SELECT * FROM uairangopedidos where status in ('lido','confirmado') and concluir='1' ORDER BY data DESC");
         }
 
         /// <summary>

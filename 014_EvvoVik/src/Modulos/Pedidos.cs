@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace EvvoVik.Modulos
 {
-    internal class Pedidos
+    internal partial class Pedidos
     {
         public static async System.Threading.Tasks.Task<List<Modelos.Pedido>> PegarPedidosNaoLidos()
         {
@@ -162,6 +162,44 @@ namespace EvvoVik.Modulos
             {
                 Configuracoes.Logs.GravarLog(ex.Message, true);
                 return new Modelos.Status();
+            }
+        }
+
+        public static System.Threading.Tasks.Task<Modelos.Status> ConcluirPedido(string cod_pedido)
+        {
+            return MudarStatusNoUaiRango("Concluir Pedido", "/auth/pedido/pronto/" + cod_pedido, null);
+        }
+
+        public static System.Threading.Tasks.Task<Modelos.Status> CancelarPedido(string cod_pedido, string justificativa)
+        {
+            return MudarStatusNoUaiRango("Cancelar Pedido", "/auth/pedido/cancela/" + cod_pedido, new FormUrlEncodedContent(new[] { new KeyValuePair<string, string>("motivo", justificativa) }));
+        }
+
+        //Envia a mudança de status do pedido e devolve a resposta do UaiRango (success e message)
+        private static async System.Threading.Tasks.Task<Modelos.Status> MudarStatusNoUaiRango(string acao, string rota, HttpContent conteudo)
+        {
+            try
+            {
+                HttpClient httpClient = new HttpClient();
+                httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Configuracoes.Configuracoes.token);
+                httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
+                httpClient.DefaultRequestHeaders.Add("User-Agent", "VALRALINUaiRango");
+                httpClient.DefaultRequestHeaders.CacheControl = new CacheControlHeaderValue() { NoCache = true };
+
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+
+                HttpResponseMessage response = await httpClient.PostAsync(Configuracoes.Configuracoes.link + rota, conteudo);
+                string jsonStr = await response.Content.ReadAsStringAsync();
+                if (!response.IsSuccessStatusCode)
+                {
+                    EvvoVik.Configuracoes.Logs.GravarLog($"{acao}: {jsonStr}", true);
+                }
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<Modelos.Status>(jsonStr);
+            }
+            catch (Exception ex)
+            {
+                Configuracoes.Logs.GravarLog(ex.Message, true);
+                return new Modelos.Status() { message = ex.Message };
             }
         }
     }

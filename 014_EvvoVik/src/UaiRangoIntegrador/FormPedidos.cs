@@ -131,7 +131,7 @@ namespace EvvoVik
         {
             if (dgvPedidos != null)
             {
-                if (pedido == "pendente")
+                if (pedido == "Pendente")
                 {
                     FormMotivo frm = new FormMotivo();
                     frm.ShowDialog();

@@ -36,6 +36,10 @@ namespace EvvoVik.Modelos
         public string nome_taxa_entrega { get; set; }
         [JsonProperty("status")]
         public Status_ status { get; set; }
+        [JsonProperty("cliente")]
+        public dynamic cliente { get; set; }
+        [JsonProperty("carrinho")]
+        public dynamic carrinho { get; set; }
 
         internal class Status_
         {

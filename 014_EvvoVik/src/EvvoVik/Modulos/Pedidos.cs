@@ -4,7 +4,7 @@ using System.Text;
 using Newtonsoft.Json;
 using EvvoVik.Modelos;
 using EvvoVik.Configuracoes;
-using EvvoVik.Configuracoes.Banco;
+using static EvvoVik.Configuracoes.Banco;
 using System.Data;
 using System.Threading.Tasks;
 using System.Threading;
@@ -13,7 +13,7 @@ using Microsoft.SqlServer.Server;
 
 namespace EvvoVik.Modulos
 {
-    internal class Pedidos
+    internal partial class Pedidos
     {
         public async Task<Pedido> PegarDadosPedidoTask(string pedidoid, string url, string loja_id, string bearer, string codigo_autenticador)
         {

@@ -10,7 +10,7 @@ namespace EvvoVik.Modulos
 {
     partial class Pedidos
     {
-        public async Task<Pedido> salvarPedido(string id_estabelecimento, string cod_pedido, string pedido)
+        public static async Task<Pedido> ImportarPedidosParaElmeVex(string id_estabelecimento, string cod_pedido, string pedido)
         {
             try
             {

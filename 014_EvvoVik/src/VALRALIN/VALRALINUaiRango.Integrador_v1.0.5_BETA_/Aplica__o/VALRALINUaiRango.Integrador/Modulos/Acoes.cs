@@ -1,5 +1,4 @@
 using EvvoVik.Configuracoes;
-using EvvoVik.ENTITY;
 using EvvoVik.Modelos;
 using System;
 using System.Collections.Generic;
@@ -124,7 +123,7 @@ namespace EvvoVik.Modulos
         //REMOVER LOJA
         public static async Task<int> RemoverLoja(string id_estabelecimento)
         {
-            Status status = await Modulos.Autenticacao.RemoverLoja(id_estabelecimento);
+            Loja status = await Modulos.Autenticacao.RemoverLoja(id_estabelecimento);
 
             if (status.success)
             {

@@ -70,6 +70,7 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
                 "INSERT INTO uairangoconfig (tokensys, automatico, notificacao, statusPuxaPedidos, tempoPuxaPedidos, link) VALUES ('SISTEMA-914', '0', '1', '', '24', ?)");
             Banco.InserirSeguro(null, "INSERT INTO uairangolojas (id_estabelecimento, token) VALUES ('91401', 'VINCULO-91401')");
 
+            Assert.False(Autenticacao.VerificarSeTemTokenValido());
             var psi = new ProcessStartInfo("mono", "\"" + Processo.Exe("EvvoVik.exe") + "\"")
                 { WorkingDirectory = Processo.Pasta("evvovik"), UseShellExecute = false, RedirectStandardOutput = true };
             using (var programa = Process.Start(psi))
@@ -82,6 +83,7 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
             Assert.Contains(uai.Requisicoes, r => r == "POST /login token=SISTEMA-914");
             var tokens = Banco.ConsultaSegura(null, "SELECT token FROM uairangotoken");
             Assert.Equal(32, tokens.Rows.Cast<DataRow>().Single()[0].ToString().Length);
+            Assert.True(Autenticacao.VerificarSeTemTokenValido());
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace EvvoVik.Configuracoes
 
         public static bool InserirSeguro(List<ParameterSQL> param, string sql, List<MySqlParameter> paramNew = null)
         {
-            using (var cmd = paramNew == null ? Comando(param, sql) : Comando(null, sql))
+            using (var cmd = Comando(paramNew == null ? param : null, sql))
             using (var conexao = new MySqlConnection(BancoDeDados))
             {
                 try

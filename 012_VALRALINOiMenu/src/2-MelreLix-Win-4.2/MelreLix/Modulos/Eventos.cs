@@ -96,7 +96,7 @@ namespace MelreLix.Modulos
                 HttpClient httpClient = new HttpClient();
                 httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", Configuracoes.Configuracoes.token);
                 System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
-                Configuracoes.Logs.GravarLog("Evento: " + Configuracoes.Configuracoes.link + "/api/v1/table/" + mesa + "/requestbill", true);
+                Configuracoes.Logs.GravarLog("Evento: " + Configuracoes.Configuracoes.link + "/api/v1/table/" + mesa + "/close", true);
                 HttpResponseMessage response = await httpClient.PutAsync(Configuracoes.Configuracoes.link + "/api/v1/table/" + mesa + "/close", null);
 
                 if (response.IsSuccessStatusCode)

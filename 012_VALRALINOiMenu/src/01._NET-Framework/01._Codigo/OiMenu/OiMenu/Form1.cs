@@ -3,7 +3,6 @@ using MelreLix.Modulos;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using MelreLix.Webservice;
 using System.Data.SqlTypes;
 using System.Diagnostics;
 using System.Security.AccessControl;

@@ -20,7 +20,7 @@ namespace Stubs.OiMenu
         readonly HttpListener listener = new HttpListener();
         readonly List<JObject> pedidos = new List<JObject>(), eventos = new List<JObject>();
         readonly HashSet<string> recebidos = new HashSet<string>();
-        int proximoId = 5000;
+        long proximoId = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();   // ids unique across restarts, as OiMenu's are
         /// <summary>Every call: "METHOD path token body".</summary>
         public List<string> Chamadas { get; } = new List<string>();
         /// <summary>Open tables and cards by code: "aberta", or "conta" once the bill was asked for.</summary>

@@ -155,20 +155,20 @@ namespace Enterprise.Tests
             Produtos();
             Sql("DELETE FROM itemcomanda WHERE Comanda=9151; DELETE FROM comanda WHERE Comanda=9151; DELETE FROM oimenupedidos WHERE comanda='9151'");
             int seq = Convert.ToInt32(Sql("SELECT MAX(SeqComanda) FROM sequencias").Rows[0][0]);
-            string id = "T" + DateTime.Now.Ticks;
+            string a = null, b = null;
             using (var p = Iniciar(Token, s =>
             {
                 // 2 X-Burguer (25,00 no total) com bacon; depois, na mesma comanda, uma pizza meio a meio (código "0")
-                s.NovoPedido(JObject.Parse("{id:'" + id + "A',table:'',card:'9151',items:[{id:'1',code:'9101',name:'X-Burguer',quantity:'2',"
+                a = s.NovoPedido(JObject.Parse("{table:'',card:'9151',items:[{id:'1',code:'9101',name:'X-Burguer',quantity:'2',"
                     + "price:'12.50',priceFinal:'25.00',notes:['sem cebola'],options:[{code:'x',name:'Bacon',quantity:'1',notes:[]}]}]}"));
-                s.NovoPedido(JObject.Parse("{id:'" + id + "B',table:'',card:'9151',items:[{id:'2',code:'0',name:'Pizza meio a meio',quantity:'1',"
+                b = s.NovoPedido(JObject.Parse("{table:'',card:'9151',items:[{id:'2',code:'0',name:'Pizza meio a meio',quantity:'1',"
                     + "price:'41.90',priceFinal:'41.90',notes:[],options:[{code:'9102',name:'Calabresa',quantity:'1',notes:[]},"
                     + "{code:'9101',name:'Mussarela',quantity:'1',notes:['bem passada']}]}]}"));
             }))
             {
                 p.Esperar(() => Sql("SELECT * FROM oimenupedidos WHERE comanda='9151' AND status='importado'").Rows.Count == 2);
-                Assert.True(Chamou(p, "PUT /api/v1/order/" + id + "A/received " + Token));
-                Assert.True(Chamou(p, "PUT /api/v1/order/" + id + "B/received " + Token));
+                Assert.True(Chamou(p, "PUT /api/v1/order/" + a + "/received " + Token));
+                Assert.True(Chamou(p, "PUT /api/v1/order/" + b + "/received " + Token));
             }
             var comanda = Sql("SELECT idPedido, Garcon, Mesa, Status FROM comanda WHERE Comanda=9151");
             Assert.Equal(1, comanda.Rows.Count);

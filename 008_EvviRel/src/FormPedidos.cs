@@ -1,21 +1,11 @@
 using EvviRel.Configuracoes;
-using EvviRel.Integracao;
 using System;
 using System.Drawing.Printing;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading;
 using System.Windows.Forms;
-using static EvviRel.AiqFome.AiqFomePedidoAjustado;
-using static EvviRel.AiqFome.AiqFomeRetornoPedidoAjustado;
-using static EvviRel.AiqFomePedidoAjustado;
-using static EvviRel.AiqFomeRetornoPedidoAjustado;
-using EvviRel.Integracao.Hub;
 using Newtonsoft.Json;
-using static EvviRel.Integracao.Hub.HubListaPedidosJson;
-using static EvviRel.Integracao.Hub.HubPedidoLeituradoBanco;
-using EvviRel.Entidades;
-using EvviRel.VALRALINBanco;
 
 namespace EvviRel
 {

@@ -173,7 +173,7 @@ namespace EvviRel.Modulos
             //requisito do estabelecimento pra automatico
             if (Configuracoes.Configuracoes.automatico == "1")
             {
-                if (pedidocompleto != null)
+                if (pedidocompleto.Count > 0)
                 {
                     if (pedidocompleto[0].Valor.ToString() == "pendente")
                     {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Windows.Forms;
 
 namespace EvviRel.Configuracoes
 {
@@ -15,7 +14,7 @@ namespace EvviRel.Configuracoes
             {
                 try
                 {
-                    File.AppendAllText(Path.Combine(Application.StartupPath, string.Format("AiqFomeLog{0:yyyy-MM-dd}.txt", DateTime.Now)), linha + Environment.NewLine);
+                    File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, string.Format("AiqFomeLog{0:yyyy-MM-dd}.txt", DateTime.Now)), linha + Environment.NewLine);
                 }
                 catch { }
             }

@@ -42,7 +42,7 @@ namespace Enterprise.Tests
                 "DELETE FROM clientes WHERE Codigo IN (SELECT idCliente FROM enderecos WHERE Fone='34999990008');" +
                 "DELETE FROM enderecos WHERE Fone='34999990008'");
             Configuracoes.automatico = "0";
-            Configuracoes.notificacao = "1";
+            Configuracoes.notificacao = "0";
             Configuracoes.clienteIdSecret = "cliente:segredo";
         }
 
@@ -184,12 +184,15 @@ namespace Enterprise.Tests
         [Fact]
         public void PedidoNovoApareceNaTelaEConfirmarImportaParaODeliveryUmaVezSo()
         {
+            Configuracoes.notificacao = "1";
             var pedido = Pedido("880001");
             Iniciar();
             using (var form = AbrirPedidos())
             {
                 ClicarPedido(form, "880001");
-                Assert.True(((NotifyIcon)typeof(FormPedidos).GetField("notifyIcon1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Visible);
+                var icone = (NotifyIcon)typeof(FormPedidos).GetField("notifyIcon1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.True(icone.Visible);
+                icone.Visible = false;   // Mono finalizes a shown tray icon after the display connection is gone and hangs the test run
                 string detalhe = Controle<TextBox>(form, "txtPedido").Text;
                 Assert.Contains("Pedido: 880001", detalhe);
                 Assert.Contains("Status: PENDENTE", detalhe);

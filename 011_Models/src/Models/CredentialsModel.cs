@@ -21,7 +21,7 @@ namespace PelriRa.Models
                 if (!string.IsNullOrWhiteSpace(value))
                 {
                     Loja = value.Replace("-", "");
-                    Token = DataAccess.QueryFirst<TokenModel>("SELECT loja, accessToken, refreshToken, typeToken, expiresIn, dataInicio FROM ifoodtokens WHERE loja = @Loja", new { Loja }) ?? new TokenModel();
+                    Token = DataAccess.QueryFirst<TokenModel>("SELECT loja, accessToken, refreshToken, typeToken AS 'Type', expiresIn, dataInicio FROM ifoodtokens WHERE loja = @Loja", new { Loja }) ?? new TokenModel();
                 }
                 else
                 {

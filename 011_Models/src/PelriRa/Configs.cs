@@ -71,6 +71,11 @@ namespace PelriRa
         /// </summary>
         public static string Terminal { get; private set; }
 
+        /// <summary>
+        /// Endereço da API do iFood (config.ini [ElmeVex] UrlIFood).
+        /// </summary>
+        public static string UrlIFood { get; private set; }
+
         #endregion
 
         #region Construtor
@@ -84,6 +89,8 @@ namespace PelriRa
 
             IPServidor = INIGetKeyValue("ElmeVex", "IPServidor", configPath, "127.0.0.1");
             IPServidor = IPServidor.Equals("localhost", StringComparison.OrdinalIgnoreCase) ? "127.0.0.1" : IPServidor;
+
+            UrlIFood = INIGetKeyValue("ElmeVex", "UrlIFood", configPath, "https://merchant-api.ifood.com.br").TrimEnd('/');
 
             ConnectionString = $"Server={IPServidor};User=root;Database=elmevex;Password=CHANGE_ME;CharSet=utf8;ConvertZeroDateTime=True";
 

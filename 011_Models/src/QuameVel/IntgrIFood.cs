@@ -50,7 +50,7 @@ namespace PelriRa
             var token = new TokenModel();
             try
             {
-                token = DataAccess.QueryFirst<TokenModel>("SELECT loja, accessToken, refreshToken, typeToken, expiresIn, dataInicio FROM ifoodtokens WHERE loja = @Loja", new { Loja = loja }) ?? new TokenModel();
+                token = DataAccess.QueryFirst<TokenModel>("SELECT loja, accessToken, refreshToken, typeToken AS 'Type', expiresIn, dataInicio FROM ifoodtokens WHERE loja = @Loja", new { Loja = loja }) ?? new TokenModel();
 
                 if (token.IsExpired)
                     token.ExpiresIn = 0;
@@ -71,7 +71,7 @@ namespace PelriRa
                 try
                 {
                     using (var client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
-                    using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, "https://merchant-api.ifood.com.br/authentication/v1.0/oauth/token") { Content = new FormUrlEncodedContent(content) })
+                    using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, Configs.UrlIFood + "/authentication/v1.0/oauth/token") { Content = new FormUrlEncodedContent(content) })
                     {
                         client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(System.Windows.Forms.Application.ProductName, System.Windows.Forms.Application.ProductVersion));
                         client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -120,7 +120,7 @@ namespace PelriRa
             try
             {
                 using (var client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
-                using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, "https://merchant-api.ifood.com.br/authentication/v1.0/oauth/token") { Content = new FormUrlEncodedContent(content) })
+                using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, Configs.UrlIFood + "/authentication/v1.0/oauth/token") { Content = new FormUrlEncodedContent(content) })
                 {
                     client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(System.Windows.Forms.Application.ProductName, System.Windows.Forms.Application.ProductVersion));
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -168,7 +168,7 @@ namespace PelriRa
                 using (var client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
                 {
                     LogToFile.SalvarLog("2-" + ClientId);
-                    using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, "https://merchant-api.ifood.com.br/authentication/v1.0/oauth/userCode") { Content = new FormUrlEncodedContent(content) })
+                    using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, Configs.UrlIFood + "/authentication/v1.0/oauth/userCode") { Content = new FormUrlEncodedContent(content) })
                     {
                         LogToFile.SalvarLog("3-" + ClientId);
                         client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(System.Windows.Forms.Application.ProductName, System.Windows.Forms.Application.ProductVersion));
@@ -244,7 +244,7 @@ namespace PelriRa
                 client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", token);
                 client.DefaultRequestHeaders.CacheControl = new CacheControlHeaderValue { NoCache = true };
                 System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                var vendas = JsonConvert.DeserializeObject<List<SalesModel>>(await client.GetStringAsync("https://merchant-api.ifood.com.br/financial/v1.0/merchants/" + merchantId + "/sales" + arguments));
+                var vendas = JsonConvert.DeserializeObject<List<SalesModel>>(await client.GetStringAsync(Configs.UrlIFood + "/financial/v1.0/merchants/" + merchantId + "/sales" + arguments));
 
                 if (vendas?.Count > 0)
                 {
@@ -287,7 +287,7 @@ namespace PelriRa
             try
             {
                 using (var client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
-                using (var requestMessage = new HttpRequestMessage(HttpMethod.Delete, "https://merchant-api.ifood.com.br/merchant/v1.0/merchants/" + merchantId + "/interruptions/" + interruptionId))
+                using (var requestMessage = new HttpRequestMessage(HttpMethod.Delete, Configs.UrlIFood + "/merchant/v1.0/merchants/" + merchantId + "/interruptions/" + interruptionId))
                 {
                     client.DefaultRequestHeaders.UserAgent.Add(new ProductInfoHeaderValue(System.Windows.Forms.Application.ProductName, System.Windows.Forms.Application.ProductVersion));
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", token);
@@ -330,7 +330,7 @@ namespace PelriRa
             {
                 interruption.ShowId = false;
                 using (var client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
-                using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, "https://merchant-api.ifood.com.br/merchant/v1.0/merchants/" + merchantId + "/interruptions")
+                using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, Configs.UrlIFood + "/merchant/v1.0/merchants/" + merchantId + "/interruptions")
                 {
                     Content = new StringContent(JsonConvert.SerializeObject(interruption), Encoding.UTF8, "application/json")
                 })
@@ -381,7 +381,7 @@ namespace PelriRa
                     String detail = "status/delivery/";
 
                     System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                    var retorno = await client.GetStringAsync("https://merchant-api.ifood.com.br/merchant/v1.0/merchants/" + merchantId + $"/{detail}");
+                    var retorno = await client.GetStringAsync(Configs.UrlIFood + "/merchant/v1.0/merchants/" + merchantId + $"/{detail}");
                     SemConexao = false;
                     return JsonConvert.DeserializeObject<List<StatusLojaModel>>(retorno);
                 }
@@ -418,7 +418,7 @@ namespace PelriRa
                     client.DefaultRequestHeaders.CacheControl = new CacheControlHeaderValue { NoCache = true };
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                    var retorno = await client.PostAsync($"https://merchant-api.ifood.com.br/order/v1.0/orders/{reference}/{actions}", null);
+                    var retorno = await client.PostAsync(Configs.UrlIFood + $"/order/v1.0/orders/{reference}/{actions}", null);
                     SemConexao = false;
                     return retorno.IsSuccessStatusCode;
                 }
@@ -441,7 +441,7 @@ namespace PelriRa
             try
             {
                 using (var client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
-                using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, "https://merchant-api.ifood.com.br/order/v1.0/orders/" + reference + "/requestCancellation")
+                using (var requestMessage = new HttpRequestMessage(HttpMethod.Post, Configs.UrlIFood + "/order/v1.0/orders/" + reference + "/requestCancellation")
                 {
                     Content = new StringContent(motivo.Json, Encoding.UTF8, "application/json")
                 })
@@ -483,7 +483,7 @@ namespace PelriRa
                     client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("bearer", token);
                     client.DefaultRequestHeaders.CacheControl = new CacheControlHeaderValue { NoCache = true };
                     System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                    var retorno = await client.GetStringAsync("https://merchant-api.ifood.com.br/order/v1.0/orders/" + reference);
+                    var retorno = await client.GetStringAsync(Configs.UrlIFood + "/order/v1.0/orders/" + reference);
                     SemConexao = false;
                     return JsonConvert.DeserializeObject<PedidoModel>(retorno);
                 }
@@ -523,7 +523,7 @@ namespace PelriRa
                     client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     client.DefaultRequestHeaders.CacheControl = new CacheControlHeaderValue { NoCache = true };
                     System.Net.ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                    var response = await client.GetAsync("https://merchant-api.ifood.com.br/order/v1.0/events:polling?groups=ORDER_STATUS"); // GET
+                    var response = await client.GetAsync(Configs.UrlIFood + "/order/v1.0/events:polling?groups=ORDER_STATUS"); // GET
 
                     if (response.IsSuccessStatusCode)
                     {
@@ -570,7 +570,7 @@ namespace PelriRa
             try
             {
                 using (var client = new HttpClient() { Timeout = TimeSpan.FromSeconds(5) })
-                using (HttpRequestMessage requestMessage = new HttpRequestMessage(HttpMethod.Post, "https://merchant-api.ifood.com.br/order/v1.0/events/acknowledgment")
+                using (HttpRequestMessage requestMessage = new HttpRequestMessage(HttpMethod.Post, Configs.UrlIFood + "/order/v1.0/events/acknowledgment")
                 {
                     Content = new StringContent(JsonConvert.SerializeObject(postData), Encoding.UTF8, "application/json")
                 })

@@ -541,6 +541,13 @@ namespace RaldeRa
             OnDoubleClick(e);
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void LigarDpi()
+        {
+            textBox.DpiChangedBeforeParent += new System.EventHandler(TextBox_DpiChangedBeforeParent);
+            textBox.DpiChangedAfterParent += new System.EventHandler(TextBox_DpiChangedAfterParent);
+        }
+
         private void TextBox_DpiChangedAfterParent(object sender, EventArgs e)
         {
             OnDpiChangedAfterParent(e);
@@ -1064,8 +1071,7 @@ namespace RaldeRa
             textBox.MouseDown += new MouseEventHandler(TextBox_MouseDown);
             textBox.MouseEnter += new System.EventHandler(TextBox_MouseEnter);
             textBox.MouseLeave += new System.EventHandler(TextBox_MouseLeave);
-            textBox.DpiChangedBeforeParent += new System.EventHandler(TextBox_DpiChangedBeforeParent);
-            textBox.DpiChangedAfterParent += new System.EventHandler(TextBox_DpiChangedAfterParent);
+            try { LigarDpi(); } catch (MissingMethodException) { } // o WinForms do Mono não tem os eventos DpiChanged*
             textBox.MouseHover += new System.EventHandler(TextBox_MouseHover);
             textBox.MouseMove += new MouseEventHandler(TextBox_MouseMove);
             textBox.MouseUp += new MouseEventHandler(TextBox_MouseUp);

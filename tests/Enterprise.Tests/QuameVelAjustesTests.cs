@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -49,6 +50,93 @@ namespace Enterprise.Tests
             Clicar(Janela, "btnHome");
             Tela<HomeForm>();
             Esperar(() => Consultar<string>("SELECT accessToken FROM ifoodtokens WHERE loja = @l", new { l = AuthCode.Replace("-", "") }) != null);
+        });
+
+        [Fact]
+        public void AjustesGravamOsModosTestamOBancoEExcluemALoja() => Rodar(() =>
+        {
+            Abrir();
+            Tela<HomeForm>();
+            Clicar(Janela, "btnConfigs");
+            var ajustes = Tela<ConfiguracoesForm>();
+            var grade = Campo<DataGridView>(ajustes, "agvRemover");
+            Esperar(() => Ler(() => grade.Rows.Count == 1 && (string)grade.Rows[0].Cells[0].Value == "PIZZARIA 011"));
+
+            Clicar(ajustes, "btnTesteBanco");
+            Responder("funcionando perfeitamente!");
+            Clicar(ajustes, "btnPlay");
+            Ler(() => Campo<CheckBox>(ajustes, "sbtnAutomatico").Checked = true);
+            Clicar(ajustes, "btnSalvar");
+            Responder("Todas as configurações foram gravadas com sucesso!");
+            Tela<HomeForm>();
+            Assert.Equal("1|1", Consultar<string>("SELECT GROUP_CONCAT(Valor ORDER BY Variavel SEPARATOR '|') FROM configlojas WHERE Loja = 'Todas' AND Terminal = @Terminal", new { Terminal }));
+            Assert.True(Configs.FlagAutomatica);
+
+            Clicar(Janela, "btnConfigs");
+            ajustes = Tela<ConfiguracoesForm>();
+            grade = Campo<DataGridView>(ajustes, "agvRemover");
+            Esperar(() => Ler(() => grade.Rows.Count) == 1);
+            ajustes.BeginInvoke(new MethodInvoker(() => Acionar(grade, "OnCellClick", new DataGridViewCellEventArgs(1, 0))));
+            Responder("Tem certeza que deseja excluir a loja PIZZARIA 011");
+            Esperar(() => Ler(() => grade.Rows.Count) == 0);
+            Assert.Null(Consultar<string>("SELECT Nome FROM lojaifood WHERE Terminal = @Terminal", new { Terminal }));
+            Assert.Empty(Configs.Credentials);
+        });
+
+        [Fact]
+        public void PausaALojaPorMinutosEARetoma() => Rodar(() =>
+        {
+            Abrir();
+            ReceberPedidos();
+            Clicar(Janela, "btnPausar");
+            var pausar = Tela<PausarForm>();
+            Esperar(() => Ler(() => Campo<Panel>(pausar, "pLojas").Controls.Count) == 1);
+            var linha = Ler(() => Campo<Panel>(pausar, "pLojas").Controls.OfType<PausarRow>().Single());
+            Assert.Equal("PIZZARIA 011", Ler(() => linha.Loja));
+
+            Ler(() => Campo<TextBox>(pausar, "txtMinutos").Text = "90");
+            Assert.Equal("60", Ler(() => Campo<TextBox>(pausar, "txtMinutos").Text));
+            Ler(() => Campo<TextBox>(pausar, "txtMinutos").Text = "5");
+            Clicar(pausar, "btnPausar");
+
+            Esperar(() => Servidor.Interrupcoes.Count == 1);
+            var pausa = Servidor.Interrupcoes.Values.Single();
+            Assert.Equal(5, ((DateTime)pausa["end"] - (DateTime)pausa["start"]).TotalMinutes);
+            Esperar(() => Consultar<string>("SELECT InterruptionId FROM lojaifood WHERE Terminal = @Terminal", new { Terminal }) == (string)pausa["id"]);
+            Esperar(() => Ler(() => Campo<Label>(linha, "lblContagem").Text) == "05 min");
+            Disparar(Janela, "tStatus");
+            Esperar(() => Configs.Credentials.Single().StatusLoja == StatusLoja.PAUSED);
+
+            Clicar(pausar, "btnPausar");
+            Responder("As suas lojas selecionadas abrirão em alguns segundos");
+            Assert.Empty(Servidor.Interrupcoes);
+            Esperar(() => Consultar<string>("SELECT InterruptionId FROM lojaifood WHERE Terminal = @Terminal", new { Terminal }) == "");
+            Esperar(() => Ler(() => Campo<Label>(linha, "lblContagem").Text) == "");
+        });
+
+        [Fact]
+        public void SobreAbrePeloMenuComAVersao() => Rodar(() =>
+        {
+            Abrir();
+            Tela<HomeForm>();
+
+            Clicar(Janela, "btnSobre");
+
+            var sobre = Tela<SobreForm>();
+            Assert.Equal("Versão: " + Application.ProductVersion, Ler(() => Campo<Label>(sobre, "lblVersao").Text));
+        });
+
+        [Fact]
+        public void ImportaAsVendasDoFinanceiroDoIFood() => Rodar(() =>
+        {
+            Abrir();
+            string id = (string)NovoPedido()["id"];
+            var home = ReceberPedidos();
+
+            Disparar(home, "tVendas");
+
+            Esperar(() => Consultar<string>("SELECT CONCAT(status, '|', metodoPagamento, '|', gmv, '|', totalBag, '|', deliveryFee, '|', benefitIfood) FROM ifoodvendas WHERE id = @id", new { id })
+                == "PLACED|CREDIT|70.00|67.00|8.00|5.00");
         });
     }
 }

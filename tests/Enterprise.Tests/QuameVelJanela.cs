@@ -94,13 +94,13 @@ namespace Enterprise.Tests
         }
 
         /// <summary>Writes the program's settings beside its folder, links a store (or not) and starts MainForm as the program's start does.</summary>
-        protected void Abrir(bool vinculada = true, bool automatico = false)
+        protected void Abrir(bool vinculada = true, bool automatico = false, int validadeToken = 21600)
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             Url = "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            Servidor = new ServidorIFoodMerchant(Url);
+            Servidor = new ServidorIFoodMerchant(Url) { ValidadeToken = validadeToken };
             Servidor.Iniciar();
             File.WriteAllText(Sistema + @"\config.ini", "[ElmeVex]\r\nIPServidor=127.0.0.1\r\nUrlIFood=" + Url + "\r\n");
             File.WriteAllText(Sistema + @"\versao.txt", "1.0.0;" + Terminal + "\r\n");

@@ -38,9 +38,7 @@ namespace Enterprise.Tests
         [Fact]
         public void RenovaOTokenVencidoPeloRefreshToken() => Rodar(() =>
         {
-            Servidor = null;
-            Abrir();
-            Servidor.ValidadeToken = 7;
+            Abrir(validadeToken: 7);
             var home = Tela<HomeForm>();
             string loja = AuthCode.Replace("-", ""), primeiro = null;
             Esperar(() => (primeiro = Consultar<string>("SELECT accessToken FROM ifoodtokens WHERE loja = @loja", new { loja })) != null);

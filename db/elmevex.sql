@@ -185,3 +185,19 @@ ALTER TABLE idelivery ADD COLUMN IF NOT EXISTS idProduto INT, ADD COLUMN IF NOT 
 CREATE TABLE IF NOT EXISTS dpagamentos (Pedido INT);
 ALTER TABLE dpagamentos ADD COLUMN IF NOT EXISTS Comanda INT, ADD COLUMN IF NOT EXISTS idCond INT, ADD COLUMN IF NOT EXISTS Tipo VARCHAR(30),
   ADD COLUMN IF NOT EXISTS Valor DECIMAL(10,2);
+
+-- 016 Sync_Db_Online_ElmeVex: the online database's settings (rows IpOnline, BancoOnline, SenhaOnline, UsuarioOnline)
+-- and the procedure of Banco.intervaloDias: the days from inicio to fim in the connection's temporary table dias
+CREATE TABLE IF NOT EXISTS config (variavel VARCHAR(100));
+ALTER TABLE config ADD COLUMN IF NOT EXISTS valor TEXT;
+DELIMITER //
+CREATE OR REPLACE PROCEDURE intervalo_dias(inicio DATE, fim DATE)
+BEGIN
+  CREATE OR REPLACE TEMPORARY TABLE dias (dia DATE);
+  WHILE inicio <= fim DO
+    INSERT INTO dias VALUES (inicio);
+    SET inicio = inicio + INTERVAL 1 DAY;
+  END WHILE;
+  SELECT dia FROM dias;
+END //
+DELIMITER ;

@@ -242,22 +242,22 @@ namespace Sync_Db_Online_ElmeVex
                 //busca Ip,banco,usuario,senhadoBanco
                 Banco.abreBanco();
                 OdbcDataReader Ler;
-                Ler = Banco.consulta("SELECT variavel, valor FROM configuracoes WHERE variavel = 'iponline' OR variavel = 'useronline' OR variavel = 'passonline' OR variavel = 'bdonline'");
+                Ler = Banco.consulta("SELECT variavel, valor FROM config WHERE variavel = 'IpOnline' OR variavel = 'UsuarioOnline' OR variavel = 'SenhaOnline' OR variavel = 'BancoOnline'");
                 while (Ler.Read())
                 {
-                    if (Ler.GetString(0) == "iponline")
+                    if (Ler.GetString(0) == "IpOnline")
                     {
                         ip = Ler.GetString(1);
                     }
-                    else if (Ler.GetString(0) == "useronline")
+                    else if (Ler.GetString(0) == "UsuarioOnline")
                     {
                         user = Ler.GetString(1);
                     }
-                    else if (Ler.GetString(0) == "passonline")
+                    else if (Ler.GetString(0) == "SenhaOnline")
                     {
                         pass = Ler.GetString(1);
                     }
-                    else if (Ler.GetString(0) == "bdonline")
+                    else if (Ler.GetString(0) == "BancoOnline")
                     {
                         nome = Ler.GetString(1);
                     }

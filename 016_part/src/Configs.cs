@@ -12,14 +12,14 @@ namespace Sync_Db_Online_ElmeVex
        string defaultValue, System.Text.StringBuilder returnText,
        int bufferSize, string fileName);
 
-        public static Banco db = new Banco();
         public static string dirPadrao = Application.StartupPath.ToString();
-        public static string ip = INIGetKeyValue("ElmeVex", "IPServidor", dirPadrao + "\\config.ini");
-        public static string driver = INIGetKeyValue("ElmeVex", "Driver", dirPadrao + "\\config.ini");
+        public static string ip = INIGetKeyValue("ElmeVex", "IPServidor", System.IO.Path.Combine(dirPadrao, "config.ini"));
+        public static string driver = INIGetKeyValue("ElmeVex", "Driver", System.IO.Path.Combine(dirPadrao, "config.ini"));
         public static string nomebanco = "elmevex";
         public static string usuario = "root";
         public static string pass = "<LOCAL_DB_PASSWORD>";
         public static string bancodedados = getdb1();
+        public static Banco db = new Banco();
 
 
         public static string ipOnline = Banco.getVariavel("IpOnline");
@@ -29,7 +29,8 @@ namespace Sync_Db_Online_ElmeVex
 
         public static string dirPadra = Application.StartupPath.ToString();
         public static string bancoonline = "Driver={" + driver + "};Server=" + ipOnline + ";Trusted_Connection=Yes;Database=" + BancoOnline + ";uid=" + UsuarioOnline + ";pwd=" + SenhaOnline;
-        public static string bancodedadosVALRALIN = "Driver={" + driver + "};Server=db.remote-config.example;Trusted_Connection=Yes;Database=elmevex3;uid=<REMOTE_DB_USER>;pwd=<REMOTE_DB_PASSWORD>";
+        public static string ipVALRALIN = INIGetKeyValue("ElmeVex", "IPServidorVALRALIN", System.IO.Path.Combine(dirPadrao, "config.ini"));
+        public static string bancodedadosVALRALIN = "Driver={" + driver + "};Server=" + (ipVALRALIN == "" ? "db.remote-config.example" : ipVALRALIN) + ";Trusted_Connection=Yes;Database=elmevex3;uid=<REMOTE_DB_USER>;pwd=<REMOTE_DB_PASSWORD>";
 
         public static string login = "";
         public static bool logado = false;

@@ -93,6 +93,7 @@ namespace Sync_Db_Online_ElmeVex
                 Banco.insere("INSERT INTO config(variavel,valor) VALUES('SenhaOnline',?)", txtSenhaOnline.Text);
                 Banco.insere("INSERT INTO config(variavel,valor) VALUES('UsuarioOnline',?)", txtUsuarioOnline.Text);
 
+                Banco.bancoOnline();
                 try
                 {
                     DataTable tabelasOnline = Banco.consultaOnline("SHOW TABLES");

@@ -222,3 +222,19 @@ ALTER TABLE dpagamentos ADD COLUMN IF NOT EXISTS Comanda INT, ADD COLUMN IF NOT 
 CREATE TABLE IF NOT EXISTS empresa (id INT);
 ALTER TABLE empresa ADD COLUMN IF NOT EXISTS fantasia VARCHAR(100), ADD COLUMN IF NOT EXISTS endereco VARCHAR(100),
   ADD COLUMN IF NOT EXISTS numero VARCHAR(10), ADD COLUMN IF NOT EXISTS cidade VARCHAR(50), ADD COLUMN IF NOT EXISTS estado VARCHAR(2);
+
+-- 016 Sync_Db_Online_ElmeVex: the online database's settings (rows IpOnline, BancoOnline, SenhaOnline, UsuarioOnline)
+-- and the procedure of Banco.intervaloDias: the days from inicio to fim in the connection's temporary table dias
+CREATE TABLE IF NOT EXISTS config (variavel VARCHAR(100));
+ALTER TABLE config ADD COLUMN IF NOT EXISTS valor TEXT;
+DELIMITER //
+CREATE OR REPLACE PROCEDURE intervalo_dias(inicio DATE, fim DATE)
+BEGIN
+  CREATE OR REPLACE TEMPORARY TABLE dias (dia DATE);
+  WHILE inicio <= fim DO
+    INSERT INTO dias VALUES (inicio);
+    SET inicio = inicio + INTERVAL 1 DAY;
+  END WHILE;
+  SELECT dia FROM dias;
+END //
+DELIMITER ;

@@ -8,7 +8,7 @@ RUN=$ROOT/.run
 mkdir -p "$RUN"
 export LANG=pt_BR.UTF-8 LC_ALL=pt_BR.UTF-8
 STARTED=()
-cleanup() { for p in "${STARTED[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null || true; done; }
+cleanup() { for p in "${STARTED[@]:-}"; do [ -n "$p" ] && kill "$p" 2>/dev/null || true; done; wait 2>/dev/null || true; }
 trap cleanup EXIT
 
 dotnet build Enterprise.sln -nologo -v q -clp:ErrorsOnly

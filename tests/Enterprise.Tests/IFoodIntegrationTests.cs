@@ -29,6 +29,7 @@ namespace Enterprise.Tests
         readonly string url;
         readonly ServidorIFood servidor;
         Main janela;
+        Thread ui;
 
         public IFoodIntegrationTests()
         {
@@ -49,8 +50,9 @@ namespace Enterprise.Tests
 
         public void Dispose()
         {
-            if (janela != null) janela.BeginInvoke(new MethodInvoker(janela.Close));
-            Thread.Sleep(500);
+            // ends the window's thread: a UI thread left running takes the X events other windows of the process wait for
+            if (janela != null) janela.BeginInvoke(new MethodInvoker(Application.ExitThread));
+            ui?.Join(10000);
             servidor.Parar();
             Directory.SetCurrentDirectory(antes);
             Integration.ExecutarComando("DELETE FROM pos_ifood WHERE terminal = ?; DELETE FROM ifoodstatus WHERE idifood = ?", P(terminal, referencia));
@@ -80,7 +82,7 @@ namespace Enterprise.Tests
             if (usuario != null)
                 Assert.True(Integration.ExecutarComando("INSERT INTO pos_ifood VALUES (?, ?, ?, ?, 1)", P(terminal, usuario, Senha, automatico ? 1 : 0)));
             ManualResetEventSlim pronta = new ManualResetEventSlim(), mostrada = new ManualResetEventSlim();
-            var ui = new Thread(() =>
+            ui = new Thread(() =>
             {
                 // Mono posts every await of every window through one control made on the first UI thread of the process: this thread's now
                 var posto = new Control();

@@ -123,7 +123,8 @@ namespace FenraRex
 
         }
 
-        public static string baseURl = "https://api.mensageria.example/api/messages/send";
+        // Endereço em C:\ElmeVex\config.ini [ElmeVex] UrlMensageria, por padrão https://api.mensageria.example/api/messages/send
+        public static string baseURl = INIGetKeyValue("ElmeVex", "UrlMensageria", @"C:\\ElmeVex\\config.ini") is string url && url != "" ? url : "https://api.mensageria.example/api/messages/send";
         public static string token = "TOKEN_DA_API";
 
     }

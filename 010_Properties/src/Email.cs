@@ -333,13 +333,13 @@ namespace FenraRex
                                         richTextBox1.Text = richTextBox1.Text + "enviando para whatsapp " + whats + Environment.NewLine;
                                     }));
 
-                                    erro = await EnviaMsg(TipoEnvioWhatsapp.mensagem, whats, $"```Olá {fantasia}. Abaixo o relatório solicitado : {dr["titulo"]}.```", "", "");
+                                    bool enviado = await EnviaMsg(TipoEnvioWhatsapp.mensagem, whats, $"```Olá {fantasia}. Abaixo o relatório solicitado : {dr["titulo"]}.```", "", "");
                                     
-                                    if(erro) erro = await EnviaMsg(TipoEnvioWhatsapp.arquivo, whats, "","", linkdoarquivo);
+                                    if(enviado) enviado = await EnviaMsg(TipoEnvioWhatsapp.arquivo, whats, "","", linkdoarquivo);
 
-                                    erro = !erro;
+                                    if (!enviado) erro = true;
 
-                                    if (!erro)
+                                    if (enviado)
                                     {
                                         this.Invoke(new Action(() =>
                                         {

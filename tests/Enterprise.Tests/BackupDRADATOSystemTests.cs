@@ -71,7 +71,8 @@ namespace Enterprise.Tests
             var servico = Servico(pasta);
             try
             {
-                Esperar(() => Dumps(pasta, "bk1").Length == 1 && Dumps(pasta, "bk2").Length == 1 && Log(pasta).Contains("banco wpsdfe:"), "os dumps");
+                Esperar(() => Dumps(pasta, "bk1").Length == 1 && Dumps(pasta, "bk2").Length == 1 && Log(pasta).Contains("banco wpsdfe:")
+                    && Log(pasta).Contains("Backup do banco elmevex concluído: " + Dumps(pasta, "bk2")[0]), "os dumps");   // the log is written async
                 Parar(servico);
 
                 Sql("CREATE DATABASE " + restaura);

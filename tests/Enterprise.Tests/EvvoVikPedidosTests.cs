@@ -289,6 +289,7 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
         FormPedidos Abrir()
         {
             int buscas = uai.Requisicoes.Count(r => r.StartsWith("GET /auth/pedidos/"));
+            Janelas.NestaThread();
             var f = new FormPedidos();
             avisos.Add(Campo<NotifyIcon>(f, "notifyIcon1"));
             f.Show();

@@ -37,6 +37,7 @@ namespace Enterprise.Tests
         {
             string antes = Directory.GetCurrentDirectory();
             Directory.SetCurrentDirectory(pasta);
+            Janelas.NestaThread();
             try { acao(); } finally { Directory.SetCurrentDirectory(antes); }
         }
 

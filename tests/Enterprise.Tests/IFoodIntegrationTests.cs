@@ -84,10 +84,7 @@ namespace Enterprise.Tests
             ManualResetEventSlim pronta = new ManualResetEventSlim(), mostrada = new ManualResetEventSlim();
             ui = new Thread(() =>
             {
-                // Mono posts every await of every window through one control made on the first UI thread of the process: this thread's now
-                var posto = new Control();
-                posto.CreateControl();
-                typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, posto);
+                Janelas.NestaThread();
                 janela = new Main();
                 janela.Shown += delegate { mostrada.Set(); };
                 pronta.Set();

@@ -52,6 +52,17 @@ namespace Enterprise.Tests
 
         static IEnumerable<Control> Todos(Control c) => c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));
 
+        /// <summary>
+        /// Mono posts every await continuation of WinForms code in the AppDomain through one control made on the first UI thread
+        /// (WindowsFormsSynchronizationContext.invoke_control): a test that drives windows on its own thread makes it here.
+        /// </summary>
+        public static void NestaThread()
+        {
+            var posto = new Control();
+            posto.CreateControl();
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, posto);
+        }
+
         public static T Controle<T>(Control janela, string nome) where T : Control => (T)janela.Controls.Find(nome, true).Single();
 
         /// <summary>Pumps the message loop until the condition holds (or fails after the time).</summary>

@@ -91,6 +91,7 @@ namespace Enterprise.Tests
                 Application.Run(janela);
             });
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;   // a window that stays open must not keep the test run alive
             ui.Start();
             pronta.Wait();
             if (usuario == null) Responder("Bem vindo");

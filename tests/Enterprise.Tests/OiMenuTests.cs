@@ -32,6 +32,7 @@ namespace Enterprise.Tests
                 var criado = new ManualResetEvent(false);
                 ui = new Thread(() => { form = new MelreLix.Form1(); form.Shown += (o, e) => criado.Set(); Application.Run(form); });
                 ui.SetApartmentState(ApartmentState.STA);
+                ui.IsBackground = true;   // a window that stays open must not keep the test run alive
                 ui.Start();
                 if (!criado.WaitOne(30000)) throw new TimeoutException("Form1");
             }

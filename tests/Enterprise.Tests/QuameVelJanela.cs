@@ -121,6 +121,7 @@ namespace Enterprise.Tests
                 Application.Run(Janela);
             }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;   // a window that stays open must not keep the test run alive
             ui.Start();
             pronta.Wait();
         }

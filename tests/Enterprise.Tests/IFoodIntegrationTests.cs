@@ -30,6 +30,7 @@ namespace Enterprise.Tests
         readonly ServidorIFood servidor;
         Main janela;
         Thread ui;
+        Control posto;
 
         public IFoodIntegrationTests()
         {
@@ -51,8 +52,7 @@ namespace Enterprise.Tests
         public void Dispose()
         {
             // ends the window's thread: a UI thread left running takes the X events other windows of the process wait for
-            if (janela != null) janela.BeginInvoke(new MethodInvoker(Application.ExitThread));
-            ui?.Join(10000);
+            if (ui != null) Janelas.Encerrar(posto, ui);
             servidor.Parar();
             Directory.SetCurrentDirectory(antes);
             Integration.ExecutarComando("DELETE FROM pos_ifood WHERE terminal = ?; DELETE FROM ifoodstatus WHERE idifood = ?", P(terminal, referencia));
@@ -84,7 +84,7 @@ namespace Enterprise.Tests
             ManualResetEventSlim pronta = new ManualResetEventSlim(), mostrada = new ManualResetEventSlim();
             ui = new Thread(() =>
             {
-                Janelas.NestaThread();
+                posto = Janelas.NestaThread();
                 janela = new Main();
                 janela.Shown += delegate { mostrada.Set(); };
                 pronta.Set();

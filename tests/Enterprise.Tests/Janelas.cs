@@ -56,11 +56,29 @@ namespace Enterprise.Tests
         /// Mono posts every await continuation of WinForms code in the AppDomain through one control made on the first UI thread
         /// (WindowsFormsSynchronizationContext.invoke_control): a test that drives windows on its own thread makes it here.
         /// </summary>
-        public static void NestaThread()
+        public static Control NestaThread()
         {
             var posto = new Control();
             posto.CreateControl();
             typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, posto);
+            return posto;
+        }
+
+        /// <summary>
+        /// Ends a window thread of a test: its windows and dialogs are disposed and its loops left. A UI thread left running takes
+        /// the X events that the windows of later tests wait for (Mono shares one X connection in the process).
+        /// </summary>
+        public static void Encerrar(Control posto, Thread ui)
+        {
+            for (int i = 0; i < 10 && ui.IsAlive; i++)
+            {
+                posto.BeginInvoke(new MethodInvoker(() =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) f.Dispose();
+                    Application.ExitThread();
+                }));
+                ui.Join(1000);
+            }
         }
 
         public static T Controle<T>(Control janela, string nome) where T : Control => (T)janela.Controls.Find(nome, true).Single();

@@ -74,11 +74,13 @@ namespace Enterprise.Tests
             {
                 posto.BeginInvoke(new MethodInvoker(() =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) f.Dispose();
                     Application.ExitThread();
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
+                        try { f.Dispose(); } catch (Exception) { }
                 }));
                 ui.Join(1000);
             }
+            if (ui.IsAlive) ui.Abort();
         }
 
         public static T Controle<T>(Control janela, string nome) where T : Control => (T)janela.Controls.Find(nome, true).Single();

@@ -18,6 +18,14 @@ CREATE TABLE IF NOT EXISTS infeentrada (id INT AUTO_INCREMENT PRIMARY KEY, nfeid
   ICMSCST DECIMAL(15,2), IPIvIPI DECIMAL(15,2));
 CREATE TABLE IF NOT EXISTS tempnota (nnfe VARCHAR(20), valornota DECIMAL(15,2));
 CREATE TABLE IF NOT EXISTS municipio (codigo INT PRIMARY KEY, municipio VARCHAR(60), uf VARCHAR(2));
+-- 018 JalroNia, outgoing notes (NFsaida): the CFOP list of the CFOP dialog and the note's CFOP boxes
+CREATE TABLE IF NOT EXISTS cfop (numero INT PRIMARY KEY, descricao VARCHAR(255));
+INSERT IGNORE INTO cfop VALUES (1102, 'Compra para comercialização'), (1202, 'Devolução de venda de mercadoria'),
+  (2102, 'Compra para comercialização'), (5102, 'Venda de mercadoria adquirida de terceiros'),
+  (5202, 'Devolução de compra para comercialização'), (5405, 'Venda de mercadoria com ST'),
+  (5910, 'Remessa em bonificação, doação ou brinde'), (5929, 'Lançamento de operação registrada em ECF'),
+  (5949, 'Outra saída de mercadoria não especificada'), (6102, 'Venda de mercadoria adquirida de terceiros'),
+  (6202, 'Devolução de compra para comercialização'), (6910, 'Remessa em bonificação, doação ou brinde');
 -- 003 CatracaLib with 007 Diversos (turnstile exit control)
 CREATE TABLE IF NOT EXISTS cadcomanda (Numero int);
 ALTER TABLE cadcomanda ADD COLUMN IF NOT EXISTS catraca varchar(20);

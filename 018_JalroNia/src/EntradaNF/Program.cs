@@ -36,11 +36,13 @@ namespace EntradaNF
             Form janela;
             switch (args.Length > 0 ? args[0].ToLower() : "")
             {
+                case "":
+                case "nfsaida": janela = new NFsaida(); break;
                 case "exportarxmls": janela = new ExportarXMLs(); break;
                 case "inventario": janela = new inventario(); break;
                 case "verificarvalores": janela = new verificarvalores(); break;
                 default:
-                    Console.WriteLine("Uso: EntradaNF.exe exportarxmls|inventario|verificarvalores");
+                    Console.WriteLine("Uso: EntradaNF.exe [nfsaida|exportarxmls|inventario|verificarvalores]");
                     return 1;
             }
             Application.Run(janela);

@@ -2234,7 +2234,7 @@ namespace EntradaNF
             this.btnValidarNF.TabStop = false;
             this.btnValidarNF.Text = "Validar";
             this.btnValidarNF.UseVisualStyleBackColor = true;
-            this.btnValidarNF.Visible = false;
+            this.btnValidarNF.Visible = true;
             this.btnValidarNF.Click += new System.EventHandler(this.btnValidarNF_Click);
             // 
             // btnxml
@@ -2883,7 +2883,7 @@ namespace EntradaNF
             this.btnExcluirNota.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.btnExcluirNota.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
             this.btnExcluirNota.UseVisualStyleBackColor = true;
-            this.btnExcluirNota.Visible = false;
+            this.btnExcluirNota.Visible = true;
             this.btnExcluirNota.Click += new System.EventHandler(this.btnExcluirNota_Click);
             // 
             // btnOK

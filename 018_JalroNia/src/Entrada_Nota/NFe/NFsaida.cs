@@ -123,7 +123,7 @@ namespace EntradaNF
 
         public void monitorarTCP()
         {
-            threadOutros = new Thread(new ThreadStart(RunClient));
+            threadOutros = new Thread(new ThreadStart(RunClient)) { IsBackground = true }; // a leitura de uma conexão trocada não segura o programa aberto
             threadOutros.Start();
         }
 
@@ -174,6 +174,7 @@ namespace EntradaNF
                                                 AppendTextBox("XML Criado", Color.Black);
                                                 MethodInvoker inv = new MethodInvoker(btnTransmitir);
                                                 this.BeginInvoke(inv);
+                                                continue; // a resposta do CriarNFe não é a da transmissão que acabou de ser pedida
 
                                             }
 
@@ -182,6 +183,7 @@ namespace EntradaNF
 
                                                 if (abrepdf)
                                                 {
+                                                    abrepdf = false;
 
                                                     objDados.AdicionarParametro(MySqlDbType.Int32, idnf);
                                                     String cxml = "SELECT NFe FROM nfesaida WHERE id = ?";
@@ -205,11 +207,11 @@ namespace EntradaNF
                                                             AppendTextBox("PDF GERADO COM SUCESSO!", Color.Black);
                                                         }
                                                     }
-                                                    abrepdf = false;
                                                 }
 
                                                 if (abrePDFCCE)
                                                 {
+                                                    abrePDFCCE = false;
 
                                                     objDados.AdicionarParametro(MySqlDbType.Int32, idnf);
                                                     String cxml = "SELECT NFe, idcce FROM nfesaida WHERE id = ?";
@@ -228,7 +230,6 @@ namespace EntradaNF
                                                         string argument = "/select, \"" + localizaX + "\"";
                                                         Process.Start("explorer.exe", argument);
                                                     }
-                                                    abrePDFCCE = false;
                                                 }
 
                                                 if (inutilizacao)
@@ -289,7 +290,7 @@ namespace EntradaNF
                                                     }
                                                     string cstat = Configs.INIGetKeyValue("RETORNO", "Cstat", Directory.GetCurrentDirectory() + "\\" + "transmissao.ini");
                                                     string xmoti = Configs.INIGetKeyValue("RETORNO", "XMotivo", Directory.GetCurrentDirectory() + "\\" + "transmissao.ini");
-                                                    if (Regex.IsMatch(retValor, @"[NFE" + numNF + "]", RegexOptions.IgnoreCase))
+                                                    if (Regex.IsMatch(retValor, @"\[NFE" + numNF + @"\]", RegexOptions.IgnoreCase))
                                                     {
                                                         cstat = Configs.INIGetKeyValue("NFE" + numNF, "CStat", Directory.GetCurrentDirectory() + "\\" + "transmissao.ini");
                                                         xmoti = Configs.INIGetKeyValue("NFE" + numNF, "XMotivo", Directory.GetCurrentDirectory() + "\\" + "transmissao.ini");

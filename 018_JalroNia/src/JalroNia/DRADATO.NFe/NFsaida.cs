@@ -400,7 +400,7 @@ namespace EntradaNF
                             using (DataTable main = dp.Consultar("SELECT razao, cnpj FROM empresa LIMIT 1"))
                             {
                                 string AnoMes = Convert.ToDateTime(consulta.Rows[0]["dEmi"].ToString()).ToString("yyyyMM");
-                                string razao = SomenteNumeros(main.Rows[0]["razao"].ToString());
+                                string razao = main.Rows[0]["razao"].ToString();
                                 if (consulta != null)
                                 {
                                     byte[] outStream = System.Text.Encoding.UTF8.GetBytes("NFe.EnviarEmail(\"" + consulta.Rows[0]["email"].ToString() + "\",\"C:\\" + nomepasta() + "\\nfesaida\\" + SomenteNumeros(main.Rows[0]["cnpj"].ToString()) + "\\NFe\\" + AnoMes + "\\NFe\\" + consulta.Rows[0]["NFe"].ToString() + "-nfe.xml\",\"1\",\"" + razao + " Nfe e XML - " + consulta.Rows[0]["NFe"].ToString() + " \")" + finalcomando);

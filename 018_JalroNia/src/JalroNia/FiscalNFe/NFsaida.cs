@@ -209,7 +209,7 @@ namespace EntradaNF
 
                                                 refNFOBS += "[NFRef" + num.PadLeft(3, '0') + "]" + Environment.NewLine;
                                                 refUf = "Tipo=NFe" + Environment.NewLine;
-                                                refFinalidade = "refNFe=" + dtRef.Rows[i]["refnfe"].ToString();
+                                                refFinalidade = "refNFe=" + dtRef.Rows[i]["refnfe"].ToString() + Environment.NewLine;
                                                 refPerApur = "cUF=" + Environment.NewLine;
                                                 refCNPJ = "AAMM=" + Environment.NewLine;
                                                 refNumero = "CNPJ=" + Environment.NewLine;
@@ -369,7 +369,7 @@ namespace EntradaNF
                             string numeroD = "nro=" + dtDestinatario.Rows[0]["numero"].ToString() + Environment.NewLine;
 
                             //Complemento
-                            string complementoD = "xClp=" + dtDestinatario.Rows[0]["complemento"].ToString() + Environment.NewLine;
+                            string complementoD = "xCpl=" + dtDestinatario.Rows[0]["complemento"].ToString() + Environment.NewLine;
 
                             //Bairro
                             string bairroD = "xBairro=" + dtDestinatario.Rows[0]["bairro"].ToString() + Environment.NewLine;

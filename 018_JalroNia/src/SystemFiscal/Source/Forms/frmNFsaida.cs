@@ -14,7 +14,7 @@ namespace EntradaNF
         ///ATUALIZAR SEQUENCIA
         private void btnAlterarSequencia_Click(object sender, EventArgs e)
         {
-            if(string.IsNullOrWhiteSpace(txtSerieInut.Text))
+            if(!string.IsNullOrWhiteSpace(txtSerieInut.Text))
             {
                 senhaAcesso f = new senhaAcesso();
                 if (f.ShowDialog() == DialogResult.OK)
@@ -127,6 +127,7 @@ namespace EntradaNF
                             txtipacbr.Text = config.Rows[0]["ip"].ToString();
                             txtportaacbr.Text = config.Rows[0]["porta"].ToString();
                         }
+                        if (comando.StartsWith("INSERT")) dados.Insere(comando);
                     }
                 }
             }

@@ -142,8 +142,8 @@ namespace EntradaNF
                         txtCFOPNota.Text = oDataRow.Rows[0]["cfop"].ToString();
                         txtIDNF.Text = oDataRow.Rows[0]["NFe"].ToString();
                         cmbCliente.SelectedValue = Convert.ToInt32(oDataRow.Rows[0]["emit"].ToString());
-                        txtDataEmissao.Text = oDataRow.Rows[0]["demi"].ToString();
-                        txtDataSaida.Text = oDataRow.Rows[0]["dSaiEnt"].ToString();
+                        txtDataEmissao.Value = Convert.ToDateTime(oDataRow.Rows[0]["demi"]);
+                        txtDataSaida.Value = Convert.ToDateTime(oDataRow.Rows[0]["dSaiEnt"]);
                         txtHora.Text = oDataRow.Rows[0]["hSaiEnt"].ToString();
                         txtBaseCalculoICMSNota.Text = oDataRow.Rows[0]["vBC"].ToString();
                         txtValorICMSNota.Text = oDataRow.Rows[0]["vICMS"].ToString();
@@ -487,15 +487,15 @@ namespace EntradaNF
                             object idItemNota = db.ConsultarValor(insertLog);
                             if (idItemNota != null)
                             {
-                                db.InserirParametro(0, MySqlDbType.Int32, produto.Cells["Quantidade"].Value.ToString().Replace(",", "."));
+                                db.InserirParametro(0, MySqlDbType.VarChar, produto.Cells["Quantidade"].Value.ToString().Replace(",", "."));
                                 insertLog = "UPDATE produtos SET ajuste = ajuste + ? WHERE Tipo = 'S' AND Codigo = ?";
                                 db.Insere(insertLog);
-                                db.InserirParametro(1, MySqlDbType.Int32, produto.Cells["Quantidade"].Value.ToString().Replace(",", "."));
+                                db.InserirParametro(1, MySqlDbType.VarChar, produto.Cells["Quantidade"].Value.ToString().Replace(",", "."));
                                 insertLog = "UPDATE matprima INNER JOIN composicao ON matprima.Codigo = composicao.Codigom SET matprima.Qtde = matprima.Qtde + ?, matprima.estoque2 = matprima.estoque2 + ? WHERE composicao.Codigop = ?";
-                                Banco.insere(insertLog);
+                                db.Insere(insertLog);
                                 db.RemoverParametro(0, 2);
                                 db.InserirParametro(0, "idItemNota", MySqlDbType.Int32, idItemNota);
-                                Banco.insere("DELETE FROM estoque WHERE idItemNota = ? AND Tipo = 'S'");
+                                db.Insere("DELETE FROM estoque WHERE idItemNota = ? AND Tipo = 'S'");
                                 db.RemoverParametro(0);
                             }
                             db.RemoverParametro(0);
@@ -508,7 +508,7 @@ namespace EntradaNF
                         {
                             db.AdicionarParametro(MySqlDbType.Int32, produto.Cells["idproduto"].Value);
                             sQuery = "DELETE FROM estoque2 WHERE nota = ? AND produto = ?";
-                            Banco.insere(sQuery);
+                            db.Insere(sQuery);
                             db.RemoverUltimoParametro();
                         }
                     }

@@ -36,9 +36,10 @@ namespace Enterprise.Tests
             Sql("nfsaida_testes", "INSERT INTO cfop SELECT * FROM elmevex.cfop",
                 "INSERT INTO empresa (cnpj, ie, razao, endereco, numero, complemento, bairro, cidade, estado, cep, telefone, simples) VALUES "
                 + "('11222333000181', '123456789', 'Comércio Zuzu Ltda', 'Rua A', '12', 'Sala 2', 'Centro', 'Campinas', 'SP', '13010000', '1933334444', '1')",
-                "INSERT INTO municipio VALUES (3509502, 'Campinas', 'SP'), (3550308, 'São Paulo', 'SP')",
+                "INSERT INTO municipio VALUES (3509502, 'Campinas', 'SP'), (3550308, 'São Paulo', 'SP'), (4314902, 'Porto Alegre', 'RS')",
                 "INSERT INTO clientes (Codigo, Nome, CGC_CPF, IE_RG, Endereco, Numero, Complemento, Bairro, Cidade, Estado, CEP, Telefone, email) VALUES "
-                + "(1, 'Cliente Paulista Ltda', '44555666000177', '987654321', 'Av. B', '100', 'Loja 1', 'Sé', 'São Paulo', 'SP', '01001000', '1130304040', 'compras@cliente.com.br')",
+                + "(1, 'Cliente Paulista Ltda', '44555666000177', '987654321', 'Av. B', '100', 'Loja 1', 'Sé', 'São Paulo', 'SP', '01001000', '1130304040', 'compras@cliente.com.br'), "
+                + "(2, 'Gaúcho da Silva', '12345678909', '', 'Rua C', '5', '', 'Centro', 'Porto Alegre', 'RS', '90010000', '', '')",
                 "INSERT INTO produtos (Codigo, descricao, Preco_v, Unidade, ncm, Tipo, ajuste, csticms, cstpis, cstcofins) VALUES "
                 + "(10, 'Açúcar cristal 1kg', 4.50, 'UN', '17019900', 'S', 100, '102', '01', '01'), (11, 'Café torrado 500g', 12.90, 'UN', '09012100', 'S', 50, '', '01', '01')",
                 "INSERT INTO config VALUES ('IPACBr', '127.0.0.1'), ('PortaACBr', '" + acbr.Porta + "'), ('aliquotaNFe', '2,5'), ('senhaAcesso', '1234')");
@@ -441,9 +442,10 @@ namespace Enterprise.Tests
         {
             Abrir();
             Clicar("btnNovo");
-            NaJanela<clientes>(d => Escolher(d, "id", 1));
+            NaJanela<clientes>(d => Escolher(d, "id", 2));
             Clicar("btnFornecedor");
-            Assert.Equal("44555666000177", C<TextBox>("txtDocCliente").Text);
+            Assert.Equal("Gaúcho da Silva|12345678909|RS|Porto Alegre", string.Join("|", C<ComboBox>("cmbCliente").Text,
+                C<TextBox>("txtDocCliente").Text, C<ComboBox>("cmbUF").Text, C<ComboBox>("cmbMunicipio").Text));
 
             NaJanela<CFOP>(d => Escolher(d, "numero", 5910));
             Clicar("btnCFOP_NF");

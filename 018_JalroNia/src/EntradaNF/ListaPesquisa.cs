@@ -25,7 +25,7 @@ namespace EntradaNF
             dgvLista.AllowUserToDeleteRows = false;
             dgvLista.MultiSelect = false;
             dgvLista.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-            dgvLista.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+            dgvLista.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             dgvLista.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) btnOK.PerformClick(); };
             btnOK.Dock = DockStyle.Bottom;
             btnOK.Name = "btnOK";

@@ -166,7 +166,7 @@ namespace EntradaNF
                 else if (func.idfornec != "")
                 {
                     PreencheCliente();
-                    cmbCliente.SelectedValue = func.idfornec;
+                    cmbCliente.SelectedValue = Convert.ToInt32(func.idfornec);
                 }
             }
             else
@@ -185,7 +185,7 @@ namespace EntradaNF
                 else if (func.idfornec != "")
                 {
                     PreencheCliente();
-                    cmbCliente.SelectedValue = func.idfornec;
+                    cmbCliente.SelectedValue = Convert.ToInt32(func.idfornec);
                 }
             }
             

@@ -80,7 +80,7 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
                 finally { programa.Kill(); programa.WaitForExit(); }
             }
 
-            Assert.Contains(uai.Requisicoes, r => r == "POST /login token=SISTEMA-914");
+            Assert.Contains(Requisicoes(), r => r == "POST /login token=SISTEMA-914");
             var tokens = Banco.ConsultaSegura(null, "SELECT token FROM uairangotoken");
             Assert.Equal(32, tokens.Rows.Cast<DataRow>().Single()[0].ToString().Length);
             Assert.True(Autenticacao.VerificarSeTemTokenValido());
@@ -191,7 +191,7 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
 
                 Selecionar(f, "9140051");
                 Clicar(f, "btnCancelar");
-                Assert.DoesNotContain(uai.Requisicoes, r => r.Contains("/cancela/"));
+                Assert.DoesNotContain(Requisicoes(), r => r.Contains("/cancela/"));
                 Assert.Equal("pendente", Valor("SELECT status FROM uairangopedidos WHERE cod_pedido='9140051'"));
 
                 motivo = "Cliente desistiu";
@@ -255,7 +255,7 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
             Assert.StartsWith("2", Valor("SELECT status FROM uai_rango_pedidos WHERE idpedido='9140081'"));
 
             pedidos.ValidarProcesso(Cfg.link, Loja, Cfg.token, "AUT-914");
-            Esperar(() => uai.Requisicoes.Any(r => r.StartsWith("POST /v1/integracao/pedidos_confirmar")), 20);
+            Esperar(() => Requisicoes().Any(r => r.StartsWith("POST /v1/integracao/pedidos_confirmar")), 20);
             Assert.Equal("1", Valor("SELECT status FROM uai_rango_pedidos WHERE idpedido='9140081'"));
         }
 
@@ -268,6 +268,9 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
             if (status == 1) pedido["status"]["status"] = "Confirmado";
             uai.Carregar(new JObject { ["pedidos"] = new JArray(pedido) }.ToString());
         }
+
+        // the stand-in adds requests on its own thread
+        string[] Requisicoes() { lock (uai.Requisicoes) return uai.Requisicoes.ToArray(); }
 
         void Vincular() => uai.Carregar("{\"lojas\":[{\"id_estabelecimento\":\"91401\",\"token\":\"VINCULO-91401\",\"vinculada\":true}]}");
 
@@ -288,12 +291,12 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
 
         FormPedidos Abrir()
         {
-            int buscas = uai.Requisicoes.Count(r => r.StartsWith("GET /auth/pedidos/"));
+            int buscas = Requisicoes().Count(r => r.StartsWith("GET /auth/pedidos/"));
             Janelas.NestaThread();
             var f = new FormPedidos();
             avisos.Add(Campo<NotifyIcon>(f, "notifyIcon1"));
             f.Show();
-            Esperar(() => uai.Requisicoes.Count(r => r.StartsWith("GET /auth/pedidos/")) > buscas && Campo<DataGridView>(f, "dgvPedidos").Rows.Count > 0, 20);
+            Esperar(() => Requisicoes().Count(r => r.StartsWith("GET /auth/pedidos/")) > buscas && Campo<DataGridView>(f, "dgvPedidos").Rows.Count > 0, 20);
             Esperar(() => false, 1, false);
             return f;
         }

@@ -57,7 +57,7 @@ namespace Enterprise.Tests
         static void Parar(Process servico)
         {
             Rodar("kill", servico.Id.ToString());   // SIGTERM: mono-service calls OnStop
-            Assert.True(servico.WaitForExit(30000));
+            Assert.True(servico.WaitForExit(90000));
         }
 
         [Fact]

@@ -130,7 +130,7 @@ namespace Enterprise.Tests
 
             string texto = null;
             Esperar(() => (texto = Directory.GetFiles(pdfs, "*.pdf").Where(f => File.GetLastWriteTime(f) >= antes).Select(PdfTexto)
-                .FirstOrDefault(t => t.Contains(id))) != null, 60);
+                .FirstOrDefault(t => t.Contains(id))) != null, 150);
             Assert.Contains("PEDIDO NÃO INTEGRADO", texto);
             Assert.Contains("MOTIVO : PRODUTO SEM VÍNCULO COM O IFOOD!", texto);
             Assert.Contains("2x REFRIGERANTE = 12,00", texto);

@@ -180,7 +180,10 @@ namespace Enterprise.Tests
             "REPLACE INTO condpgto (idCond, Descricao) VALUES (110, 'CREDITO IFOOD');" +
             "INSERT INTO ifoodpgto (idifood, idpgto, tipo) SELECT 'CREDIT', 110, 'PAG. ONLINE' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM ifoodpgto WHERE idifood = 'CREDIT');" +
             "INSERT INTO sequencias (seqdelivery) SELECT 0 FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM sequencias);" +
-            "INSERT INTO empresa (fantasia, endereco, numero, cidade, estado) SELECT 'PIZZARIA 011', 'RUA DA LOJA', '11', 'UBERABA', 'MG' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM empresa)");
+            "INSERT INTO empresa (fantasia, endereco, numero, cidade, estado) SELECT 'PIZZARIA 011', 'RUA DA LOJA', '11', 'UBERABA', 'MG' FROM DUAL WHERE NOT EXISTS (SELECT 1 FROM empresa);" +
+            // the slip prints the first company row: other parts' tests may have made it with fewer columns
+            "UPDATE empresa SET fantasia = IFNULL(fantasia, 'PIZZARIA 011'), endereco = IFNULL(endereco, 'RUA DA LOJA'), numero = IFNULL(numero, '11')," +
+            " cidade = IFNULL(cidade, 'UBERABA'), estado = IFNULL(estado, 'MG') ORDER BY id LIMIT 1");
 
         /// <summary>The orders screen's grid row of an order.</summary>
         protected DataGridViewRow Linha(HomeForm home, string idPedido) => Ler(() => Campo<DataGridView>(home, "dgvPedidos").Rows.Cast<DataGridViewRow>()

@@ -103,6 +103,7 @@ namespace Enterprise.Tests
         {
             Assert.Equal("normal", Task.Run(() => Program.Iniciar()).Result);
             var form = new FormPedidos();
+            form.Disposed += delegate { Janelas.SoltarIcones(form); };
             form.CreateControl();
             SynchronizationContext.SetSynchronizationContext(new Fila());
             form.Show();
@@ -192,7 +193,6 @@ namespace Enterprise.Tests
                 ClicarPedido(form, "880001");
                 var icone = (NotifyIcon)typeof(FormPedidos).GetField("notifyIcon1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 Assert.True(icone.Visible);
-                icone.Visible = false;   // Mono finalizes a shown tray icon after the display connection is gone and hangs the test run
                 string detalhe = Controle<TextBox>(form, "txtPedido").Text;
                 Assert.Contains("Pedido: 880001", detalhe);
                 Assert.Contains("Status: PENDENTE", detalhe);

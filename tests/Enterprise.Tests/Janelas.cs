@@ -76,11 +76,19 @@ namespace Enterprise.Tests
                 {
                     Application.ExitThread();
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
-                        try { f.Dispose(); } catch (Exception) { }
+                        try { SoltarIcones(f); f.Dispose(); } catch (Exception) { }
                 }));
                 ui.Join(1000);
             }
             if (ui.IsAlive) ui.Abort();
+        }
+
+        /// <summary>Disposes the window's tray icons: Mono leaves them out of the form's container, and one finalized after the
+        /// runner has closed the X connection ends the run with an error.</summary>
+        public static void SoltarIcones(Form janela)
+        {
+            foreach (var campo in janela.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Where(c => c.FieldType == typeof(NotifyIcon)))
+                ((NotifyIcon)campo.GetValue(janela))?.Dispose();
         }
 
         public static T Controle<T>(Control janela, string nome) where T : Control => (T)janela.Controls.Find(nome, true).Single();

@@ -41,8 +41,9 @@ namespace EntradaNF
                 case "exportarxmls": janela = new ExportarXMLs(); break;
                 case "inventario": janela = new inventario(); break;
                 case "verificarvalores": janela = new verificarvalores(); break;
+                case "nf": janela = new NF(); break;
                 default:
-                    Console.WriteLine("Uso: EntradaNF.exe [nfsaida|exportarxmls|inventario|verificarvalores]");
+                    Console.WriteLine("Uso: EntradaNF.exe [nfsaida|exportarxmls|inventario|verificarvalores|nf]");
                     return 1;
             }
             Application.Run(janela);

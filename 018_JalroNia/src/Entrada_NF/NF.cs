@@ -135,7 +135,7 @@ namespace EntradaNF
                                     con.AdicionarParametro(MySqlDbType.VarChar, "Inseriu um produto na NF com o id "+idnf+" modelo: "+ txtModelo.Text+" serie: "+ txtSerie.Text+" numero: "+ txtNumeroNota.Text+".Produto id: "+ cmbProdutos.SelectedValue);
                                     con.AdicionarParametro(MySqlDbType.VarChar, cmbProdutos.Text);
                                     query = "INSERT INTO logs (log, datahora, usuario, tipo) VALUES ";
-                                    query += "(?, ?, NOW(), 'SINTEGRA', 'SINTEGRA')";
+                                    query += "(?, NOW(), 'SINTEGRA', 'SINTEGRA')";
                                     con.Insere(query);
                                     con.LimparParametros();
                                     if (this.cmbEstAmx.Text == "Estoque")
@@ -152,7 +152,7 @@ namespace EntradaNF
                                     con.AdicionarParametro(MySqlDbType.Int32, cmbProdutos.SelectedValue);
                                     query = "UPDATE matprima SET " + query + ", preco = ? WHERE Codigo = ?";
                                     con.Insere(query);
-                                    con.RemoverParametro(1);
+                                    con.RemoverParametro(1, 2);
                                     query = "UPDATE produtos INNER JOIN composicao ON produtos.Codigo = composicao.Codigop INNER JOIN matprima ON matprima.Codigo = composicao.Codigom SET produtos.ajuste = produtos.ajuste + ? WHERE matprima.Codigo = ?";
                                     con.Insere(query);
                                     if (btnIncluirProduto.Text == "Gravar alterações")
@@ -179,7 +179,7 @@ namespace EntradaNF
                                         {
                                             Console.WriteLine("Não alterou materia prima");
                                         }
-                                        con.RemoverUltimoParametro();
+                                        con.RemoverParametro(1, 2);
                                         con.AdicionarParametro(MySqlDbType.Int32, cmbProdutos.SelectedValue);
                                         query = "UPDATE produtos INNER JOIN composicao ON produtos.Codigo = composicao.Codigop INNER JOIN matprima ON matprima.Codigo = composicao.Codigom SET produtos.ajuste = produtos.ajuste - ? WHERE matprima.Codigo = ?";
                                         if (con.Insere(query))
@@ -214,6 +214,7 @@ namespace EntradaNF
                                     con.LimparParametros();
                                     con.InserirParametro(0, MySqlDbType.Decimal, txtAliqICMSProduto.Text.ToDecimal(Configs.ptBR));
                                     con.InserirParametro(1, MySqlDbType.Decimal, txtAliqICMSProduto.Text.ToDecimal(Configs.ptBR));
+                                    con.AdicionarParametro(MySqlDbType.Int32, idnf);
                                     query = "UPDATE nfeentrada  SET ";
                                     query = query + "`pICMS` = IF(`pICMS` > ?, `pICMS`, ?) ";
                                     query = query + "WHERE id = ?";
@@ -362,6 +363,7 @@ namespace EntradaNF
                         if (dt != null)
                         {
                             query = string.Empty;
+                            con.LimparParametros();
                             if (dt.Rows[0]["EstAlm"].ToString() == "E")
                             {
                                 con.AdicionarParametro(MySqlDbType.Decimal, quantidade);

@@ -371,7 +371,7 @@ namespace EntradaNF
                         txtNumeroNota.Text =tb.Rows[0]["nnf"].ToString();
                         txtCFOPNota.Text = tb.Rows[0]["cfop"].ToString();
                         txtIDNF.Text = tb.Rows[0]["NFe"].ToString();
-                        cmbFornecedor.SelectedValue = Convert.ToInt32(tb.Rows[0]["emit"].ToString());
+                        cmbFornecedor.SelectedValue = tb.Rows[0]["emit"].ToString();
                         txtDataEmissao.Text = tb.Rows[0]["dhemi"].ToString();
                         txtDataSaida.Text = tb.Rows[0]["dhSaiEnt"].ToString();
                         txtHora.Text = tb.Rows[0]["hSaiEnt"].ToString();
@@ -447,7 +447,7 @@ namespace EntradaNF
                                         da3.Rows[i]["idgrupo"].ToString(),
                                         da3.Rows[i]["descDesp"].ToString(),
                                         da3.Rows[i]["codigo"].ToString(),
-                                        da3.Rows[i]["valor"].ToString(),
+                                        da3.Rows[i]["valor"].ToString().Replace(",", "."),
                                         da3.Rows[i]["data"].ToString(),
                                         da3.Rows[i]["pago"].ToString()
                                     });

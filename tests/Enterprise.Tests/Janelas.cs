@@ -74,9 +74,10 @@ namespace Enterprise.Tests
             {
                 posto.BeginInvoke(new MethodInvoker(() =>
                 {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList()) SoltarIcones(f);
                     Application.ExitThread();
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
-                        try { SoltarIcones(f); f.Dispose(); } catch (Exception) { }
+                        try { f.Dispose(); } catch (Exception) { }
                 }));
                 ui.Join(1000);
             }

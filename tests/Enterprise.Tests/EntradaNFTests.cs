@@ -71,8 +71,11 @@ namespace Enterprise.Tests
                     else if (f.GetType().Name == "DialogForm")
                     {
                         var dialogo = Campo<FileDialog>(f, "owner");
-                        Campo<ComboBox>(dialogo, "fileNameComboBox").Text = Arquivo;
-                        f.BeginInvoke(new Action(Campo<Button>(dialogo, "openSaveButton").PerformClick));
+                        if (!Janelas.SemMiniaturas(f, () =>
+                        {
+                            Campo<ComboBox>(dialogo, "fileNameComboBox").Text = Arquivo;
+                            Campo<Button>(dialogo, "openSaveButton").PerformClick();
+                        })) vistas.Remove(f);
                     }
                     else if (NaJanela != null)
                     {

@@ -103,9 +103,10 @@ namespace Enterprise.Tests
         {
             Assert.Equal("normal", Task.Run(() => Program.Iniciar()).Result);
             var form = new FormPedidos();
-            form.Disposed += delegate { Janelas.SoltarIcones(form); };
+            form.Disposed += delegate { Janelas.SoltarIcones(form); WindowsFormsSynchronizationContext.AutoInstall = true; };
             form.CreateControl();
             SynchronizationContext.SetSynchronizationContext(new Fila());
+            WindowsFormsSynchronizationContext.AutoInstall = false;   // Mono's tray balloon is a form, whose creation would put its context back
             form.Show();
             Assert.IsType<Fila>(SynchronizationContext.Current);
             return form;

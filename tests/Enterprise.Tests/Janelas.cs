@@ -15,7 +15,6 @@ namespace Enterprise.Tests
     {
         readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
         public List<string> Mensagens { get; } = new List<string>();
-        readonly Dictionary<Form, DateTime> vistos = new Dictionary<Form, DateTime>();
         /// <summary>Answer to the next message boxes (Yes by default; a box with only OK ignores it).</summary>
         public DialogResult Resposta = DialogResult.Yes;
         /// <summary>Files chosen in the next file dialog.</summary>
@@ -39,15 +38,28 @@ namespace Enterprise.Tests
                 }
                 else if (tipo == "DialogForm" && Arquivos != null)
                 {
-                    // Mono's file dialog deadlocks when closed while it still makes its thumbnails: act as a user, after a moment
-                    if (!vistos.ContainsKey(f)) vistos[f] = DateTime.Now;
-                    if (DateTime.Now - vistos[f] < TimeSpan.FromSeconds(2)) continue;
-                    var nome = Todos(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox));
-                    nome.Text = string.Join(" ", Arquivos.Select(a => "\"" + a + "\""));
-                    Arquivos = null;
-                    ((Button)f.AcceptButton).PerformClick();
+                    SemMiniaturas(f, () =>
+                    {
+                        var nome = Todos(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox));
+                        nome.Text = string.Join(" ", Arquivos.Select(a => "\"" + a + "\""));
+                        Arquivos = null;
+                        ((Button)f.AcceptButton).PerformClick();
+                    });
                 }
             }
+        }
+
+        /// <summary>Runs the answer to a Mono file dialog with its thumbnail maker's lock held, or returns false while the maker holds it:
+        /// the maker waits for the UI thread inside that lock, and the dialog, closed meanwhile, waits for the lock.</summary>
+        public static bool SemMiniaturas(Form dialogo, Action resposta)
+        {
+            var vista = Todos(dialogo).FirstOrDefault(c => c.GetType().Name == "MWFFileView");
+            object miniaturas = vista?.GetType().GetField("thumbCreator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(vista);
+            object trava = miniaturas?.GetType().GetField("lockobject", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(miniaturas) ?? new object();
+            if (!Monitor.TryEnter(trava)) return false;
+            try { resposta(); }
+            finally { Monitor.Exit(trava); }
+            return true;
         }
 
         static IEnumerable<Control> Todos(Control c) => c.Controls.Cast<Control>().SelectMany(f => new[] { f }.Concat(Todos(f)));

@@ -67,7 +67,8 @@ namespace Enterprise.Tests
                 GC.SuppressFinalize(Janela);
                 GC.SuppressFinalize(Campo<NotifyIcon>(Janela, "niOpcoes"));
             }
-            Servidor?.Parar();
+            // the stand-in is left to the child process's end: Mono's HttpListener, closed while a poll of the program's
+            // timers comes in, throws on its own thread and fails the run
             string loja = AuthCode?.Replace("-", "");
             Sql("DELETE FROM lojaifood WHERE Terminal = @Terminal; DELETE FROM configlojas WHERE Terminal = @Terminal;" +
                 "DELETE FROM ifoodtokens WHERE loja = @loja; DELETE FROM ifoodpedidos WHERE loja = @loja; DELETE FROM ifoodvendas WHERE loja = @loja",

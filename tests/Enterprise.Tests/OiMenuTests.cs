@@ -51,9 +51,14 @@ namespace Enterprise.Tests
             public bool Ocioso() => Na(() => !(Tela() is MelreLix.FormPedidos p)
                 || ((System.Windows.Forms.Timer)typeof(MelreLix.FormPedidos).GetField("timerPedidos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p)).Enabled);
 
+            /// <summary>Stops the clock: its tick calls Application.DoEvents, and under Mono a window closed inside DoEvents leaves
+            /// Application.Run running (DoEvents takes the loop's quit message, which .NET posts again).</summary>
+            public void PararRelogio() => Na(() => { ((System.Windows.Forms.Timer)typeof(MelreLix.Form1)
+                .GetField("timerHora", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Stop(); return 0; });
+
             public bool Fechar()
             {
-                if (ui.IsAlive) try { Na(() => { form.Close(); return 0; }); } catch (InvalidOperationException) { }
+                if (ui.IsAlive) try { PararRelogio(); Na(() => { form.Close(); return 0; }); } catch (InvalidOperationException) { }
                 return ui.Join(20000);
             }
         }
@@ -242,6 +247,7 @@ namespace Enterprise.Tests
                 Assert.Equal("FormSuporte", p.Tela);
                 p.Janela.Clicar("btnSobre");
                 Assert.Contains("Versão 1.0.0.0", p.Janela.Texto("lblSobre"));
+                p.Janela.PararRelogio();
                 p.Janela.Clicar("btnSair");
                 Assert.True(p.Janela.Fechar());
             }

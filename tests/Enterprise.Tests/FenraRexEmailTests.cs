@@ -54,7 +54,8 @@ namespace Enterprise.Tests
         public void Dispose()
         {
             if (programa != null && !programa.HasExited) programa.Kill();
-            xvfb.Kill();
+            Process.Start("kill", xvfb.Id.ToString()).WaitForExit();   // SIGTERM: Xvfb removes its socket and lock file, which a kill leaves
+            xvfb.WaitForExit(5000);
             smtp.Parar();
             whats.Parar();
         }

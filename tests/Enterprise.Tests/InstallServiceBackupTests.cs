@@ -101,7 +101,8 @@ namespace Enterprise.Tests
             finally
             {
                 if (janela != null && !janela.HasExited) janela.Kill();
-                xvfb.Kill();
+                Process.Start("kill", xvfb.Id.ToString()).WaitForExit();   // SIGTERM: Xvfb removes its socket and lock file, which a kill leaves
+                xvfb.WaitForExit(5000);
                 Encerrar(pasta);
             }
         }

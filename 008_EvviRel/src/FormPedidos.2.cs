@@ -96,12 +96,12 @@ namespace EvviRel
 						this.txtPedido.Text = this.txtPedido.Text + "--------------------------------------" + Environment.NewLine;
 						this.txtPedido.Text += ((data.data.payment_method.pre_paid.ToString() == "True") ? "JÁ FOI PAGO" : "FALTA PAGAR") + Environment.NewLine;
 						this.txtPedido.Text += string.Format("Pagamento: {0}", data.data.payment_method.name.ToString()) + Environment.NewLine;
-						this.txtPedido.Text += string.Format("Subtotal: R${0}", data.data.payment_method.subtotal.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
-						this.txtPedido.Text += string.Format("Taxa de Entrega: R${0}", data.data.payment_method.delivery_tax.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
+						this.txtPedido.Text += string.Format("Subtotal: {0}", data.data.payment_method.subtotal.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
+						this.txtPedido.Text += string.Format("Taxa de Entrega: {0}", data.data.payment_method.delivery_tax.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
 						this.txtPedido.Text += string.Format("Troco: {0}", data.data.payment_method.change.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
-						this.txtPedido.Text += string.Format("Cupom: R${0} ({1})", data.data.payment_method.coupon_value.ToString("C2", CultureInfo.CurrentCulture), data.data.coupon_hash) + Environment.NewLine;
-						this.txtPedido.Text += string.Format("Taxa Admin: R${0}", data.data.payment_method.service_fee.total.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
-						this.txtPedido.Text += string.Format("Total: R${0}", data.data.payment_method.total.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
+						this.txtPedido.Text += string.Format("Cupom: {0} ({1})", data.data.payment_method.coupon_value.ToString("C2", CultureInfo.CurrentCulture), data.data.coupon_hash) + Environment.NewLine;
+						this.txtPedido.Text += string.Format("Taxa Admin: {0}", data.data.payment_method.service_fee.total.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
+						this.txtPedido.Text += string.Format("Total: {0}", data.data.payment_method.total.ToString("C2", CultureInfo.CurrentCulture)) + Environment.NewLine;
 						this.txtPedido.Text = this.txtPedido.Text + "--------------------------------------" + Environment.NewLine + Environment.NewLine;
 					}
 				}

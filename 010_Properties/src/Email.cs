@@ -309,6 +309,7 @@ namespace FenraRex
 
                                     param.Add(new Banco.ParameterSQL("id", dr["id"].ToString(), DbType.String));
                                     Banco.InserirSeguro(param, "UPDATE email SET ch = '1' WHERE id = ?");
+                                    param.Clear();
                                 }
                                 else
                                 {

@@ -136,6 +136,7 @@ int StartServiceA(void *h, unsigned argc, const char **argv)
     if (!fgets(exe, sizeof exe, i)) exe[0] = 0;
     fclose(i);
     exe[strcspn(exe, "\n")] = 0;
+    if (access(exe, R_OK) != 0) return 0; /* as Windows: the service's program is missing (errno ENOENT) */
     snprintf(dir, sizeof dir, "%s", exe);
     barra = strrchr(dir, '/');
     if (barra) *barra = 0; else strcpy(dir, ".");

@@ -153,7 +153,7 @@ namespace Stubs.IFoodMerchant
             }
             if (metodo == "POST" && caminho == "/order/v1.0/events/acknowledgment")
             {
-                var ids = JArray.Parse(corpo).Select(e => (string)e["id"]).ToList();
+                var ids = JArray.Parse(corpo).Select(e => (string)((JObject)e).GetValue("id", StringComparison.OrdinalIgnoreCase)).ToList();
                 eventos.RemoveAll(e => e.Loja == loja && ids.Contains(e.Id));
                 return (202, null);
             }

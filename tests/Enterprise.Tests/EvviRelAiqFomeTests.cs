@@ -127,15 +127,8 @@ namespace Enterprise.Tests
         static string Impresso(DateTime desde, string trecho)
         {
             string texto = null;
-            Esperar(() => (texto = Directory.GetFiles(Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF"), "*.pdf")
-                .Where(f => File.GetLastWriteTime(f) >= desde).Select(PdfTexto).FirstOrDefault(t => t.Contains(trecho))) != null, 30);
+            Esperar(() => (texto = Impressora.Impresso(desde, trecho)) != null, 30);
             return texto;
-        }
-
-        static string PdfTexto(string arquivo)
-        {
-            using (var p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + arquivo + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true }))
-                return p.StandardOutput.ReadToEnd();
         }
 
         [Fact]
@@ -199,6 +192,7 @@ namespace Enterprise.Tests
                 Assert.Contains("Status: PENDENTE", detalhe);
                 Assert.Contains("Cidade: Uberlândia / MG", detalhe);
                 Assert.Contains(" > Borda Catupiry R$ 8,00", detalhe);
+                Assert.Contains("Total: R$ 66,00", detalhe);
 
                 Controle<Button>(form, "btnConfirmar").PerformClick();
                 Esperar(() => Valor("SELECT idPedido FROM delivery WHERE aiqpedido='880001'") != null);
@@ -261,8 +255,9 @@ namespace Enterprise.Tests
             string cupom = Impresso(inicio, "#880005 (ENTREGA)");
             Assert.Contains("(CONFIRMADO)", cupom);
             Assert.Contains("CLIENTE: Maria Souza", cupom);
-            Assert.Contains(" > Borda Catupiry            R$ 8,00", cupom);
-            Assert.Contains("Total:                   R$ R$ 66,00", cupom);
+            Assert.Contains(" > Borda Catupiry R$ 8,00", cupom);
+            Assert.Contains("Sub-total do item R$ 13,00", cupom);
+            Assert.Contains("Total: R$ 66,00", cupom);
             Assert.Contains("VALRALIN AiqFome 1.0.0", cupom);
         }
 

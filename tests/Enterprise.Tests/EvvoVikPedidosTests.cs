@@ -215,9 +215,9 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
             {
                 Selecionar(f, "9140061");
                 Clicar(f, "btnImprimir");
-                Esperar(() => (texto = Pdf(inicio, "#9140061")) != null, 60);
+                Esperar(() => (texto = Impressora.Impresso(inicio, "#9140061")) != null, 60);
             }
-            foreach (var linha in new[] { "#9140061 (Delivery)", "CLIENTE: (914777) Maria Teste", "2x X-Tudo", "> Bacon", "Cupom: BEMVINDO", "R$ 64,80", "JÁ FOI PAGO" })
+            foreach (var linha in new[] { "#9140061 (Delivery)", "CLIENTE: (914777) Maria Teste", "2x X-Tudo", "> Bacon", "Cupom: BEMVINDO", "R$ 64,80", "JÁ FOI PAGO", "VALRALIN UaiRango " + Application.ProductVersion })
                 Assert.Contains(linha, texto);
         }
 
@@ -337,20 +337,6 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
                 Application.DoEvents();
                 Thread.Sleep(50);
             }
-        }
-
-        static string Pdf(DateTime desde, string conteudo)
-        {
-            string pasta = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            if (!Directory.Exists(pasta)) return null;
-            foreach (var pdf in new DirectoryInfo(pasta).GetFiles("*.pdf").Where(a => a.LastWriteTime >= desde))
-            {
-                var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf.FullName + "\" -") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
-                string texto = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                if (texto.Contains(conteudo)) return texto;
-            }
-            return null;
         }
     }
 }

@@ -91,6 +91,7 @@ namespace Enterprise.Tests
         public void SemWhatsappEnviaOPdfPorEmailEMarcaEnviado()
         {
             Fila("", "Vendas de 10/12: R$ 1.234,56, caixa fechado às 22h", "dono@loja010.example", "Vendas do dia");
+            Fila("5534990000101", "Vendas", "", "Whats depois");   // a WhatsApp row after it marks its own id
 
             Assert.True(Iniciar().WaitForExit(60000));
 
@@ -100,7 +101,7 @@ namespace Enterprise.Tests
             string anexo = m.Texto.Substring(m.Texto.IndexOf("filename=relatorio.pdf"));
             anexo = anexo.Substring(anexo.IndexOf("\r\n\r\n"));
             Assert.Equal("Vendas de 10/12: R$ 1.234,56, caixa fechado às 22h", TextoDoPdf(Convert.FromBase64String(anexo.Substring(0, anexo.IndexOf("--")))));
-            Assert.Equal("1", Enviado("Vendas do dia"));
+            Assert.Equal(("1", "1"), (Enviado("Vendas do dia"), Enviado("Whats depois")));
             Assert.Equal(0, programa.ExitCode);
         }
 

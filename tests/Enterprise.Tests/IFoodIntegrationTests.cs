@@ -255,14 +255,8 @@ namespace Enterprise.Tests
         static string Impresso(DateTime depois, string contendo)
         {
             string texto = null;
-            string dir = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
-            Esperar(() => Directory.Exists(dir) && (texto = Directory.GetFiles(dir, "*.pdf").Where(f => File.GetLastWriteTime(f) >= depois)
-                .Select(f =>
-                {
-                    using (var p = Process.Start(new ProcessStartInfo("pdftotext", "\"" + f + "\" -") { UseShellExecute = false, RedirectStandardOutput = true }))
-                        return p.StandardOutput.ReadToEnd();
-                }).FirstOrDefault(t => t.Contains(contendo))) != null, 60);
-            return System.Text.RegularExpressions.Regex.Replace(texto, @"\s+", " ");
+            Esperar(() => (texto = Impressora.Impresso(depois, contendo)) != null, 60);
+            return texto;
         }
 
         [Fact]

@@ -97,6 +97,13 @@ namespace Enterprise.Tests
                 Thread.Sleep(1000);
                 clicar(1);
                 Esperar(() => !File.Exists(Instalado(pasta)) && !Rodando(pasta), "desinstalado");
+
+                File.Delete(Path.Combine(pasta, "BackupDRADATOSystem.exe"));   // without the service's program: installed, can't start
+                Thread.Sleep(1000);
+                clicar(0);
+                Assert.NotEqual("", Rodar("bash", "-c \"DISPLAY=" + display + " timeout 30 xdotool search --sync --name '^Erro$'\"").Trim());   // "Não foi possível iniciar o serviço"
+                Assert.True(File.Exists(Instalado(pasta)));
+                Assert.False(Rodando(pasta));
             }
             finally
             {

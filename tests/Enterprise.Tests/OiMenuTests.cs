@@ -224,6 +224,16 @@ namespace Enterprise.Tests
                 Assert.Equal(12.50m, (decimal)p.OiMenu.Produtos["9101"]["price"]);
                 Assert.Equal(40m, (decimal)p.OiMenu.Produtos["9102"]["price"]);
                 Assert.False(p.OiMenu.Produtos.ContainsKey("9103"));
+
+                // a product without a name: OiMenu refuses the list, and the log says so and no more
+                Sql("UPDATE produtos SET descricao = '' WHERE Codigo = 9102");
+                string log = Path.Combine(Application.StartupPath, "oimenu", $"logs_geral_{DateTime.Now:dd-MM-yyyy}.txt");
+                p.Janela.Clicar("btnEnviarProdutos");
+                p.Esperar(() => File.ReadAllText(log).Contains("Enviar Produtos: False"));
+                Thread.Sleep(1000);
+                string texto = File.ReadAllText(log);
+                Assert.DoesNotContain("Produtos enviados.", texto.Substring(texto.LastIndexOf("Enviar Produtos: False")));
+                Sql("UPDATE produtos SET descricao = 'Pizza Calabresa OiMenu' WHERE Codigo = 9102");
             }
         }
 

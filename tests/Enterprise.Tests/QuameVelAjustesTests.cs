@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -93,6 +94,7 @@ namespace Enterprise.Tests
             Esperar(() => Ler(() => Campo<Panel>(pausar, "pLojas").Controls.Count) == 1);
             var linha = Ler(() => Campo<Panel>(pausar, "pLojas").Controls.OfType<PausarRow>().Single());
             Assert.Equal("PIZZARIA 011", Ler(() => linha.Loja));
+            Assert.NotEqual(Color.White, Ler(() => Campo<Label>(pausar, "lblMinutos").ForeColor));   // readable on the white form
 
             Ler(() => Campo<TextBox>(pausar, "txtMinutos").Text = "90");
             Assert.Equal("60", Ler(() => Campo<TextBox>(pausar, "txtMinutos").Text));
@@ -124,6 +126,7 @@ namespace Enterprise.Tests
 
             var sobre = Tela<SobreForm>();
             Assert.Equal("Versão: " + Application.ProductVersion, Ler(() => Campo<Label>(sobre, "lblVersao").Text));
+            Assert.NotEqual(Color.White, Ler(() => Campo<Label>(sobre, "lblVersao").ForeColor));
         });
 
         [Fact]

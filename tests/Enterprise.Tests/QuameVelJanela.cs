@@ -63,9 +63,6 @@ namespace Enterprise.Tests
                     ui.Join(10000);
                 }
                 catch (TimeoutException) { }
-                // Mono finalizes the window and its tray icon even when disposed, after the runner has closed the X connection
-                GC.SuppressFinalize(Janela);
-                GC.SuppressFinalize(Campo<NotifyIcon>(Janela, "niOpcoes"));
             }
             // the stand-in is left to the child process's end: Mono's HttpListener, closed while a poll of the program's
             // timers comes in, throws on its own thread and fails the run

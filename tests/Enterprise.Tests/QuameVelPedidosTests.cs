@@ -61,6 +61,13 @@ namespace Enterprise.Tests
             Esperar(() => Status(home, id) == "PENDENTE");
             Assert.Equal("PLACED|4321|MARIA QUAMEVEL", Consultar<string>("SELECT CONCAT(status, '|', numero, '|', nome) FROM ifoodpedidos WHERE idPedido = @id", new { id }));
             Esperar(() => Servidor.Recebidos.Any(r => r.StartsWith("POST /order/v1.0/events/acknowledgment")));
+            Func<int> polls = () => { lock (Servidor.Recebidos) return Servidor.Recebidos.Count(r => r.StartsWith("GET /order/v1.0/events:polling")); };
+            int antes = polls();
+            Disparar(home, "tPedidos");   // the acknowledged event is not served again: still one row
+            Esperar(() => polls() > antes);
+            Thread.Sleep(1000);
+            Assert.Equal(1, Ler(() => Campo<DataGridView>(home, "dgvPedidos").Rows.Cast<DataGridViewRow>()
+                .Count(r => (r.DataBoundItem as Equin.ApplicationFramework.ObjectView<PelriRa.Models.PedidoGridModel>)?.Object.IdPedido == id)));
         });
 
         [Fact]
@@ -123,27 +130,19 @@ namespace Enterprise.Tests
         {
             Abrir(automatico: true);
             CadastrosDoElmeVex();
-            string id = (string)NovoPedido("P110999")["id"], pdfs = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+            string id = (string)NovoPedido("P110999")["id"];
             var antes = DateTime.Now.AddSeconds(-1);
 
             ReceberPedidos();
 
             string texto = null;
-            Esperar(() => (texto = Directory.GetFiles(pdfs, "*.pdf").Where(f => File.GetLastWriteTime(f) >= antes).Select(PdfTexto)
-                .FirstOrDefault(t => t.Contains(id))) != null, 150);
+            Esperar(() => (texto = Impressora.Impresso(antes, id)) != null, 150);
             Assert.Contains("PEDIDO NÃO INTEGRADO", texto);
             Assert.Contains("MOTIVO : PRODUTO SEM VÍNCULO COM O IFOOD!", texto);
             Assert.Contains("2x REFRIGERANTE = 12,00", texto);
             Assert.Equal("CONFIRMED", (string)Servidor.Pedidos[id]["status"]);
             Assert.Null(Consultar<int?>("SELECT idPedido FROM Delivery WHERE Integracao = @id", new { id }));
         });
-
-        static string PdfTexto(string pdf)
-        {
-            var psi = new ProcessStartInfo("pdftotext", "-layout \"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var p = Process.Start(psi))
-                return System.Text.RegularExpressions.Regex.Replace(p.StandardOutput.ReadToEnd(), @"\s+", " ");
-        }
 
         [Fact]
         public void RejeitaOPedidoComOMotivoEscolhido() => Rodar(() =>

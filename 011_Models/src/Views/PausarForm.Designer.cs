@@ -88,6 +88,7 @@ namespace PelriRa.Views
             // PausarForm
             //
             this.BackColor = System.Drawing.Color.White;
+            this.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ClientSize = new System.Drawing.Size(600, 400);
             this.Controls.Add(this.pLojas);
             this.Controls.Add(this.pRodape);

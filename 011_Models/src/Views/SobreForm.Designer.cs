@@ -61,6 +61,7 @@ namespace PelriRa.Views
             // SobreForm
             //
             this.BackColor = System.Drawing.Color.White;
+            this.ForeColor = System.Drawing.SystemColors.ControlText;
             this.ClientSize = new System.Drawing.Size(600, 240);
             this.Controls.Add(this.btnSuporte);
             this.Controls.Add(this.lblVersao);

@@ -2,6 +2,6 @@ namespace EvvoVik.Modulos
 {
     internal partial class Impressao
     {
-        public static object ProductVersion { get; private set; }
+        public static object ProductVersion { get; private set; } = System.Windows.Forms.Application.ProductVersion;
     }
 }

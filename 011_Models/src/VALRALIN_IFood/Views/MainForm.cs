@@ -30,6 +30,7 @@ namespace PelriRa.Views
             presenter = new MainFormPresenter(this);
 
             Configs.Notificar = this;
+            FormClosed += (s, e) => niOpcoes.Dispose();
 
             lblLogGeral.DataBindings.Add("Text", Configs.LogText, "Text");
         }

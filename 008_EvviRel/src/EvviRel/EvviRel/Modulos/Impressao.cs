@@ -110,23 +110,23 @@ namespace EvviRel.Modulos
                         }
 
                         texto += Environment.NewLine;
-                        texto += EscreveProdutoEPreco(qtLinha, subTotalItem.ToString("C2"), "Sub-total do item ");
+                        texto += EscreveProdutoEPreco(qtLinha, (subTotalItem * Convert.ToDecimal(item.quantity)).ToString("C2"), "Sub-total do item ");
                         texto = texto + new string('-', qtLinha) + Environment.NewLine;
                     }
 
                     texto += Environment.NewLine;
                     texto = texto + ((r.data.payment_method.pre_paid.ToString() == "True") ? "JÁ FOI PAGO" : "FALTA PAGAR") + Environment.NewLine;
 
-                    texto = texto + EscreveProdutoEPreco(qtLinha, $"R$ {r.data.payment_method.subtotal.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", "Sub-total:");
-                    texto = texto + EscreveProdutoEPreco(qtLinha, $"R$ {r.data.payment_method.delivery_tax.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", "Taxa de entrega:");
+                    texto = texto + EscreveProdutoEPreco(qtLinha, $"{r.data.payment_method.subtotal.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", "Sub-total:");
+                    texto = texto + EscreveProdutoEPreco(qtLinha, $"{r.data.payment_method.delivery_tax.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", "Taxa de entrega:");
                     texto = texto + EscreveProdutoEPreco(qtLinha, $"{r.data.payment_method.change.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", "Troco:");
 
                     if ((r.data.coupon_hash.ToString() != ""))
                     {
-                        texto = texto + EscreveProdutoEPreco(qtLinha, $"-R$ {r.data.payment_method.coupon_value.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", $"Cupom: {r.data.coupon_hash}");
+                        texto = texto + EscreveProdutoEPreco(qtLinha, $"-{r.data.payment_method.coupon_value.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", $"Cupom: {r.data.coupon_hash}");
                     }
 
-                    texto = texto + EscreveProdutoEPreco(qtLinha, $"R$ {r.data.payment_method.total.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", "Total:");
+                    texto = texto + EscreveProdutoEPreco(qtLinha, $"{r.data.payment_method.total.ToString("C2", System.Globalization.CultureInfo.CurrentCulture)}", "Total:");
                     texto = texto + $"Pagamento: {r.data.payment_method.name.ToString()}" + Environment.NewLine;
 
 

@@ -76,7 +76,6 @@ namespace MelreLix
         private async void btnEnviarProdutos_Click(object sender, EventArgs e)
         {
             await Acoes.EnviarProdutos();
-            Logs.GravarLog("Produtos enviados.", true);
         }
 
         private void mostrarPedidoNaTela()

@@ -31,6 +31,7 @@ if ! mysql -h127.0.0.1 -P3306 -uroot -pDB_PASSWORD_PLACEHOLDER -e 'select 1' >/d
   mariadb-install-db --no-defaults --datadir="$RUN/mariadb/data" --user="$(id -un)" >"$RUN/mariadb/install.log" 2>&1
   mariadbd --no-defaults --datadir="$RUN/mariadb/data" --user="$(id -un)" --port=3306 --bind-address=127.0.0.1 \
     --socket="$RUN/mariadb/sock" --pid-file="$RUN/mariadb/pid" --lower-case-table-names=1 --sql-mode='' --old-mode=UTF8_IS_UTF8MB3,NO_NULL_COLLATION_IDS \
+    --character-set-server=utf8mb4 --collation-server=utf8mb4_general_ci \
     --skip-grant-tables >"$RUN/mariadb/log" 2>&1 & STARTED+=($!)
   for i in $(seq 60); do mysqladmin -h127.0.0.1 -P3306 -uroot ping >/dev/null 2>&1 && break; sleep 1; done
 fi

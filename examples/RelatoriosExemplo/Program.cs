@@ -1,4 +1,5 @@
-// Example host of the 013 PritaNor library: creates each cached comandas report and runs a query through its Banco.
+// Example host of the 013 PritaNor library: creates each cached comandas report, runs a query through its Banco and a
+// command given as the second argument.
 using System;
 using System.Data;
 using CrystalDecisions.ReportSource;
@@ -13,8 +14,9 @@ class Program
             new Cachedcomandas15(), new Cachedcomandas16(), new Cachedcomandas17(), new Cachedcomandas18() })
             Console.WriteLine("relatorio: " + relatorio.CreateReport().GetType().Name + " cache " + relatorio.CacheTimeOut);
 
+        if (args.Length > 1) Console.WriteLine("comando: " + Banco.ComandoSql(args[1]) + " " + configs.ErroBanco);
         DataTable tabela = Banco.consulta(args.Length > 0 ? args[0] : "SELECT NOW()");
-        if (tabela == null) { Console.WriteLine("nenhuma linha"); return; }
-        foreach (DataRow linha in tabela.Rows) Console.WriteLine(string.Join(" | ", linha.ItemArray));
+        if (tabela == null) Console.WriteLine("nenhuma linha " + configs.ErroBanco);
+        else foreach (DataRow linha in tabela.Rows) Console.WriteLine(string.Join(" | ", linha.ItemArray));
     }
 }

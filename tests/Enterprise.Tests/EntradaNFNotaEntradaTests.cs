@@ -26,18 +26,18 @@ namespace Enterprise.Tests
 
         static object Valor(string comando) => Sql(comando).Rows.Cast<DataRow>().Select(r => r[0]).FirstOrDefault();
 
-        // this test's own supplier 880001, raw material 880001 (with a product made of it), cost centre and municipality
+        // this test's own supplier 880001, raw materials 880001 (with a product made of it) and 880002, cost centre and municipality
         static void Preparar()
         {
             Sql("DELETE i FROM infeentrada i JOIN nfeentrada n ON n.id = i.nfeid WHERE n.emit = 880001;" +
                 "DELETE FROM nfeentrada WHERE emit = 880001; DELETE FROM landespesas WHERE idfornec = 880001; DELETE FROM estoque WHERE idforn = 880001;" +
-                "DELETE FROM fornec WHERE Codigo = 880001; DELETE FROM matprima WHERE Codigo = 880001; DELETE FROM produtos WHERE Codigo = 880001;" +
+                "DELETE FROM fornec WHERE Codigo = 880001; DELETE FROM matprima WHERE Codigo IN (880001, 880002); DELETE FROM produtos WHERE Codigo = 880001;" +
                 "DELETE FROM composicao WHERE Codigop = 880001; DELETE FROM despesas WHERE codigo = 880001; DELETE FROM grupodesp WHERE id = 880001;" +
                 "REPLACE INTO municipio VALUES (9900013, 'Notalândia', 'SP');" +
                 "INSERT INTO fornec (Codigo, Nome, CGC, IE, Endereco, Bairro, CEP, Estado, cMun) VALUES " +
                 "(880001, 'NFE TESTE FORNECEDOR', '98.765.432/0001-10', '123', 'Rua das Notas, 1', 'Centro', '13010-000', 'SP', 9900013);" +
                 "INSERT INTO matprima (Codigo, Descricao, Unidade, ncm, Qtde, qtdealm, estoque2, preco, ajuste, cst) VALUES " +
-                "(880001, 'NFE TESTE FARINHA', 'KG', '11010010', 0, 0, 0, 0, 0, '000');" +
+                "(880001, 'NFE TESTE FARINHA', 'KG', '11010010', 0, 0, 0, 0, 0, '000'), (880002, 'NFE TESTE ACUCAR', 'KG', '17019900', 0, 0, 0, 0, 0, '000');" +
                 "INSERT INTO produtos (Codigo, ajuste) VALUES (880001, 0); INSERT INTO composicao (Codigop, Codigom) VALUES (880001, 880001);" +
                 "INSERT INTO grupodesp (id, descricao) VALUES (880001, 'NFE Teste Grupo');" +
                 "INSERT INTO despesas (codigo, descricao, idgrupo) VALUES (880001, 'NFE Teste Compras', 880001);" +
@@ -122,7 +122,7 @@ namespace Enterprise.Tests
                 Clicar(nf, "btnFornecedor");
                 NaJanela<CFOP>(f => Escolher(f, "1102"));
                 Clicar(nf, "btnCFOP_NF");
-                Assert.Equal(new[] { "98,765,432/0001-10", "456", "SP", "Notalândia", "Compra para comercialização" },
+                Assert.Equal(new[] { "98.765.432/0001-10", "456", "SP", "Notalândia", "Compra para comercialização" },
                     new[] { "txtCNPJFornecedor", "txtIE", "cmbUF", "cmbMunicipio", "txtNaturezaOpNota" }.Select(c => C<Control>(nf, c).Text));
 
                 Clicar(nf, "btnOK");
@@ -205,13 +205,22 @@ namespace Enterprise.Tests
                 Assert.Equal(new object[] { 150m, 12m }, Sql("SELECT vProd, pICMS FROM nfeentrada WHERE emit = 880001").Rows[0].ItemArray);
                 Assert.Equal(1L, Valor("SELECT COUNT(*) FROM logs l JOIN nfeentrada n ON l.log LIKE CONCAT('Inseriu um produto na NF com o id ', n.id, ' %') WHERE n.emit = 880001"));
 
+                Escolher(nf, "cmbProdutos", "NFE TESTE ACUCAR");
+                Escolher(nf, "cmbEstAmx", "Almoxarifado");
+                Item(nf, "1", "10,00");
+                Clicar(nf, "btnIncluirProduto");
                 var itens = C<DataGridView>(nf, "dgv");
-                itens.CurrentCell = itens.Rows[0].Cells[1];
+                Assert.Equal("NFE TESTE FARINHA", itens.CurrentRow.Cells["xProd"].Value);   // the first item stays selected
                 Clicar(nf, "btnAlterarProduto");
+                Assert.Equal(new[] { "NFE TESTE FARINHA", "Estoque" }, new[] { C<Control>(nf, "cmbProdutos").Text, C<Control>(nf, "cmbEstAmx").Text });
                 Item(nf, "3", "75,00");
                 Clicar(nf, "btnIncluirProduto");
-                Assert.Equal(new object[] { 36m, 36m, 6.25m, 36m, 1L }, Estoque());
+                Assert.Equal(new object[] { 36m, 36m, 6.25m, 36m, 2L }, Estoque());
+                Assert.Equal(new object[] { 0m, 12m, 235m }, Sql("SELECT m.Qtde, m.qtdealm, n.vProd FROM matprima m, nfeentrada n WHERE m.Codigo = 880002 AND n.emit = 880001").Rows[0].ItemArray);
 
+                itens.CurrentCell = itens.Rows[1].Cells[1];
+                Clicar(nf, "btnExcluirProduto");
+                Assert.Equal(0m, Valor("SELECT qtdealm FROM matprima WHERE Codigo = 880002"));
                 itens.CurrentCell = itens.Rows[0].Cells[1];
                 Clicar(nf, "btnExcluirProduto");
                 Assert.Equal(new object[] { 0m, 0m, 6.25m, 0m, 0L }, Estoque());
@@ -228,7 +237,7 @@ namespace Enterprise.Tests
             }
         }
 
-        /// <summary>Note 880301 saved with a due date of 150,00 and 2 boxes of 12 kg at 75,00; then the user opens it again.</summary>
+        /// <summary>Note 880301 saved with due dates of 150,00 and 100,00 (one cost centre) and 2 boxes of 12 kg at 75,00; then the user opens it again.</summary>
         static DataGridView NotaComItemAberta(NF nf)
         {
             Cabecalho(nf, "880301", "150,00");
@@ -236,6 +245,8 @@ namespace Enterprise.Tests
             Escolher(nf, "cmbGrupoCustoLanc", "NFE Teste Grupo");
             Escolher(nf, "cmbCentroCustoLanc", "NFE Teste Compras");
             Digitar(nf, "txtValorLanc", "150,00");
+            Clicar(nf, "btnInserirLanc");
+            Digitar(nf, "txtValorLanc", "100,00");
             Clicar(nf, "btnInserirLanc");
             Clicar(nf, "btnOKLanc");
             Clicar(nf, "btnOK");
@@ -257,10 +268,10 @@ namespace Enterprise.Tests
             using (var nf = Abrir())
             {
                 var itens = NotaComItemAberta(nf);
-                Assert.Equal(new[] { "880301", "NFE TESTE FORNECEDOR", "98,765,432/0001-10", "1102", "Compra para comercialização" },
+                Assert.Equal(new[] { "880301", "NFE TESTE FORNECEDOR", "98.765.432/0001-10", "1102", "Compra para comercialização" },
                     new[] { "txtNumeroNota", "cmbFornecedor", "txtCNPJFornecedor", "txtCFOPNota", "txtNaturezaOpNota" }.Select(c => C<Control>(nf, c).Text));
                 Assert.Equal(new[] { "NFE TESTE FARINHA", "24,0000" }, new[] { itens.Rows[0].Cells["xProd"].Value, itens.Rows[0].Cells["Quantidade"].Value });
-                Assert.Equal(1, C<DataGridView>(nf, "dgvLanc").Rows.Count);
+                Assert.Equal(2, C<DataGridView>(nf, "dgvLanc").Rows.Count);
 
                 Clicar(nf, "btnAlterarNF");
                 Digitar(nf, "txtValTotalNota", "200,00", "txtNaturezaOpNota", "Compra de farinha");
@@ -268,7 +279,7 @@ namespace Enterprise.Tests
                 Assert.Equal("Nota fiscal salva com sucesso", janelas.Mensagens.Last());
             }
             Assert.Equal(new object[] { 200m, "Compra de farinha" }, Sql("SELECT vNF, natOP FROM nfeentrada WHERE emit = 880001").Rows[0].ItemArray);
-            Assert.Equal(150m, Sql("SELECT valor FROM landespesas WHERE idfornec = 880001").Rows.Cast<DataRow>().Single()[0]);
+            Assert.Equal(new object[] { 100m, 150m }, Sql("SELECT valor FROM landespesas WHERE idfornec = 880001 ORDER BY valor").Rows.Cast<DataRow>().Select(r => r[0]));
         }
 
         [Fact]
@@ -279,11 +290,18 @@ namespace Enterprise.Tests
             using (var nf = Abrir())
             {
                 NotaComItemAberta(nf);
+                C<TabControl>(nf, "tabControl1").SelectedIndex = 1;
+                Clicar(nf, "btnAlterarProdutoNF");
+                Escolher(nf, "cmbProdutos", "NFE TESTE ACUCAR");
+                Escolher(nf, "cmbEstAmx", "Almoxarifado");
+                Item(nf, "1", "10,00");
+                Clicar(nf, "btnIncluirProduto");
                 Assert.Equal(24m, Estoque()[0]);
                 Clicar(nf, "btnExcluirNota");
                 Assert.Equal("Nota fiscal excluida com sucesso", janelas.Mensagens.Last());
             }
             Assert.Equal(new object[] { 0m, 0m, 6.25m, 24m, 0L }, Estoque());
+            Assert.Equal(new object[] { 0m, 0m, 0m }, Sql("SELECT Qtde, qtdealm, estoque2 FROM matprima WHERE Codigo = 880002").Rows[0].ItemArray);
             Assert.Equal(0L, Valor("SELECT (SELECT COUNT(*) FROM nfeentrada WHERE emit = 880001) + (SELECT COUNT(*) FROM landespesas WHERE idfornec = 880001)" +
                 " + (SELECT COUNT(*) FROM infeentrada i LEFT JOIN nfeentrada n ON n.id = i.nfeid WHERE n.id IS NULL AND i.xProd = 'NFE TESTE FARINHA')"));
         }

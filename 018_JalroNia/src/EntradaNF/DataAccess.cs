@@ -50,16 +50,12 @@ namespace EntradaNF
         /// <summary>As linhas da consulta, ou null quando ela não traz nenhuma.</summary>
         public DataTable Consultar(string sql)
         {
+            // o adaptador não cria chave primária (DataTable.Load a cria das colunas-chave e junta as linhas repetidas nela)
             using (MySqlCommand cmd = Comando(sql))
-            using (MySqlDataReader dr = cmd.ExecuteReader())
             {
-                if (!dr.HasRows)
-                {
-                    return null;
-                }
                 DataTable dt = new DataTable();
-                dt.Load(dr);
-                return dt;
+                new MySqlDataAdapter(cmd).Fill(dt);
+                return dt.Rows.Count == 0 ? null : dt;
             }
         }
 

@@ -109,7 +109,7 @@ namespace EntradaNF
             txtAliquota.Visible = false;
             cmbFornecedor = Campo(gbNF, new ComboBox { AutoCompleteMode = AutoCompleteMode.SuggestAppend, AutoCompleteSource = AutoCompleteSource.ListItems }, "cmbFornecedor", "Fornecedor", 10, 98, 350);
             btnFornecedor = Campo(gbNF, new Button { Image = Properties.Resources.lupa, Height = 23 }, "btnFornecedor", null, 363, 98, 25);
-            txtCNPJFornecedor = Campo(gbNF, new MaskedTextBox { Mask = "00.000.000/0000-00" }, "txtCNPJFornecedor", "CNPJ", 400, 98, 130);
+            txtCNPJFornecedor = Campo(gbNF, new MaskedTextBox { Mask = @"00\.000\.000/0000-00" }, "txtCNPJFornecedor", "CNPJ", 400, 98, 130);
             txtIE = Campo(gbNF, new TextBox(), "txtIE", "IE", 540, 98, 110);
             cbBonificacao = Campo(gbNF, new CheckBox { Text = "Bonificação" }, "cbBonificacao", null, 660, 98, 100);
             cbConsignados = Campo(gbNF, new CheckBox { Text = "Consignados" }, "cbConsignados", null, 770, 98, 110);

@@ -33,7 +33,6 @@ namespace EntradaNF
                 {
                     if(!verificaProduto())
                     {
-                        idproduto = cmbProdutos.SelectedValue.ToString();
                         decimal valorliquido = convertevalordecimal(Convert.ToDecimal(txtQuantidadeProduto.Text) * Convert.ToDecimal(txtValProduto.Text));
                         decimal estoque = 0;
                         decimal valor = 0;
@@ -41,10 +40,11 @@ namespace EntradaNF
                         valor = convertevalordecimal(Convert.ToDecimal(lblTotalProd.Text.ToString().Replace("R$", "")));
                         valor = valor / estoque;
                         this.tabControl1.SelectedIndex = 1;
-                        if (btnIncluirProduto.Text != "Gravar alterações")
+                        if (btnIncluirProduto.Text == "Gravar alterações")
                         {
-                            total += convertevalordecimal(Convert.ToDecimal(txtQuantidadeProduto.Text) * Convert.ToDecimal(txtValProduto.Text));
+                            total -= convertevalordecimal(this.valor * quantidade);
                         }
+                        total += convertevalordecimal(Convert.ToDecimal(txtQuantidadeProduto.Text) * Convert.ToDecimal(txtValProduto.Text));
                         lblTotalProduto.Text = double.Parse(convertevalor(total.ToString())).ToString("C2");
                         txtValorTotalProdutos.Text = convertevalor(total.ToString());
                         string x = "";
@@ -196,7 +196,7 @@ namespace EntradaNF
                                         query = "SELECT id FROM infeentrada WHERE produtoid = ? AND nfeid = ?";
                                         object ide = con.ConsultarValor(query);
                                         con.LimparParametros();
-                                        con.AdicionarParametro(MySqlDbType.Int32, Convert.ToInt32(ide) - 1);
+                                        con.AdicionarParametro(MySqlDbType.Int32, dgv.CurrentRow.Cells["id"].Value);
                                         con.Insere("DELETE FROM estoque WHERE idItemNota = ? AND Tipo = 'E'");
                                     }
                                     query = "SELECT id FROM infeentrada ORDER BY id DESC LIMIT 1";
@@ -378,7 +378,7 @@ namespace EntradaNF
                             }
                             con.AdicionarParametro(MySqlDbType.Decimal, quantidade);
                             con.AdicionarParametro(MySqlDbType.Int32, idproduto);
-                            query = "UPDATE produtos INNER JOIN composicao ON produtos.Codigo = composicao.Codigop INNER JOIN matprima ON matprima.Codigo = composicao.Codigom SET " + query + " produtos.ajuste = produtos.ajuste - ? WHERE matprima.Codigo = ?";
+                            query = "UPDATE matprima LEFT JOIN composicao ON matprima.Codigo = composicao.Codigom LEFT JOIN produtos ON produtos.Codigo = composicao.Codigop SET " + query + " produtos.ajuste = produtos.ajuste - ? WHERE matprima.Codigo = ?";
                             con.Insere(query);
                             con.LimparParametros();
                             con.AdicionarParametro(MySqlDbType.Int32, Convert.ToInt32(dt.Rows[0]["id"]));
@@ -427,6 +427,11 @@ namespace EntradaNF
             this.tabControl1.SelectedIndex = 1;
             btnIncluirProduto.Text = "Gravar alterações";
             cmbProdutos.SelectedValue = idproduto;
+            using (DataAccess con = new DataAccess())
+            {
+                con.AdicionarParametro(MySqlDbType.Int32, dgv.CurrentRow.Cells["id"].Value);
+                cmbEstAmx.SelectedItem = Convert.ToString(con.ConsultarValor("SELECT EstAlm FROM infeentrada WHERE id = ?")) == "A" ? "Almoxarifado" : "Estoque";
+            }
             txtUnidadeProduto.Text = unidade;
             txtCFOPProduto.Text = cfop;
             txtCSTProduto.SelectedItem = cst.PadLeft(3, '0');

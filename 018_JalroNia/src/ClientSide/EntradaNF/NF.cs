@@ -236,9 +236,10 @@ namespace EntradaNF
                             object id = database.ConsultarValor(sqlCmd);
                             if (id != null)
                             {
+                                string estoque = Convert.ToString(database.ConsultarValor("SELECT EstAlm FROM infeentrada WHERE produtoid = ? AND nfeid = ?")) == "A" ? "qtdealm = qtdealm" : "Qtde = Qtde";
                                 database.InserirParametro(0, MySqlDbType.Decimal, row.Cells["Quantidade"].Value.ToDecimal(Configs.ptBR));
                                 database.InserirParametro(1, MySqlDbType.Decimal, row.Cells["Quantidade"].Value.ToDecimal(Configs.ptBR));
-                                sqlCmd = "UPDATE matprima SET Qtde = Qtde - ?, estoque2 = estoque2 - ? WHERE Codigo = ?";
+                                sqlCmd = "UPDATE matprima SET " + estoque + " - ?, estoque2 = estoque2 - ? WHERE Codigo = ?";
                                 database.Insere(sqlCmd);
                                 database.RemoverParametro(0, 3);
                                 

@@ -82,7 +82,7 @@ namespace EntradaNF
                         da.AdicionarParametro(MySqlDbType.Int32, txtModelo.Text);                        
                         da.AdicionarParametro(MySqlDbType.String, txtSerie.Text);                        
                         da.AdicionarParametro(MySqlDbType.Int32, txtNumeroNota.Text);                        
-                        da.AdicionarParametro(MySqlDbType.String, txtCNPJFornecedor.Text.Replace("-","").Replace(",", "").Replace("/",""));
+                        da.AdicionarParametro(MySqlDbType.String, txtCNPJFornecedor.Text.Replace("-","").Replace(".", "").Replace("/",""));
                         string sql;
                         if (Configs.banco == "elmevex")
                         {

@@ -162,13 +162,14 @@ namespace Enterprise.Tests
             Clicar("btnIncluirProduto");
         }
 
-        // an authorised note 1 (the key Chave1) the program's own buttons made: new, one item, XML sent and authorised
+        // an authorised note 1 (the key Chave1) the program's own buttons made: new, one item, XML sent (with the ICMS credit text) and authorised
         string NotaAutorizada()
         {
             Abrir();
             string id = NotaNova(new DateTime(2025, 12, 5));
             Clicar("btnAlterarProdutoNF");
             Incluir(10, "2");
+            C<CheckBox>("ckbApCred").Checked = true;
             Clicar("btnxml");
             Esperar(() => C<TextBox>("lbstatus").Text == "Transmitida");
             return id;
@@ -257,11 +258,12 @@ namespace Enterprise.Tests
             Assert.Equal("Gravar alterações", C<Button>("btnIncluirProduto").Text);
             Assert.Equal("2,00", C<TextBox>("txtQuantidadeProduto").Text);
             C<TextBox>("txtQuantidadeProduto").Text = "5";
+            C<TextBox>("txtDesconto").Text = "2,50";
             Evento(C<TextBox>("txtQuantidadeProduto"), "Leave");
             Clicar("btnIncluirProduto");
 
             Assert.Equal("5.0000|22.5000", Valor("SELECT CONCAT_WS('|', qCOM, vProd) FROM infesaida WHERE produtoid = 10"));
-            Assert.Equal("35.40", Valor("SELECT vNF FROM nfesaida WHERE id = " + id));
+            Assert.Equal("32.90", Valor("SELECT vNF FROM nfesaida WHERE id = " + id));
             Assert.Equal("95.000", Valor("SELECT ajuste FROM produtos WHERE Codigo = 10"));
             Assert.Equal(2, grade.Rows.Count);
 
@@ -269,9 +271,11 @@ namespace Enterprise.Tests
             Clicar("btnExcluirProduto");
 
             Assert.Equal("10", Valor("SELECT GROUP_CONCAT(produtoid) FROM infesaida"));
-            Assert.Equal("22.50", Valor("SELECT vNF FROM nfesaida WHERE id = " + id));
             Assert.Equal("50.000", Valor("SELECT ajuste FROM produtos WHERE Codigo = 11"));
             Assert.Equal(1, grade.Rows.Count);
+            Clicar("btnAlterarNF");
+            Clicar("btnAlterarNF");
+            Assert.Equal("20.00|2.50", Valor("SELECT CONCAT_WS('|', vNF, vDesc) FROM nfesaida WHERE id = " + id));
         }
 
         [Fact]
@@ -295,6 +299,11 @@ namespace Enterprise.Tests
             Clicar("btnAlterarNF");
             Assert.Equal("Nota fiscal salva com sucesso", janelas.Mensagens.Last());
             Assert.Equal("Entrega pela manhã|5202|4", Valor("SELECT CONCAT_WS('|', obs, CFOP, finNFe) FROM nfesaida WHERE id = " + id));
+            Clicar("btnNovo");
+            NaJanela<CFOP>(d => Escolher(d, "numero", 5102));
+            Clicar("btnCFOP_NF");
+            Assert.Equal("Venda de mercadoria adquirida de terceiros", C<TextBox>("txtNaturezaOpNota").Text);
+            Localizar(id);
 
             Clicar("btnExcluirNota");
             Assert.Equal("Nota fiscal excluida com sucesso", janelas.Mensagens.Last());
@@ -313,6 +322,7 @@ namespace Enterprise.Tests
             Assert.Equal(@"NFe.EnviarNFe(""C:\elmevex\DFe\nfesaida\11222333000181\NFe\202512\NFe\" + C<TextBox>("txtchave").Text + @"-nfe.xml"",1,0,1,1)", acbr.Comandos[1]);
             string xml = File.ReadAllText(@"C:\elmevex\DFe\nfesaida\11222333000181\NFe\202512\NFe\" + C<TextBox>("txtchave").Text + "-nfe.xml");
             Assert.Contains("<xCpl>Loja 1</xCpl>", xml);
+            Assert.Contains("crédito de ICMS no valor de 0.23 correspondente a aliquota de 2.5% nos termos", xml);
             Assert.Contains("<cStat>100</cStat>", xml);
             Assert.StartsWith(Chave1, C<TextBox>("txtchave").Text);
 

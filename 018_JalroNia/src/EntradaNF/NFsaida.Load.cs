@@ -161,6 +161,7 @@ namespace EntradaNF
             txtNaturezaOpNota.Text = "";
             txtCFOPNota.SelectedIndexChanged -= txtCFOPNota_SelectedIndexChanged;
             txtCFOPNota.SelectedIndex = -1;
+            txtCFOPNota.SelectedIndex = -1;   // a primeira vez o combo ligado a dados volta ao primeiro item
             txtCFOPNota.SelectedIndexChanged += txtCFOPNota_SelectedIndexChanged;
             txtDataEmissao.Value = DateTime.Now;
             txtDataSaida.Value = DateTime.Now;

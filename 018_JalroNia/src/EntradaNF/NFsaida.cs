@@ -433,11 +433,11 @@ namespace EntradaNF
                     total -= valor * quantidade + outros.ToDecimal(Configs.ptBR) - desconto.ToDecimal(Configs.ptBR);
                     lblTotalProduto.Text = total.ToString("C2");
                     txtValorTotalProdutos.Text = total.ToString();
-                    txtValTotalNota.Text = total.ToString();
 
                     conn.RemoverParametro(0);
                     sql = "UPDATE nfesaida n INNER JOIN (SELECT nfeid, SUM(vProd) AS 'vProd', SUM(vOutro) AS 'vOutro', SUM(vDesc) AS 'vDesc' FROM infesaida GROUP BY nfeid) i ON n.id = i.nfeid SET n.vProd = i.vProd, n.vNF = (i.vProd + i.vOutro - i.vDesc), n.vDesc = i.vDesc, n.vOutro = i.vOutro WHERE n.id = ?";
                     conn.Insere(sql);
+                    txtValTotalNota.Text = Convert.ToDecimal(conn.ConsultarValor("SELECT SUM(vProd + vOutro - vDesc) FROM infesaida WHERE nfeid = ?")).ToString("N2", Configs.ptBR);
                 }
                 
                 dgv.Rows.Remove(dgv.CurrentRow);

@@ -1182,7 +1182,7 @@ namespace EntradaNF
                         string strDadosAdicionais = "[DadosAdicionais]" + Environment.NewLine;
 
                         //Inserindo o texto relacionado ao Simples Nacional
-                        string infCpl = (ckbApCred.Checked ? ("Permite aproveitamento do crédito de ICMS no valor de " + (Convert.ToDouble(vProdTotal.Replace('.', ',')) * 1.25 / 100).ToString("F2").Replace(',', '.') + " correspondente a aliquota de 1.25% nos termos do artigo 23 da LC 123.") : "");
+                        string infCpl = (ckbApCred.Checked ? ("Permite aproveitamento do crédito de ICMS no valor de " + (Convert.ToDouble(vProdTotal.Replace('.', ',')) * Convert.ToDouble(txtAliq.Text.Replace('.', ',')) / 100).ToString("F2").Replace(',', '.') + " correspondente a aliquota de " + txtAliq.Text.Replace(',', '.') + "% nos termos do artigo 23 da LC 123.") : "");
 
                         string valorTotalImpostos = "";
                         string infoCompNota = System.Text.RegularExpressions.Regex.Replace(nomeqq.Rows[0]["obs"].ToString() + ".", "(\t|\r\n|\n|\r)", " ");

@@ -398,6 +398,7 @@ namespace Enterprise.Tests
             Clicar("btninultilizar");
             Esperar(() => C<Label>("txtRetornoNovo").Text.Contains("homologado") && C<TabControl>("tabControl1").SelectedTab.Name == "tabXML");
             Assert.Equal(2, C<DataGridView>("dgvInutilizadas").Rows.Count);
+            Assert.Equal("Série", C<DataGridView>("dgvInutilizadas").Columns[0].HeaderText);   // the query's accented alias, as written
 
             Assert.Equal("2,3", Valor("SELECT GROUP_CONCAT(nota ORDER BY nota) FROM sequencianota WHERE serie = 1 AND status = '2'"));
             Assert.Contains("NFe.InutilizarNFe(\"11222333000181\",\"Falha no sistema ao emitir\",\"" + DateTime.Now.Year + "\",\"55\",\"1\",\"2\",\"3\")", acbr.Comandos);

@@ -171,7 +171,7 @@ namespace Enterprise.Tests
             Assert.Contains("https://www.google.com/maps/search/?api=1&query=-22.9,-47.06", Ler(() => Campo<RichTextBox>(janela, "rtxtPedido").Text));
             Assert.Contains("CARTAO DE CREDITO R$ 67,00 (PAGO ONLINE)", Ler(() => Campo<RichTextBox>(janela, "rtxtPedido").Text));
             Assert.Equal(new[] { SystemColors.WindowText, Color.Red }, Ler(() => Campo<TreeView>(janela, "tvItens").Nodes.Cast<TreeNode>().Select(n => n.ForeColor).ToArray()));
-            Assert.True(Ler(() => Campo<Button>(janela, "btnConfirmar").Enabled));
+            Esperar(() => Ler(() => Campo<Button>(janela, "btnConfirmar").Enabled));
             using (var imagem = new Bitmap(@"C:\elmevex\qrcode\55443322.jpg"))
                 Assert.Equal("55443322", new BarcodeReader().Decode(imagem).Text);
         }

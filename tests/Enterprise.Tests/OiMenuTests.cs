@@ -52,9 +52,14 @@ namespace Enterprise.Tests
                 || ((System.Windows.Forms.Timer)typeof(MelreLix.FormPedidos).GetField("timerPedidos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p)).Enabled);
 
             /// <summary>Stops the clock: its tick calls Application.DoEvents, and under Mono a window closed inside DoEvents leaves
-            /// Application.Run running (DoEvents takes the loop's quit message, which .NET posts again).</summary>
-            public void PararRelogio() => Na(() => { ((System.Windows.Forms.Timer)typeof(MelreLix.Form1)
-                .GetField("timerHora", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Stop(); return 0; });
+            /// Application.Run running (DoEvents takes the loop's quit message, which .NET posts again). Returns once a call
+            /// runs outside a tick's DoEvents, so the next one (a click on Sair) is not handled inside it.</summary>
+            public void PararRelogio()
+            {
+                while (!Na(() => { ((System.Windows.Forms.Timer)typeof(MelreLix.Form1)
+                    .GetField("timerHora", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Stop();
+                    return !new System.Diagnostics.StackTrace().ToString().Contains("DoEvents"); })) Thread.Sleep(100);
+            }
 
             public bool Fechar()
             {

@@ -88,6 +88,7 @@ namespace BackupDRADATOSystem
 				//Escreve no arquivo;
 				void dowork()
 				{
+					lock (typeof(LogClass))   // as chamadas rodam juntas: cada stream abre no mesmo fim e uma sobrescreve a linha da outra
 					using (StreamWriter dest = new StreamWriter(File.Open(path, mode, FileAccess.Write, FileShare.ReadWrite)))
 					{
 						dest.WriteLine(string.Format("{0} --- {1}", DateTime.Now, text));

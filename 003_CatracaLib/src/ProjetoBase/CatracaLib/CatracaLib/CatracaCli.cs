@@ -254,6 +254,7 @@ namespace CatracaCliente
 
                     //Setando o evento de conectado
                     connectDone.Set();
+                    catracaativa = DateTime.Now.ToString();
 
                     StartAutoRecuperation(client);
 
@@ -313,7 +314,8 @@ namespace CatracaCliente
                         state.sb.Append(Encoding.Default.GetString(state.buffer, 0, bytesRead));
 
                         //evita perda de eventos em uma catraca lenta
-                        client.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), state);
+                        StateObject proximo = new StateObject { workSocket = client };
+                        client.BeginReceive(proximo.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReceiveCallback), proximo);
 
                         FunctionWriteLog(state.sb.ToString());
                     }
@@ -590,7 +592,7 @@ namespace CatracaCliente
             private void Timer_Elapsed1(object sender, ElapsedEventArgs e, Socket socket)
             {
 
-                if (catracaativa.Equals(DateTime.Now.ToString()))
+                if (DateTime.Now - DateTime.Parse(catracaativa) >= TimeSpan.FromMilliseconds(((System.Timers.Timer)sender).Interval))
                 {
                     FecharSocket(socket);
                 }

@@ -281,8 +281,11 @@ namespace IFOODIntegration
             Form1.FlagNot = false;
             using (DataTable dataTable1 = Integration.ConsultaSegura(new List<Integration.ParameterSQL>(), "SELECT IFNULL(ifoodUsu.usuario, '') AS 'Usuario', IFNULL(ifoodPass.senha, '') AS 'Senha' FROM (SELECT valor AS 'usuario' FROM config WHERE variavel = 'POS_IFOOD') AS ifoodUsu, (SELECT valor AS 'senha' FROM config WHERE variavel = 'POS_IFOODSENHA') AS ifoodPass "))
             {
-              Form1.Credentials = dataTable1.Rows[0].ItemArray[0].ToString();
-              Form1.Senha = dataTable1.Rows[0].ItemArray[1].ToString();
+              if (dataTable1 != null && dataTable1.Rows.Count > 0)
+              {
+                Form1.Credentials = dataTable1.Rows[0].ItemArray[0].ToString();
+                Form1.Senha = dataTable1.Rows[0].ItemArray[1].ToString();
+              }
             }
           }
         }
@@ -508,6 +511,8 @@ namespace IFOODIntegration
                       this.pedidos.dataGridView1.Rows.Add((object) key, (object) status);
                   }));
                   Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>((System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)).FindAll((Predicate<DataGridViewRow>) (row => row.Cells[0].Value.ToString().Contains(key) && !row.Cells[1].Value.ToString().Equals(status)));
+                  this.Invoke((Delegate) (MethodInvoker) (() =>
+                  {
                   foreach (DataGridViewRow dataGridViewRow in (System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)
                   {
                     if (dataGridViewRow.Cells[1].Value.ToString().Equals("CANCELADO"))
@@ -536,6 +541,7 @@ namespace IFOODIntegration
                       dataGridViewRow.DefaultCellStyle.ForeColor = Color.Black;
                     }
                   }
+                  }));
                 }
                 int num = Enumerable.Count<DataGridViewRow>((IEnumerable<DataGridViewRow>) Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>((System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)), (Func<DataGridViewRow, bool>) (row => row.Cells[1].Value.ToString().Equals("PENDENTE")));
                 if (num > 0 && Form1.FlagNot)
@@ -585,7 +591,8 @@ namespace IFOODIntegration
                       else
                       {
                         LogToFile.SalvarLog(string.Format("Adicionou o Pedido {0} a Listagem de Confirmação!", item.Cells[0].Value));
-                        this.pedidos.pedidoAtual.AcknowledgmentEvents.Add(this.allAcknowledgmentEvents[this.pedidos.pedidoAtual.Reference].ToString());
+                        if (this.allAcknowledgmentEvents.ContainsKey(this.pedidos.pedidoAtual.Reference))
+                          this.pedidos.pedidoAtual.AcknowledgmentEvents.Add(this.allAcknowledgmentEvents[this.pedidos.pedidoAtual.Reference].ToString());
                         this.allAcknowledgmentEvents.Remove(this.pedidos.pedidoAtual.Reference);
                         LogToFile.SalvarLog(string.Format("Confirmando Pedido {0}(Automático)!", item.Cells[0].Value));
                         this.pedidos.ConfirmarPedido();

@@ -208,7 +208,7 @@ namespace IFOODIntegration {
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                         labelPedido.AppendText(" #" + pedido.ShortReference);
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
-                        labelPedido.AppendText(" - " + pedido.DeliveryDateTime.ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
+                        labelPedido.AppendText(" - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                         labelPedido.AppendText("Entrega: ");
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
@@ -239,11 +239,11 @@ namespace IFOODIntegration {
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                             labelPedido.AppendText("Hora da entrega do pedido: ");
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
-                            labelPedido.AppendText(pedido.Reference + " - " + pedido.DeliveryDateTime.ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
+                            labelPedido.AppendText(pedido.Reference + " - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                             labelPedido.AppendText("Inicio do preparo: ");
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
-                            labelPedido.AppendText(pedido.Reference + " - " + pedido.PreparationStartDateTime.ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
+                            labelPedido.AppendText(pedido.Reference + " - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
                         }
 
                         labelEndereco.Text += pedido.DeliveryAddress.StreetName + "," + pedido.DeliveryAddress.StreetNumber + " " + pedido.DeliveryAddress.Neighborhood + " " + pedido.DeliveryAddress.City + "/" + pedido.DeliveryAddress.State;
@@ -371,6 +371,8 @@ namespace IFOODIntegration {
                             if ((this.pedidoAtual = this.TrazerInformaçõesIFOOD(this.dataGridView1.SelectedCells[0].Value.ToString(), this.dataGridView1.SelectedCells[1].Value.ToString())) == null) {
                                 if (new OldMessages("Erro ao consultar o Pedido! Tente Novamente.", true, false, false).ShowDialog() == DialogResult.Retry) {
                                     this.DataGridView1_CellClick(sender, e);
+                                } else {
+                                    this.BeginInvoke(new Action(() => this.dataGridView1.Enabled = true));
                                 }
                                 return;
                             }
@@ -414,7 +416,8 @@ namespace IFOODIntegration {
                             #endregion
                         }
                     } catch (Exception ex) {
-                        new OldMessages("Erro ao clicar no pedido. " + ex.Message, false, false, false);
+                        this.BeginInvoke(new Action(() => this.dataGridView1.Enabled = true));
+                        new OldMessages("Erro ao clicar no pedido. " + ex.Message, false, false, false).ShowDialog();
                     }
                 });
                 thread.Start();
@@ -430,7 +433,7 @@ namespace IFOODIntegration {
 
                     IFOODIntegratorClass Client = new IFOODIntegratorClass(Form1.Credentials, Form1.Senha);
 
-                    bool flagerror = false;
+                    bool flagerror = pedidoAtual.Items.Any(x => !this.VerificaIDandOPCProduto(x).HasValue);
 
                     if (Form1.FlagAutomatica) {
                         LogToFile.SalvarLog("Validando ID e Opcionais do Pedido " + pedidoAtual.Reference + "!");
@@ -530,7 +533,7 @@ namespace IFOODIntegration {
                                                     }, "SELECT tempopreparo, monitorado, descricao2 FROM produtos WHERE codigo = ?");
 
                                                     string tempoPreparo = produtosTempoPreparo?.Rows[0].ItemArray[0].ToString();
-                                                    string monitorado = produtosTempoPreparo?.Rows[0].ItemArray[1].ToString() == null ? "NÃO MONITORADO" : produtosTempoPreparo.Rows[0].ItemArray[1].ToString().Equals("1") || bool.Parse(produtosTempoPreparo.Rows[0].ItemArray[1].ToString()) == true ? "PREPARANDO" : "NÃO MONITORADO";
+                                                    string monitorado = produtosTempoPreparo?.Rows[0].ItemArray[1].ToString() == null ? "NÃO MONITORADO" : produtosTempoPreparo.Rows[0].ItemArray[1].ToString().Equals("1") || (bool.TryParse(produtosTempoPreparo.Rows[0].ItemArray[1].ToString(), out bool monitoradoBool) && monitoradoBool) ? "PREPARANDO" : "NÃO MONITORADO";
                                                     string descricao2 = produtosTempoPreparo?.Rows[0].ItemArray[2].ToString();
 
                                                     if (!Integration.InserirSeguro(new List<Integration.ParameterSQL>()
@@ -650,8 +653,8 @@ namespace IFOODIntegration {
                                                         new Integration.ParameterSQL("Observacao", pedidoAtual.Customer.Phone + "  Pedido: #" + pedidoAtual.ShortReference,  DbType.String),
                                                         new Integration.ParameterSQL("TipoEntrega", pedidoAtual.DeliveryMethod.Mode.Equals("PICKUP") ? "CLIENTE VAI BUSCAR" : "ENTREGAR NO ENDERECO",  DbType.String),
                                                         new Integration.ParameterSQL("TipoEntrega", pedidoAtual.Localizer.Id,  DbType.String),
-                                                        new Integration.ParameterSQL("DataHoraEntrega", pedidoAtual.DeliveryDateTime.ToString("yyyy-MM-dd") + " " + TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToString("HH:mm:ss"),  DbType.String),
-                                                        new Integration.ParameterSQL("DataHoraPreparo", pedidoAtual.PreparationStartDateTime.ToString("yyyy-MM-dd") + " " + TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToString("HH:mm:ss"),  DbType.String),
+                                                        new Integration.ParameterSQL("DataHoraEntrega", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"),  DbType.String),
+                                                        new Integration.ParameterSQL("DataHoraPreparo", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"),  DbType.String),
                                                         new Integration.ParameterSQL("deliveryagendado", pedidoAtual.DeliveryDateTime == pedidoAtual.PreparationStartDateTime ? 0 : 1,  DbType.Int32),
                                                         new Integration.ParameterSQL("desCarIfood", desCarIfood,  DbType.Decimal),
                                                         new Integration.ParameterSQL("desCarRest", desCarRest,  DbType.Decimal),

@@ -329,7 +329,7 @@ namespace IFOODIntegration.Presenters
                                                                     DataTable prod = Integration.ConsultaSegura(new List<ParameterSQL>() { new ParameterSQL("codigo", item.Valido.Id, DbType.Int32) }, "SELECT tempopreparo, monitorado, descricao2 FROM produtos WHERE codigo = ?");
 
                                                                     string tempoPreparo = prod?.Rows[0].ItemArray[0].ToString();
-                                                                    string monitorado = prod?.Rows[0].ItemArray[1].ToString() == null ? "NÃO MONITORADO" : prod.Rows[0].ItemArray[1].ToString().Equals("1") || bool.Parse(prod.Rows[0].ItemArray[1].ToString()) ? "PREPARANDO" : "NÃO MONITORADO";
+                                                                    string monitorado = prod?.Rows[0].ItemArray[1].ToString() == null ? "NÃO MONITORADO" : prod.Rows[0].ItemArray[1].ToString().Equals("1") || (bool.TryParse(prod.Rows[0].ItemArray[1].ToString(), out bool monitoradoBool) && monitoradoBool) ? "PREPARANDO" : "NÃO MONITORADO";
                                                                     string descricao2 = prod?.Rows[0].ItemArray[2].ToString();
 
                                                                     if (!Integration.InserirSeguro(new List<ParameterSQL>()
@@ -461,8 +461,8 @@ namespace IFOODIntegration.Presenters
                                                                             new ParameterSQL("Observacao", pedidoAtual.Customer.Phone + " Pedido: #" + pedidoAtual.ShortReference, DbType.String),
                                                                             new ParameterSQL("TipoEntrega", pedidoAtual.DeliveryMethod.Mode.Equals("PICKUP") ? "CLIENTE VAI BUSCAR" : "ENTREGAR NO ENDERECO", DbType.String),
                                                                             new ParameterSQL("TipoEntrega", pedidoAtual.Localizer.Id, DbType.String),
-                                                                            new ParameterSQL("DataHoraEntrega", pedidoAtual.DeliveryDateTime.ToString("yyyy-MM-dd") + " " + TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.DeliveryDateTime, timeZoneInfo).AddHours(-1).ToString("HH:mm:ss"), DbType.String),
-                                                                            new ParameterSQL("DataHoraPreparo", pedidoAtual.PreparationStartDateTime.ToString("yyyy-MM-dd") + " " + TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.PreparationStartDateTime, timeZoneInfo).AddHours(-1).ToString("HH:mm:ss"), DbType.String),
+                                                                            new ParameterSQL("DataHoraEntrega", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.DeliveryDateTime, timeZoneInfo).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), DbType.String),
+                                                                            new ParameterSQL("DataHoraPreparo", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.PreparationStartDateTime, timeZoneInfo).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"), DbType.String),
                                                                             new ParameterSQL("deliveryagendado", pedidoAtual.DeliveryDateTime == pedidoAtual.PreparationStartDateTime ? 0 : 1, DbType.Int32),
                                                                             new ParameterSQL("desCarIfood", pagIfoodCart, DbType.Decimal),
                                                                             new ParameterSQL("desCarRest", pagLojaCart, DbType.Decimal),
@@ -567,7 +567,7 @@ namespace IFOODIntegration.Presenters
                             }
                         }
                         catch { }
-                        if (defaultPrinter != "Não Imprimir" && await Integrador.IntegrationEvents(pedidoAtual.Reference) && await Integrador.ConfirmationEvents(pedidoAtual.Reference))
+                        if (await Integrador.IntegrationEvents(pedidoAtual.Reference) && await Integrador.ConfirmationEvents(pedidoAtual.Reference))
                         {
                             try
                             {
@@ -657,7 +657,8 @@ namespace IFOODIntegration.Presenters
                                     new Font("Larabiefont", 8, FontStyle.Bold),
                                     Brushes.Black, 0, 0);
                             };
-                            pDoc.Print();
+                            if (defaultPrinter != "Não Imprimir")
+                                pDoc.Print();
                         }
                     }
                 }
@@ -1003,7 +1004,7 @@ namespace IFOODIntegration.Presenters
                             isConfirmando = true;
                             try
                             {
-                                gridPendente.ForEach(async item =>
+                                foreach (DataGridViewRow item in gridPendente)
                                 {
                                     PedidoModel pedidoAtual = await GetPedido(item.Cells[0].Value.ToString(), item.Cells[1].Value.ToString());
                                     if (pedidoAtual == null)
@@ -1025,13 +1026,13 @@ namespace IFOODIntegration.Presenters
                                         catch (Exception ex)
                                         {
                                             LogToFile.SalvarLog($"Erro automatizar Pedido Pendente!\r\n" + ex.Message);
-                                            return;
+                                            continue;
                                         }
 
                                         LogToFile.SalvarLog($"Confirmando Pedido {item.Cells[0].Value}(Automático)!");
                                         await ConfirmarPedido(pedidoAtual, false);
                                     }
-                                });
+                                }
                             }
                             catch (Exception ex)
                             {
@@ -1046,20 +1047,26 @@ namespace IFOODIntegration.Presenters
                         if (gridImportar.Count > 0 && !isImportando)
                         {
                             isImportando = true;
-                            gridImportar.ForEach(async item =>
+                            try
                             {
-                                PedidoModel pedidoAtual = await GetPedido(item.Cells[0].Value.ToString(), item.Cells[1].Value.ToString());
-                                if (pedidoAtual == null)
+                                foreach (DataGridViewRow item in gridImportar)
                                 {
-                                    LogToFile.SalvarLog($"Pedido {item.Cells[0].Value} Não Retornou Informações Detalhadas do iFood!");
+                                    PedidoModel pedidoAtual = await GetPedido(item.Cells[0].Value.ToString(), item.Cells[1].Value.ToString());
+                                    if (pedidoAtual == null)
+                                    {
+                                        LogToFile.SalvarLog($"Pedido {item.Cells[0].Value} Não Retornou Informações Detalhadas do iFood!");
+                                    }
+                                    else
+                                    {
+                                        LogToFile.SalvarLog($"Reconfirmando Pedido {item.Cells[0].Value}(Automático)!");
+                                        await ConfirmarPedido(pedidoAtual, true);
+                                    }
                                 }
-                                else
-                                {
-                                    LogToFile.SalvarLog($"Reconfirmando Pedido {item.Cells[0].Value}(Automático)!");
-                                    await ConfirmarPedido(pedidoAtual, true);
-                                }
-                            });
-                            isImportando = false;
+                            }
+                            finally
+                            {
+                                isImportando = false;
+                            }
                         }
                     }
                     if (firstRequest) View.ClearGridSelection();
@@ -1134,7 +1141,7 @@ namespace IFOODIntegration.Presenters
             if (!isEntregando)
             {
                 isEntregando = true;
-                Task entregras = new Task(async () =>
+                Task<Task> entregras = new Task<Task>(async () =>
                 {
                     try
                     {
@@ -1180,7 +1187,7 @@ namespace IFOODIntegration.Presenters
                         }));
                     }
                 });
-                entregras.GetAwaiter().OnCompleted(() =>
+                entregras.Unwrap().GetAwaiter().OnCompleted(() =>
                 {
                     entregras.Dispose();
                     isEntregando = false;
@@ -1502,7 +1509,7 @@ namespace IFOODIntegration.Presenters
             {
                 View.ToggleTimerToken(false);
                 View.IsSearchingToken = true;
-                Task tkn = new Task(async () =>
+                Task<Task> tkn = new Task<Task>(async () =>
                     {
                         do
                         {
@@ -1511,7 +1518,7 @@ namespace IFOODIntegration.Presenters
                         }
                         while (string.IsNullOrWhiteSpace(Integrador.GetTK));
                     });
-                tkn.GetAwaiter().OnCompleted(() =>
+                tkn.Unwrap().GetAwaiter().OnCompleted(() =>
                 {
                     tkn.Dispose();
                     View.ToggleTimerToken(true);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -78,6 +79,7 @@ namespace IFOODIntegrator
         public static string ReadLog(DateTime? initial = null)
         {
             string lines;
+            if (!File.Exists(log.FullName)) return string.Empty;
             using (var file = log.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (StreamReader reader = new StreamReader(file, Encoding.UTF8))
             {
@@ -91,8 +93,9 @@ namespace IFOODIntegrator
                         lines = reader.ReadLine();
                         if (!string.IsNullOrWhiteSpace(lines))
                         {
-                            var lineDate = (Convert.ToDateTime(lines.TrimStart().Substring(0, 19), new LogFormat()));
-                            if (lineDate >= initial)
+                            var texto = lines.TrimStart();
+                            DateTime lineDate;
+                            if (texto.Length >= 19 && DateTime.TryParseExact(texto.Substring(0, 19), "dd/MM/yyyy HH:mm:ss", CultureInfo.CurrentCulture, DateTimeStyles.None, out lineDate) && lineDate >= initial)
                             {
                                 lines += "\r\n";
                                 initial = null;

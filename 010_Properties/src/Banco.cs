@@ -46,6 +46,7 @@ namespace FenraRex
             MySqlCommand Comando = new MySqlCommand(sql);
             foreach (ParameterSQL p in param){
                 MySqlParameter parametro = new MySqlParameter();
+                parametro.ParameterName = p.Nome;
                 parametro.DbType = p.Tipodevariavel;
                 parametro.Value = p.Valor;
                 Comando.Parameters.Add(parametro);
@@ -77,6 +78,7 @@ namespace FenraRex
             MySqlCommand Comando = new MySqlCommand(sql);
             foreach (ParameterSQL p in param){
                 MySqlParameter parametro = new MySqlParameter();
+                parametro.ParameterName = p.Nome;
                 parametro.DbType = p.Tipodevariavel;
                 parametro.Value = p.Valor;
                 Comando.Parameters.Add(parametro);

@@ -279,6 +279,12 @@ namespace FenraRex
 
                             string linkdoarquivo = GeraPDF(dr["email"].ToString());
 
+                            if (linkdoarquivo == null)
+                            {
+                                erro = true;
+                                continue;
+                            }
+
                             if (msg == "")
                             {
                                 this.Invoke(new Action(() =>
@@ -326,7 +332,8 @@ namespace FenraRex
                             }
                             else
                             {
-                                string[] cels = msg.Split(';');
+                                string[] cels = msg.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                                bool todosEnviados = true;
                                 foreach (string whats in cels)
                                 {
                                     this.Invoke(new Action(() =>
@@ -338,7 +345,7 @@ namespace FenraRex
                                     
                                     if(enviado) enviado = await EnviaMsg(TipoEnvioWhatsapp.arquivo, whats, "","", linkdoarquivo);
 
-                                    if (!enviado) erro = true;
+                                    if (!enviado) { erro = true; todosEnviados = false; }
 
                                     if (enviado)
                                     {
@@ -346,12 +353,15 @@ namespace FenraRex
                                         {
                                             richTextBox1.Text = richTextBox1.Text + "Whatsapp enviado com sucesso: " + whats + Environment.NewLine;
                                         }));
-
-                                        //Processo que dá update nos registros enviados
-                                        param.Add(new Banco.ParameterSQL("id", dr["id"].ToString(), DbType.String));
-                                        Banco.InserirSeguro(param, "UPDATE email SET ch = '1' WHERE id = ?");
-                                        param.Clear();
                                     }
+                                }
+
+                                if (todosEnviados)
+                                {
+                                    //Processo que dá update nos registros enviados
+                                    param.Add(new Banco.ParameterSQL("id", dr["id"].ToString(), DbType.String));
+                                    Banco.InserirSeguro(param, "UPDATE email SET ch = '1' WHERE id = ?");
+                                    param.Clear();
                                 }
                             }
                         }

@@ -92,7 +92,7 @@ namespace PelriRa
 
             UrlIFood = INIGetKeyValue("ElmeVex", "UrlIFood", configPath, "https://merchant-api.ifood.com.br").TrimEnd('/');
 
-            ConnectionString = $"Server={IPServidor};User=root;Database=elmevex;Password=CHANGE_ME;CharSet=utf8;ConvertZeroDateTime=True";
+            ConnectionString = $"Server={IPServidor};User=root;Database=elmevex;Password={INIGetKeyValue("ElmeVex", "SenhaMySQL", configPath, "CHANGE_ME")};CharSet=utf8;ConvertZeroDateTime=True";
 
             IFoodSettings = DirPadrao + @"\ifoodsettings.json";
             

@@ -416,17 +416,35 @@ namespace PelriRa.Presenters
                             }
                         }
 
-                        if (!View.TimerVendasEnabled)
+                        View.Invoke(new MethodInvoker(() =>
                         {
-                            VendasTick(sender, e);
-                            View.TimerVendasEnabled = true;
-                        }
+                            if (!View.TimerVendasEnabled)
+                            {
+                                VendasTick(sender, e);
+                                View.TimerVendasEnabled = true;
+                            }
+                        }));
 
                         if (loadPendents)
                         {
                             loadPendents = false;
 
-                            RefreshGrid();
+                            Task? refresh = null;
+                            View.Invoke(new MethodInvoker(() =>
+                            {
+                                refresh = RefreshGrid();
+                            }));
+                            if (refresh != null)
+                            {
+                                try
+                                {
+                                    await refresh;
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogToFile.SalvarLog(ex.Message);
+                                }
+                            }
                         }
 
                         View.Invoke(new MethodInvoker(() =>
@@ -860,7 +878,8 @@ namespace PelriRa.Presenters
                         catch (Exception) { }
 
                         //SE A IMPRESSÃO ESTÁ ATIVA, FAÇO A IMPRESSÃO TERMICA
-                        if (imprimir != "Não Imprimir" && await IntgrIFood.PostActionsAsync(IFoodActions.confirm, pedidoAtual.Id, pedidoAtual.Token))
+                        bool confirmado = await IntgrIFood.PostActionsAsync(IFoodActions.confirm, pedidoAtual.Id, pedidoAtual.Token);
+                        if (imprimir != "Não Imprimir" && confirmado)
                         {
                             dynamic? page = null;
                             try
@@ -1226,7 +1245,7 @@ namespace PelriRa.Presenters
             pendentes = (await DataAccess.QueryAsync<PedidoGridModel>("SELECT i.idPedido, i.status, i.numero, i.nome, i.loja, i.integrado, i.outroApp, i.tipoEntrega, l.Nome AS 'NomeLoja' FROM ifoodpedidos i INNER JOIN lojaifood l ON i.loja = REPLACE(l.AuthCode, '-', '') WHERE l.Terminal = @Terminal AND i.atualizar = 1 ORDER BY i.ultimaAlteracao DESC", new { Configs.Terminal }))?.ToList();
             if (pendentes?.Count > 0)
             {
-                View.BotoesEnabled = pendentes.Find(p => p.IdPedido == PedidoAtual?.Id) == null;
+                View.BotoesEnabled = PedidoAtual != null && pendentes.Find(p => p.IdPedido == PedidoAtual?.Id) == null;
                 await DataAccess.ExecuteAsync("UPDATE ifoodpedidos SET atualizar = 0 WHERE idPedido IN @Ids", new { Ids = pendentes.Select(p => p.IdPedido) });
 
                 foreach (PedidoGridModel? item in Events.DataSource)

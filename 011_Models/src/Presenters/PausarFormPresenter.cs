@@ -86,6 +86,7 @@ namespace PelriRa.Presenters
                         var next = credential.InterruptionStart.Value.AddMinutes(credential.InterruptionTime);
                         if (DateTime.Now >= next)
                         {
+                            credential.InterruptionId = "";
                             credential.InterruptionStart = null;
                             credential.InterruptionTime = 0;
                         }

@@ -104,7 +104,7 @@ namespace PelriRa.Models
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return IdPedido?.GetHashCode() ?? 0;
         }
     }
 }

@@ -70,6 +70,12 @@ namespace PelriRa
         {
             string str;
 
+            log.Refresh();
+            if (!log.Exists)
+            {
+                return string.Empty;
+            }
+
             using (StreamReader reader = new StreamReader(log.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite), Encoding.UTF8))
             {
                 try

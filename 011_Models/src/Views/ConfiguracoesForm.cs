@@ -16,7 +16,8 @@ namespace PelriRa.Views
 			sbtnNotificacoes.DataBindings.Add( "Enabled", sbtnAutomatico, "Checked", true ).Format +=
 			( sender, e ) =>
 			{
-				sbtnNotificacoes.Checked = true;
+				if( !( bool )e.Value )
+					sbtnNotificacoes.Checked = true;
 				return;
 			};
 

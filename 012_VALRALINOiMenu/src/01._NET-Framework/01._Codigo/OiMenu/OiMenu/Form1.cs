@@ -118,6 +118,7 @@ namespace MelreLix
             if (Configuracoes.Configuracoes.VerificarOperacaoRecorrenteDeProcesso())
             {
                 Application.Exit();
+                return;
             }
 
             Configuracoes.Configuracoes.GravarSerialEVersao();

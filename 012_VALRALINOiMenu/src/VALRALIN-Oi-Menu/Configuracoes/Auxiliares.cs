@@ -12,7 +12,11 @@ namespace MelreLix.Configuracoes
                 return 0;
             }
 
-            var onlyNumbers = Regex.Replace(frase, @"[^0-9.]", "");
+            var onlyNumbers = Regex.Replace(frase, @"[^0-9]", "");
+            if (onlyNumbers == "")
+            {
+                return 0;
+            }
             return Convert.ToInt32(onlyNumbers);
         }
     }

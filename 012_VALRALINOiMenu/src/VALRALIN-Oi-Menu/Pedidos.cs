@@ -282,6 +282,11 @@ namespace MelreLix.Modulos
                                 if (erro_inserir_na_comanda == true)
                                 {
                                     Logs.GravarLog("Erro na inserção dos itens na comanda!", true);
+                                    MelreLix.Configuracoes.Banco.InserirSeguro(new List<Banco.ParameterSQL>()
+                                        {
+                                            new MelreLix.Configuracoes.Banco.ParameterSQL("oimenuid",completo.id,DbType.String)
+                                        },
+                                        @"DELETE FROM itemcomanda WHERE oimenuid=?");
                                 }
                                 else
                                 {

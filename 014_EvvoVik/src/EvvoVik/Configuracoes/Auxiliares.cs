@@ -14,7 +14,8 @@ namespace EvvoVik.Configuracoes
             }
             else
             {
-                return Convert.ToInt32(Regex.Replace(frase, "[^0-9.]", ""));
+                string numeros = Regex.Replace(frase, "[^0-9]", "");
+                return numeros == "" ? 0 : Convert.ToInt32(numeros);
             }
 
 

@@ -38,6 +38,7 @@ namespace EvvoVik
         string cod_pedido = "";
         string completo = "";
         string id_estabelecimento = "";
+        bool buscandoPedidos = false;
 
         public FormPedidos()
         {
@@ -108,29 +109,39 @@ namespace EvvoVik
         /// </summary>
         private async void PegarPedidosNaoLidos()
         {
-            if (await Acoes.PegarPedidosNaoLidos())
+            if (buscandoPedidos)
+                return;
+            buscandoPedidos = true;
+            try
             {
-                //notificando o códigoem tela sobre novos pedidos
-                NotificarSobreNovosPedidos();
-            }
-
-            mostrarPedidoNaTela();
-
-            //Chamando api completa a cada 7 segundos para pegar dados do usuário
-            //e informações da loja
-            DataTable dt = CompletarDadosDePedidosCompleto();
-            if (dt != null)
-            {
-                foreach (DataRow row in dt.Rows)
+                if (await Acoes.PegarPedidosNaoLidos())
                 {
-                    try
-                    {
-                        string cod_pedido = row["cod_pedido"].ToString();
-                        await Task.Delay(7000);
-                        await Acoes.PegarPedidoCompleto(cod_pedido);
-                    }
-                    catch { }
+                    //notificando o códigoem tela sobre novos pedidos
+                    NotificarSobreNovosPedidos();
                 }
+
+                mostrarPedidoNaTela();
+
+                //Chamando api completa a cada 7 segundos para pegar dados do usuário
+                //e informações da loja
+                DataTable dt = CompletarDadosDePedidosCompleto();
+                if (dt != null)
+                {
+                    foreach (DataRow row in dt.Rows)
+                    {
+                        try
+                        {
+                            string cod_pedido = row["cod_pedido"].ToString();
+                            await Task.Delay(7000);
+                            await Acoes.PegarPedidoCompleto(cod_pedido);
+                        }
+                        catch { }
+                    }
+                }
+            }
+            finally
+            {
+                buscandoPedidos = false;
             }
         }
 

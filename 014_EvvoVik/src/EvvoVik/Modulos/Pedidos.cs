@@ -211,6 +211,11 @@ namespace EvvoVik.Modulos
                         id = i.cod_pedido,
                         confirmado = confirmado
                     });
+                    modificados._modi.Add(new road.modelo.PedidosValidate
+                    {
+                        id = i.cod_pedido,
+                        confirmado = confirmado
+                    });
                 }
 
                 var Json = JsonConvert.SerializeObject(modificados);
@@ -260,10 +265,10 @@ namespace EvvoVik.Modulos
                     i++;
                 }
 
-                var stringValue = pedido_status_id;
+                var stringValue = status_id;
 
                 MySQL.Execute(@"update uai_rango_pedidos set status = @Status, status_description = @Status_word where idpedido = @Idpedido;",
-                                                              MySQLConfig.Prm("@Status", pedido_status_id, DbType.String),
+                                                              MySQLConfig.Prm("@Status", status_id, DbType.String),
                                                               MySQLConfig.Prm("@Status_word", stringValue, DbType.String),
                                                               MySQLConfig.Prm("@Idpedido", pedidoid, DbType.String));
             }

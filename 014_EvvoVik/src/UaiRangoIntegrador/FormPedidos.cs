@@ -54,7 +54,7 @@ namespace EvvoVik
         {
             if (dgvPedidos != null)
             {
-                if (pedido != "" || pedido == "pendente")
+                if (pedido == "Pendente")
                 {
                     if (this.completo != "")
                     {

@@ -189,7 +189,7 @@ namespace EvvoVik.Modulos
                                                     var produtoNaERP = Banco.ConsultaSegura(new List<Banco.ParameterSQL>() { new Banco.ParameterSQL("codigo", codigoItem, DbType.Int32) }, "SELECT tempopreparo, monitorado, descricao2 FROM produtos WHERE codigo = ?");
 
                                                     string tempoPreparoProduto = produtoNaERP?.Rows[0].ItemArray[0].ToString();
-                                                    string monitorado = (produtoNaERP?.Rows[0].ItemArray[1].ToString() == null ? "NÃO MONITORADO" : (produtoNaERP.Rows[0].ItemArray[1].ToString().Equals("1") || bool.Parse(produtoNaERP.Rows[0].ItemArray[1].ToString()) ? "PREPARANDO" : "NÃO MONITORADO"));
+                                                    string monitorado = (produtoNaERP?.Rows[0].ItemArray[1].ToString() == null ? "NÃO MONITORADO" : (produtoNaERP.Rows[0].ItemArray[1].ToString().Equals("1") || (bool.TryParse(produtoNaERP.Rows[0].ItemArray[1].ToString(), out bool monitoradoFlag) && monitoradoFlag) ? "PREPARANDO" : "NÃO MONITORADO"));
                                                     string descricao2 = produtoNaERP?.Rows[0].ItemArray[2].ToString();
 
                                                     if (!Banco.InserirSeguro(new List<Banco.ParameterSQL>()

@@ -76,6 +76,8 @@ namespace CaptureExample
         public static string ErroBanco = "";
 
 
+        private static Mutex mutex;
+
         public static Boolean IsAlreadyRunning()
         {
             string strLoc = Assembly.GetExecutingAssembly().Location;
@@ -83,7 +85,7 @@ namespace CaptureExample
             string sExeName = fileInfo.Name;
             bool bCreatedNew;
 
-            Mutex mutex = new Mutex(true, "Global\\" + sExeName, out bCreatedNew);
+            mutex = new Mutex(true, "Global\\" + sExeName, out bCreatedNew);
             if (bCreatedNew)
                 mutex.ReleaseMutex();
 

@@ -127,12 +127,13 @@ namespace EntradaNF
                                         gbNotaFiscal.Enabled = false;
                                         btnAlterarNF.Text = "Alterar";
                                         barprogresso("add", 60);
+                                        bool salvo = true;
                                         if (Configs.banco == "elmevex")
                                         {
                                             database.LimparParametros();
                                             database.AdicionarParametro(MySqlDbType.Int32, idnf);
                                             sqlCmd = "DELETE FROM landespesas WHERE idnota = ?";
-                                            database.Insere(sqlCmd);
+                                            salvo = database.Insere(sqlCmd);
                                             database.LimparParametros();
                                             database.AdicionarParametro(MySqlDbType.VarChar, "Editou a NF com o id " + idnf + " modelo:" + txtModelo.Text + " serie:" + txtSerie.Text + " numero:" + txtNumeroNota.Text);
                                             sqlCmd = "INSERT INTO logs (log, datahora, usuario, tipo) VALUES (?, NOW(), 'SINTEGRA', 'SINTEGRA')";
@@ -141,7 +142,7 @@ namespace EntradaNF
                                             sqlCmd = "INSERT INTO landespesas (codigo, data, valor, descricao, pago, idfornec, idnota) VALUES ";
                                             string values = string.Empty;
                                             database.LimparParametros();
-                                            for (int i = 0; i < dgvLanc.Rows.Count; i++)
+                                            for (int i = 0; salvo && i < dgvLanc.Rows.Count; i++)
                                             {
                                                 var date = Convert.ToDateTime(dgvLanc.Rows[i].Cells["vencimento"].Value.ToString());
                                                 database.AdicionarParametro(MySqlDbType.Int32, dgvLanc.Rows[i].Cells["idcentro"].Value);
@@ -154,7 +155,7 @@ namespace EntradaNF
                                                 values += "(?, ?, ?, ?, ?, ?, ?)";
                                                 if ((i % 10 == 0) || (i == dgvLanc.Rows.Count - 1))
                                                 {
-                                                    database.Insere(sqlCmd + values);
+                                                    salvo = database.Insere(sqlCmd + values);
                                                     database.LimparParametros();
                                                     values = string.Empty;
                                                 }
@@ -166,7 +167,10 @@ namespace EntradaNF
                                             btnExcluirLanc.Enabled = false;
                                         }
                                         barprogresso("parar", 100);
-                                        MessageBox.Show("Nota fiscal salva com sucesso", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        if (salvo)
+                                            MessageBox.Show("Nota fiscal salva com sucesso", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                                        else
+                                            MessageBox.Show("Erro ao salvar alterações da nota fiscal", "Atenção", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                                     }
                                     else
                                     {
@@ -559,9 +563,11 @@ namespace EntradaNF
 
         private void txtQuantidadeProduto_Leave(object sender, EventArgs e)
         {
-            if (((this.txtQuantidadeProduto.Text != "") && (this.txtValProduto.Text != "")) && (this.txtDesconto.Text != ""))
+            decimal qtde, valor;
+            if (((this.txtQuantidadeProduto.Text != "") && (this.txtValProduto.Text != "")) && (this.txtDesconto.Text != "")
+                && decimal.TryParse(this.txtQuantidadeProduto.Text, out qtde) && decimal.TryParse(this.txtValProduto.Text, out valor))
             {
-                this.lblTotalProd.Text = ((this.convertevalordecimal((Convert.ToDecimal(this.txtQuantidadeProduto.Text) * Convert.ToDecimal(this.txtValProduto.Text))).ToString("C2")));
+                this.lblTotalProd.Text = ((this.convertevalordecimal((qtde * valor)).ToString("C2")));
             }
         }
 

@@ -197,7 +197,7 @@ namespace EntradaNF
                             transIE = "";
                         }
                         using (DataTable nfsvolumes = db.Consultar
-                            ("SELECT nv.NVol, nv.Marca, nv.Esp, nv.QVol, nv.PesoL, nv.PesoB, GROUP_CONCAT(nl.NLacre SEPARATOR '~') FROM nfesvolumes nv INNER JOIN nfeslacres nl ON nv.IdVolume = nl.IdVolume WHERE IdNota = ? GROUP BY nv.IdVolume"))
+                            ("SELECT nv.NVol, nv.Marca, nv.Esp, nv.QVol, nv.PesoL, nv.PesoB, GROUP_CONCAT(nl.NLacre SEPARATOR '~') FROM nfesvolumes nv LEFT JOIN nfeslacres nl ON nv.IdVolume = nl.IdVolume WHERE IdNota = ? GROUP BY nv.IdVolume"))
                         {
                             if (nfsvolumes != null)
                             {
@@ -393,7 +393,7 @@ namespace EntradaNF
                                 db.LimparParametros();
                                 // Exclui as quantidades, lacres dos volumes
                                 db.AdicionarParametro(MySqlDbType.Int32, idnf);
-                                db.ExecutarComando("DELETE nv, nl FROM nfesvolumes nv INNER JOIN nfeslacres nl ON nv.IdVolume = nl.IdVolume WHERE nv.IdNota = ?");
+                                db.ExecutarComando("DELETE nv, nl FROM nfesvolumes nv LEFT JOIN nfeslacres nl ON nv.IdVolume = nl.IdVolume WHERE nv.IdNota = ?");
                                 sQuery = "INSERT INTO nfesvolumes (IdNota, Esp, Marca, NVol, PesoB, PesoL, QVol) VALUES (?, ?, ?, ?, ?, ?, ?)";
                                 int idvolume = 0;
                                 foreach (DataGridViewRow volume in transp.Volumes.dgvVolumes.Rows)

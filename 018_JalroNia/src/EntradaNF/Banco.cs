@@ -33,12 +33,12 @@ namespace EntradaNF
                 try
                 {
                     con.Open();
-                    MySqlDataReader dr = cmd.ExecuteReader();
-                    if (dr.HasRows)
+                    using (MySqlDataAdapter da = new MySqlDataAdapter(cmd))
                     {
                         DataTable dt = new DataTable();
-                        dt.Load(dr);
-                        return dt;
+                        da.Fill(dt);
+                        if (dt.Rows.Count > 0)
+                            return dt;
                     }
                 }
                 catch (Exception er)

@@ -31,6 +31,8 @@ namespace EntradaNF
                         {
                             desc += row.Cells["Desconto"].Value.ToDecimal(Configs.enUS);
                             outrassaida += row.Cells["Outros"].Value.ToDecimal(Configs.enUS);
+                            if (cmbProdutos.SelectedValue?.ToString() == row.Cells["idproduto"].Value?.ToString())
+                                error = true;
                         }
                         else
                         {
@@ -87,7 +89,7 @@ namespace EntradaNF
                         }
                         else
                         {
-                            total += totalProd - oldTotalProduto; // gravando alterações
+                            total += totalProd - (quantidade * valor); // gravando alterações
                         }
                         
                         txtValorTotalProdutos.Text = total.ToString(Configs.ptBR);
@@ -232,13 +234,13 @@ namespace EntradaNF
                                         sql = "UPDATE produtos SET ajuste = ajuste + ? WHERE Tipo = 'S' AND Codigo = ?";
                                         conn.Insere(sql);
                                         conn.InserirParametro(1, MySqlDbType.Decimal, quantidade);
-                                        sql = "UPDATE matprima INNER JOIN composicao ON matprima.Codigo = composicao.Codigom SET matprima.Qtde = matprima.Qtde + ?, matprima.estoque2 = matprima.estoque2 - ? WHERE composicao.Codigop = ?";
+                                        sql = "UPDATE matprima INNER JOIN composicao ON matprima.Codigo = composicao.Codigom SET matprima.Qtde = matprima.Qtde + ?, matprima.estoque2 = matprima.estoque2 + ? WHERE composicao.Codigop = ?";
                                         conn.Insere(sql);
 
                                         conn.RemoverParametro(0, 2);
                                         conn.AdicionarParametro(MySqlDbType.Int32, idnf); // Código da NF
-                                        sql = "(SELECT (id - 1) AS Id FROM infesaida WHERE produtoid = ? AND nfeid = ? LIMIT 1)";
-                                        conn.Insere("DELETE FROM estoque WHERE idItemNota IN " + sql);
+                                        sql = "DELETE FROM estoque WHERE codigo = ? AND nf = ? AND Tipo = 'S'";
+                                        conn.Insere(sql);
                                         conn.LimparParametros();
                                     }
 
@@ -264,8 +266,8 @@ namespace EntradaNF
                                     conn.AdicionarParametro(MySqlDbType.Int32, idproduto);
                                     sql = "DELETE FROM estoque2 WHERE idnota = ? AND produto = ?";
                                     conn.Insere(sql);
+                                    conn.RemoverUltimoParametro();
                                 }
-                                else
                                 {
                                     if (MessageBox.Show("Deseja retirar o produto do estoque?", "Atenção", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                                     {
@@ -430,14 +432,14 @@ namespace EntradaNF
                             txtCFOPProduto.Text = txtCFOPNota.Text;
                         }
                     }
-                    total -= valor * quantidade + outros.ToDecimal(Configs.ptBR) - desconto.ToDecimal(Configs.ptBR);
+                    total -= valor * quantidade;
                     lblTotalProduto.Text = total.ToString("C2");
                     txtValorTotalProdutos.Text = total.ToString();
 
                     conn.RemoverParametro(0);
-                    sql = "UPDATE nfesaida n INNER JOIN (SELECT nfeid, SUM(vProd) AS 'vProd', SUM(vOutro) AS 'vOutro', SUM(vDesc) AS 'vDesc' FROM infesaida GROUP BY nfeid) i ON n.id = i.nfeid SET n.vProd = i.vProd, n.vNF = (i.vProd + i.vOutro - i.vDesc), n.vDesc = i.vDesc, n.vOutro = i.vOutro WHERE n.id = ?";
+                    sql = "UPDATE nfesaida n LEFT JOIN (SELECT nfeid, SUM(vProd) AS 'vProd', SUM(vOutro) AS 'vOutro', SUM(vDesc) AS 'vDesc' FROM infesaida GROUP BY nfeid) i ON n.id = i.nfeid SET n.vProd = IFNULL(i.vProd, 0), n.vNF = IFNULL(i.vProd + i.vOutro - i.vDesc, 0), n.vDesc = IFNULL(i.vDesc, 0), n.vOutro = IFNULL(i.vOutro, 0) WHERE n.id = ?";
                     conn.Insere(sql);
-                    txtValTotalNota.Text = Convert.ToDecimal(conn.ConsultarValor("SELECT SUM(vProd + vOutro - vDesc) FROM infesaida WHERE nfeid = ?")).ToString("N2", Configs.ptBR);
+                    txtValTotalNota.Text = Convert.ToDecimal(conn.ConsultarValor("SELECT IFNULL(SUM(vProd + vOutro - vDesc), 0) FROM infesaida WHERE nfeid = ?")).ToString("N2", Configs.ptBR);
                 }
                 
                 dgv.Rows.Remove(dgv.CurrentRow);

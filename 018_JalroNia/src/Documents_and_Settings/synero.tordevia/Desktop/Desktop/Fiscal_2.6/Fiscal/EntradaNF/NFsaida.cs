@@ -237,7 +237,7 @@ namespace EntradaNF
                                     iQtCom = Extensoes.ToDecimal(dt.Rows[i]["qCOM"], Configs.enUS);
                                     iVlDesc = Extensoes.ToDecimal(dt.Rows[i]["vDesc"], Configs.enUS);
                                     iTotalItem = iVlUnit * iQtCom - iVlDesc;
-                                    total += iTotalItem;
+                                    total += iVlUnit * iQtCom;
                                     iBaseCalcICMS = Extensoes.ToDecimal(dt.Rows[i]["ICMSvBC"], Configs.enUS);
                                     iAliqICMS = Extensoes.ToDecimal(dt.Rows[i]["ICMSpICMS"], Configs.enUS);
                                     iValorTotalICMS += Math.Round(iBaseCalcICMS * (iAliqICMS / 100), 2);

@@ -78,7 +78,15 @@ namespace EntradaNF
             DataGridView dgv = (sender as Button).Tag as DataGridView;
             if (dgv != null && dgv.SelectedRows.Count > 0)
             {
+                int removedIndex = dgv.SelectedRows[0].Index;
                 dgv.Rows.Remove(dgv.SelectedRows[0]);
+                if (dgv == dgvVolumes && editRow != -1)
+                {
+                    if (removedIndex == editRow)
+                        editRow = -1;
+                    else if (removedIndex < editRow)
+                        editRow--;
+                }
                 dgv.Refresh();
             }
         }
@@ -125,7 +133,8 @@ namespace EntradaNF
             nudQtd.Value = (decimal)dgvVolumes.Rows[editRow].Cells[3].Value;
             nudPesoL.Value = (decimal)dgvVolumes.Rows[editRow].Cells[4].Value;
             nudPesoB.Value = (decimal)dgvVolumes.Rows[editRow].Cells[5].Value;
-            foreach (string sLacre in dgvVolumes.Rows[editRow].Cells[6].Value.ToString().Split('~'))
+            dgvLacres.Rows.Clear();
+            foreach (string sLacre in dgvVolumes.Rows[editRow].Cells[6].Value.ToString().Split(new[] { '~' }, StringSplitOptions.RemoveEmptyEntries))
                 dgvLacres.Rows.Add(new object[] { sLacre });
         }
     }

@@ -180,7 +180,7 @@ namespace EntradaNF
                                             Console.WriteLine("Não alterou materia prima");
                                         }
                                         con.RemoverParametro(1, 2);
-                                        con.AdicionarParametro(MySqlDbType.Int32, cmbProdutos.SelectedValue);
+                                        con.AdicionarParametro(MySqlDbType.Int32, idproduto);
                                         query = "UPDATE produtos INNER JOIN composicao ON produtos.Codigo = composicao.Codigop INNER JOIN matprima ON matprima.Codigo = composicao.Codigom SET produtos.ajuste = produtos.ajuste - ? WHERE matprima.Codigo = ?";
                                         if (con.Insere(query))
                                         {
@@ -402,6 +402,9 @@ namespace EntradaNF
                             query = "DELETE FROM estoque WHERE idnota = ? AND produto = ? ";
                             con.Insere(query);
                         }
+                        con.LimparParametros();
+                        con.AdicionarParametro(MySqlDbType.Int32, id);
+                        con.Insere("DELETE FROM infeentrada WHERE id = ?");
                     }
                     total = total - (valor * quantidade);
                     lblTotalProduto.Text = total.ToString("C2");

@@ -147,8 +147,13 @@ namespace EntradaNF
                         if (networkStream.CanRead)
                         {
                             byte[] endRec = new byte[tcpClient.ReceiveBufferSize];
-                            networkStream.Read(endRec, 0, tcpClient.ReceiveBufferSize);
-                            string retValor = Encoding.UTF8.GetString(endRec).Trim();
+                            int lidos = networkStream.Read(endRec, 0, tcpClient.ReceiveBufferSize);
+                            if (lidos <= 0)
+                            {
+                                status = "FIM";
+                                continue;
+                            }
+                            string retValor = Encoding.UTF8.GetString(endRec, 0, lidos).Trim();
                             if (!retValor.Trim().Equals("") && !Equals(retValor, null))
                             {
                                 if (!entradaAcbr)
@@ -163,7 +168,7 @@ namespace EntradaNF
                                     if (retValor.Length > 3)
                                     {
                                         string remainingString = retValor.Substring(3);
-                                        if (!remainingString.Trim().Equals("") && (retValor.Substring(0, 2).Equals("OK") || retValor.Substring(0, 2).Equals("\u0003OK")))
+                                        if (!remainingString.Trim().Equals("") && (retValor.Substring(0, 2).Equals("OK") || retValor.Substring(0, 3).Equals("\u0003OK")))
                                         {
                                             retorno = remainingString.Trim();
                                             this.labelRetorno(Environment.NewLine + Environment.NewLine + this.retorno);
@@ -266,8 +271,8 @@ namespace EntradaNF
                                                             }
                                                         }
                                                         MessageBox.Show("Notas Inutilizadas com Sucesso!");
-                                                        atualizarinutilizadas();
-                                                        atualizarsequencia(txtSerieInut.Text);
+                                                        this.BeginInvoke((Action)(() => atualizarinutilizadas()));
+                                                        this.BeginInvoke((Action)(() => atualizarsequencia(txtSerieInut.Text)));
                                                     }
 
                                                     if (!xmoti.Equals(""))
@@ -276,7 +281,7 @@ namespace EntradaNF
                                                         AppendTextBox(Environment.NewLine + Environment.NewLine + "##########INUTILIZACAO CONCLUIDO###########", Color.Black);
                                                         AppendTextBox(Environment.NewLine + xmoti, Color.Black);
                                                     }
-                                                    tabControl1.SelectedTab = tabXML;
+                                                    tabControl1.BeginInvoke((Action)(() => tabControl1.SelectedTab = tabXML));
                                                     inutilizacao = false;
                                                 }
 
@@ -479,17 +484,25 @@ namespace EntradaNF
                                 }
                                 catch (Exception e)
                                 {
-
+                                    crianfe = false;
+                                    abrepdf = false;
+                                    abrePDFCCE = false;
+                                    inutilizacao = false;
+                                    transmitenfe = false;
+                                    consultanfe = false;
+                                    cancelanfe = false;
+                                    statussefaz = false;
+                                    AppendTextBox("ERRO: >>" + e.Message, Color.Red);
                                 }
                             }
                         }
                         else
                         {
-                            btnxml.Enabled = false;
-                            btnConsultarNF.Enabled = false;
-                            btnCancelarNF.Enabled = false;
-                            btnValidarNF.Enabled = false;
-                            btnTransmitirNF.Enabled = false;
+                            btnxml.BeginInvoke((Action)(() => btnxml.Enabled = false));
+                            btnConsultarNF.BeginInvoke((Action)(() => btnConsultarNF.Enabled = false));
+                            btnCancelarNF.BeginInvoke((Action)(() => btnCancelarNF.Enabled = false));
+                            btnValidarNF.BeginInvoke((Action)(() => btnValidarNF.Enabled = false));
+                            btnTransmitirNF.BeginInvoke((Action)(() => btnTransmitirNF.Enabled = false));
                             liberado = false;
                             AppendTextBox("Erro: >> Sem permissão para leitura do socket", Color.Black);
                             status = "FIM";
@@ -497,11 +510,11 @@ namespace EntradaNF
                     }
                     catch (Exception e)
                     {
-                        btnxml.Enabled = false;
-                        btnConsultarNF.Enabled = false;
-                        btnCancelarNF.Enabled = false;
-                        btnValidarNF.Enabled = false;
-                        btnTransmitirNF.Enabled = false;
+                        btnxml.BeginInvoke((Action)(() => btnxml.Enabled = false));
+                        btnConsultarNF.BeginInvoke((Action)(() => btnConsultarNF.Enabled = false));
+                        btnCancelarNF.BeginInvoke((Action)(() => btnCancelarNF.Enabled = false));
+                        btnValidarNF.BeginInvoke((Action)(() => btnValidarNF.Enabled = false));
+                        btnTransmitirNF.BeginInvoke((Action)(() => btnTransmitirNF.Enabled = false));
                         AppendTextBox("ERRO: >>" + e.Message, Color.Black);
                         status = "FIM";
                     }

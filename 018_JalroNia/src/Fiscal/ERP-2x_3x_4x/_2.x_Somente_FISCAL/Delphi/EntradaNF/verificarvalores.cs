@@ -27,7 +27,7 @@ namespace EntradaNF
         {
             try
             {
-                sql = "SELECT id, nnf, vOutro, vFrete FROM nfeentrada WHERE DATE(dhSaiEnt) BETWEEN '2017-02-01 00:00:00' AND '2017-02-28 23:59:59'";
+                sql = "SELECT id, nnf, IFNULL(vOutro, 0) AS vOutro, IFNULL(vFrete, 0) AS vFrete FROM nfeentrada WHERE DATE(dhSaiEnt) BETWEEN '2017-02-01 00:00:00' AND '2017-02-28 23:59:59'";
                 DataTable nfeentrada = Banco.consulta2(sql);
                 if (nfeentrada != null)
                 {
@@ -39,7 +39,7 @@ namespace EntradaNF
                         DataTable infeentrada = Banco.consulta2(sql);
                         if(infeentrada != null && tempnota != null)
                         {
-                            decimal v1 = Convert.ToDecimal(infeentrada.Rows[0]["soma"].ToString()) + Convert.ToDecimal(infeentrada.Rows[0]["somaIPI"].ToString()) + Convert.ToDecimal(infeentrada.Rows[0]["somaICMS"].ToString());
+                            decimal v1 = Convert.ToDecimal(infeentrada.Rows[0]["soma"].ToString()) + Convert.ToDecimal(infeentrada.Rows[0]["somaIPI"].ToString()) + Convert.ToDecimal(infeentrada.Rows[0]["somaICMS"].ToString()) + Convert.ToDecimal(nfeentrada.Rows[i]["vFrete"].ToString()) + Convert.ToDecimal(nfeentrada.Rows[i]["vOutro"].ToString());
                             decimal v2 = Convert.ToDecimal(tempnota.Rows[0]["valornota"].ToString());
                             if(v1.ToString("##") != v2.ToString("##"))
                                 MessageBox.Show("Nota: " + nfeentrada.Rows[i]["nnf"].ToString() + "   " + v1.ToString() + " - " + tempnota.Rows[0]["valornota"].ToString());

@@ -279,11 +279,11 @@ namespace EntradaNF
                             txtRetorno.Text = txtRetorno.Text + Environment.NewLine + "Aguarde a impressão";
 
                             string caminho = string.Format(@"C:\{0}\nfesaida\Eventos\{1}\NFe\{2:yyyyMM}\Evento\CCe\110110{3}{4}-procEventoNFe.xml",
-                                nomepasta(), objcnpj, dataEmissao, consulta.Rows[0]["NFe"], nSeqEvento);
+                                nomepasta(), SomenteNumeros(objcnpj.ToString()), dataEmissao, consulta.Rows[0]["NFe"], nSeqEvento);
                             if (!File.Exists(caminho))
                             {
                                 caminho = string.Format(@"C:\{0}\nfesaida\Eventos\{1}\NFe\{2:yyyyMM}\Evento\CCe\110110{3}{4}-procEventoNFe.xml",
-                                nomepasta(), objcnpj, dataEmissao.AddMonths(1), consulta.Rows[0]["NFe"], nSeqEvento);
+                                nomepasta(), SomenteNumeros(objcnpj.ToString()), dataEmissao.AddMonths(1), consulta.Rows[0]["NFe"], nSeqEvento);
                                 if (!File.Exists(caminho))
                                 {
                                     caminho = string.Format(@"C:\{0}\nfesaida\arqs\NFe\{1:yyyyMM}\Evento\CCe\110110{2}{3}-procEventoNFe.xml",
@@ -334,11 +334,11 @@ namespace EntradaNF
 
 
                             string caminho = string.Format(@"C:\{0}\nfesaida\Eventos\{1}\NFe\{2:yyyyMM}\Evento\CCe\110110{3}{4}-procEventoNFe.xml",
-                                nomepasta(), objcnpj, dataEmissao, consulta.Rows[0]["NFe"], nSeqEvento);
+                                nomepasta(), SomenteNumeros(objcnpj.ToString()), dataEmissao, consulta.Rows[0]["NFe"], nSeqEvento);
                             if (!File.Exists(caminho))
                             {
                                 caminho = string.Format(@"C:\{0}\nfesaida\Eventos\{1}\NFe\{2:yyyyMM}\Evento\CCe\110110{3}{4}-procEventoNFe.xml",
-                                nomepasta(), objcnpj, dataEmissao.AddMonths(1), consulta.Rows[0]["NFe"], nSeqEvento);
+                                nomepasta(), SomenteNumeros(objcnpj.ToString()), dataEmissao.AddMonths(1), consulta.Rows[0]["NFe"], nSeqEvento);
                                 if (!File.Exists(caminho))
                                 {
                                     caminho = string.Format(@"C:\{0}\nfesaida\arqs\NFe\{1:yyyyMM}\Evento\CCe\110110{2}{3}-procEventoNFe.xml",

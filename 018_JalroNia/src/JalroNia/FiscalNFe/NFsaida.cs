@@ -26,6 +26,7 @@ namespace EntradaNF
                 String ufemp = "";
                 String ufdest = "";
                 String cnpjContador = "";
+                bool optanteSimples = false;
 
                 String strArquivoEmpresa = "";
                 String strArquivoDestinatario = "";
@@ -260,6 +261,7 @@ namespace EntradaNF
                                 string IM = "IM=" + Environment.NewLine;
                                 string cnae = "CNAE=" + Environment.NewLine;
                                 string crt = "CRT=" + ((dtResult.Rows[0]["simples"].ToString() == "1") ? "1" : "3") + Environment.NewLine;
+                                optanteSimples = dtResult.Rows[0]["simples"].ToString() == "1";
                                 string endereco = "xLgr=" + dtResult.Rows[0]["endereco"].ToString() + Environment.NewLine;
                                 string numero = "nro=" + dtResult.Rows[0]["numero"].ToString() + Environment.NewLine;
                                 string complemento = "xCpl=" + dtResult.Rows[0]["complemento"].ToString() + Environment.NewLine;
@@ -325,8 +327,8 @@ namespace EntradaNF
                             string ids = "idEstrangeiro=" + Environment.NewLine;
 
                             //Documento
-                            string strCnpjD = dtDestinatario.Rows[0]["documento"].ToString();
-                            string CnpjD = "CNPJCPF=" + dtDestinatario.Rows[0]["documento"].ToString() + Environment.NewLine;
+                            string strCnpjD = SomenteNumeros(dtDestinatario.Rows[0]["documento"].ToString());
+                            string CnpjD = "CNPJCPF=" + strCnpjD + Environment.NewLine;
                             //Razao
                             string razaoD = "xNome=" + dtDestinatario.Rows[0]["nome"].ToString() + Environment.NewLine;
 
@@ -336,7 +338,7 @@ namespace EntradaNF
 
                             string nindIEDest = "indIEDest=";
 
-                            if (dtDestinatario.Rows[0]["documento"].ToString().Length > 11)
+                            if (strCnpjD.Length > 11)
                             {
                                 if (iestr.Trim().Equals("ISENTO", StringComparison.OrdinalIgnoreCase))
                                     nindIEDest = nindIEDest + "2" + Environment.NewLine; 
@@ -752,7 +754,7 @@ namespace EntradaNF
                                 double vl = Convert.ToDouble(row["vProd"]);
                                 double icmsOP = Convert.ToDouble(vl * (aliq / 100));
                                 double aliq_interna = Convert.ToDouble(row["pmvast"]);
-                                string vaprox_int = "1." + aliq_interna.ToString().Replace(",", "");
+                                string vaprox_int = (1 + aliq_interna / 100).ToString().Replace(",", ".");
                                 string val_liquido = ((vl * Convert.ToDouble(vaprox_int.Replace('.', ',')) * .18) - (vl * .18)).ToString("F2").Replace(',', '.');
 
                                 string ICMSorig = "0";
@@ -841,7 +843,7 @@ namespace EntradaNF
                                     vBCST += Decimal.Parse(row["ICMSvBCST"].ToString()).ToString("F2").Replace(',', '.');
                                     pST += Decimal.Parse(row["ICMSpICMSST"].ToString()).ToString("F2").Replace(',', '.');
                                     basesubst += Decimal.Parse(row["ICMSvBCST"].ToString());
-                                    antecipacao = Decimal.Parse(row["ICMSvBCST"].ToString()) * (Decimal.Parse(row["ICMSpICMSST"].ToString()) / 100);
+                                    antecipacao += Decimal.Parse(row["ICMSvBCST"].ToString()) * (Decimal.Parse(row["ICMSpICMSST"].ToString()) / 100);
                                 }
                                 vBCST += Environment.NewLine;
                                 pST += Environment.NewLine;
@@ -1191,7 +1193,7 @@ namespace EntradaNF
                             valorTotalImpostos = " Total aproximado de tributos federais, estaduais e municipais: " + vTotalAproxImpostos.ToString();
                         }
 
-                        strDadosAdicionais += "infAdFisco=EMPRESA OPTANTE PELO SIMPLES NACIONAL. " + infoCompNota + valorTotalImpostos + Environment.NewLine;
+                        strDadosAdicionais += "infAdFisco=" + (optanteSimples ? "EMPRESA OPTANTE PELO SIMPLES NACIONAL. " : "") + infoCompNota + valorTotalImpostos + Environment.NewLine;
                         strDadosAdicionais += "infCpl=" + infCpl + Environment.NewLine;
                         strDadosAdicionais += Environment.NewLine;
 

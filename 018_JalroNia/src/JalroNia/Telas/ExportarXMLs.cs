@@ -142,33 +142,40 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["protNFe"] != null
-                                        && xmlAux.DocumentElement["protNFe"]["infProt"] != null
-                                        && xmlAux.DocumentElement["protNFe"]["infProt"]["cStat"].InnerText == "100"
-                                        )
+                                    try
                                     {
-                                        zipFile.AddFile(filePath, "NFe");
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["protNFe"] != null
+                                            && xmlAux.DocumentElement["protNFe"]["infProt"] != null
+                                            && xmlAux.DocumentElement["protNFe"]["infProt"]["cStat"].InnerText == "100"
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
+                                            zipFile.AddFile(filePath, "NFe");
 
-                                        bgwExportar.ReportProgress(1);
-                                        Application.DoEvents();
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
 
-                                        retOk = true;
+                                            bgwExportar.ReportProgress(1);
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
                             }
-                            catch
+                            catch (Exception exDir)
                             {
-
+                                LogToFile.SalvarLog("Erro ao exportar NFe autorizadas: " + exDir.Message);
                             }
                         }
                         if (chknfeInutilizadas.Checked)
@@ -184,29 +191,36 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["retInutNFe"] != null
-                                        && xmlAux.DocumentElement["retInutNFe"]["infInut"] != null
-                                        && (xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "100"
-                                        || xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "102")
-                                        )
+                                    try
                                     {
-                                        zipFile.AddFile(filePath, "NFe");
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        bgwExportar.ReportProgress(1);
-
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["retInutNFe"] != null
+                                            && xmlAux.DocumentElement["retInutNFe"]["infInut"] != null
+                                            && (xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "100"
+                                            || xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "102")
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
+                                            zipFile.AddFile(filePath, "NFe");
 
-                                        Application.DoEvents();
+                                            bgwExportar.ReportProgress(1);
 
-                                        retOk = true;
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
+
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
                             }
@@ -228,31 +242,38 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["retEvento"] != null
-                                        && xmlAux.DocumentElement["retEvento"]["infEvento"] != null
-                                        && (xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "100"
-                                        || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "102"
-                                        || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "135")
-                                        )
+                                    try
                                     {
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        zipFile.AddFile(filePath, "NFe");
-
-                                        bgwExportar.ReportProgress(1);
-
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["retEvento"] != null
+                                            && xmlAux.DocumentElement["retEvento"]["infEvento"] != null
+                                            && (xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "100"
+                                            || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "102"
+                                            || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "135")
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
 
-                                        Application.DoEvents();
+                                            zipFile.AddFile(filePath, "NFe");
 
-                                        retOk = true;
+                                            bgwExportar.ReportProgress(1);
+
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
+
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
                             }
@@ -277,28 +298,35 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["protNFe"] != null
-                                        && xmlAux.DocumentElement["protNFe"]["infProt"] != null
-                                        && (xmlAux.DocumentElement["protNFe"]["infProt"]["cStat"].InnerText == "100"
-                                        || xmlAux.DocumentElement["protNFe"]["infProt"]["cStat"].InnerText == "101")
-                                        )
+                                    try
                                     {
-                                        zipFile.AddFile(filePath, "NFCe");
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["protNFe"] != null
+                                            && xmlAux.DocumentElement["protNFe"]["infProt"] != null
+                                            && (xmlAux.DocumentElement["protNFe"]["infProt"]["cStat"].InnerText == "100"
+                                            || xmlAux.DocumentElement["protNFe"]["infProt"]["cStat"].InnerText == "101")
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
+                                            zipFile.AddFile(filePath, "NFCe");
 
-                                        bgwExportar.ReportProgress(1);
-                                        Application.DoEvents();
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
 
-                                        retOk = true;
+                                            bgwExportar.ReportProgress(1);
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
 
@@ -323,30 +351,37 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["retInutNFe"] != null
-                                        && xmlAux.DocumentElement["retInutNFe"]["infInut"] != null
-                                        && (xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "100"
-                                        || xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "102")
-                                        )
+                                    try
                                     {
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        zipFile.AddFile(filePath, "NFCe");
-
-                                        bgwExportar.ReportProgress(1);
-
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["retInutNFe"] != null
+                                            && xmlAux.DocumentElement["retInutNFe"]["infInut"] != null
+                                            && (xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "100"
+                                            || xmlAux.DocumentElement["retInutNFe"]["infInut"]["cStat"].InnerText == "102")
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
 
-                                        Application.DoEvents();
+                                            zipFile.AddFile(filePath, "NFCe");
 
-                                        retOk = true;
+                                            bgwExportar.ReportProgress(1);
+
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
+
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
 
@@ -370,31 +405,38 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["retEvento"] != null
-                                        && xmlAux.DocumentElement["retEvento"]["infEvento"] != null
-                                        && (xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "100"
-                                        || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "102"
-                                        || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "135")
-                                        )
+                                    try
                                     {
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        zipFile.AddFile(filePath, "NFCe");
-
-                                        bgwExportar.ReportProgress(1);
-
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["retEvento"] != null
+                                            && xmlAux.DocumentElement["retEvento"]["infEvento"] != null
+                                            && (xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "100"
+                                            || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "102"
+                                            || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "135")
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
 
-                                        Application.DoEvents();
+                                            zipFile.AddFile(filePath, "NFCe");
 
-                                        retOk = true;
+                                            bgwExportar.ReportProgress(1);
+
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
+
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
                             }
@@ -416,31 +458,38 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios2)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["retEvento"] != null
-                                        && xmlAux.DocumentElement["retEvento"]["infEvento"] != null
-                                        && (xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "100"
-                                        || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "102"
-                                        || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "135")
-                                        )
+                                    try
                                     {
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        zipFile.AddFile(filePath, "NFCe");
-
-                                        bgwExportar.ReportProgress(1);
-
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["retEvento"] != null
+                                            && xmlAux.DocumentElement["retEvento"]["infEvento"] != null
+                                            && (xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "100"
+                                            || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "102"
+                                            || xmlAux.DocumentElement["retEvento"]["infEvento"]["cStat"].InnerText == "135")
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
 
-                                        Application.DoEvents();
+                                            zipFile.AddFile(filePath, "NFCe");
 
-                                        retOk = true;
+                                            bgwExportar.ReportProgress(1);
+
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
+
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
                             }
@@ -461,32 +510,39 @@ namespace EntradaNF
 
                                 foreach (string filePath in diretorios)
                                 {
-                                    XmlDocument xmlAux = new XmlDocument();
-                                    xmlAux.XmlResolver = null;
-                                    xmlAux.LoadXml(File.ReadAllText(filePath));
-
-                                    if (
-                                        xmlAux.DocumentElement["procEventoNFe"] != null
-                                        && xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"] != null
-                                        && xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"] != null
-                                        && xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"] != null
-                                        && (xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"]["cStat"].InnerText == "100"
-                                        || xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"]["cStat"].InnerText == "102"
-                                        || xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"]["cStat"].InnerText == "135")
-                                        )
+                                    try
                                     {
-                                        zipFile.AddFile(filePath, "NFCe");
+                                        XmlDocument xmlAux = new XmlDocument();
+                                        xmlAux.XmlResolver = null;
+                                        xmlAux.LoadXml(File.ReadAllText(filePath));
 
-                                        bgwExportar.ReportProgress(1);
-
-                                        this.Invoke(new MethodInvoker(() =>
+                                        if (
+                                            xmlAux.DocumentElement["procEventoNFe"] != null
+                                            && xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"] != null
+                                            && xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"] != null
+                                            && xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"] != null
+                                            && (xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"]["cStat"].InnerText == "100"
+                                            || xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"]["cStat"].InnerText == "102"
+                                            || xmlAux.DocumentElement["procEventoNFe"]["procEventoNFe"]["retEvento"]["infEvento"]["cStat"].InnerText == "135")
+                                            )
                                         {
-                                            listBox1.Items.Add(Path.GetFileName(filePath));
-                                        }));
+                                            zipFile.AddFile(filePath, "NFCe");
 
-                                        Application.DoEvents();
+                                            bgwExportar.ReportProgress(1);
 
-                                        retOk = true;
+                                            this.Invoke(new MethodInvoker(() =>
+                                            {
+                                                listBox1.Items.Add(Path.GetFileName(filePath));
+                                            }));
+
+                                            Application.DoEvents();
+
+                                            retOk = true;
+                                        }
+                                    }
+                                    catch (Exception exArq)
+                                    {
+                                        LogToFile.SalvarLog("Erro ao ler arquivo " + filePath + ": " + exArq.Message);
                                     }
                                 }
                             }
@@ -547,6 +603,11 @@ namespace EntradaNF
 
         private void BgwExportar_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            object[] ret = e.Error == null ? e.Result as object[] : null;
+            if (e.Error != null || (ret != null && !(bool)ret[0]))
+            {
+                MessageBox.Show("Erro ao exportar os arquivos!", "Erro");
+            }
             DtDispose();
         }
     }

@@ -81,8 +81,8 @@ namespace EntradaNF
             {
                 string CNPJ = SomenteNumeros(dtEmpresa.Rows[0]["cnpj"].ToString()).PadLeft(14, '0');
                 string IE = SomenteNumeros(dtEmpresa.Rows[0]["ie"].ToString()).PadRight(14, ' ');
-                string Razao = dtEmpresa.Rows[0]["razao"].ToString().PadRight(35, ' ');
-                string Cidade = dtEmpresa.Rows[0]["cidade"].ToString().PadRight(30, ' ');
+                string Razao = dtEmpresa.Rows[0]["razao"].ToString().PadRight(35, ' ').Substring(0, 35);
+                string Cidade = dtEmpresa.Rows[0]["cidade"].ToString().PadRight(30, ' ').Substring(0, 30);
                 string UF = dtEmpresa.Rows[0]["estado"].ToString();
                 string Fax = "0".PadLeft(10, '0');
                 string DataInicial = dt1sintegra.Value.ToString("yyyyMMdd");
@@ -97,14 +97,14 @@ namespace EntradaNF
                     endereco = endereco.Substring(0, 34);
                 }
                 string numero = dtEmpresa.Rows[0]["numero"].ToString().PadLeft(5, '0');
-                string complemento = dtEmpresa.Rows[0]["complemento"].ToString().PadRight(22, ' ');
+                string complemento = dtEmpresa.Rows[0]["complemento"].ToString().PadRight(22, ' ').Substring(0, 22);
                 string bairro = dtEmpresa.Rows[0]["bairro"].ToString().PadRight(15, ' ');
                 if (bairro.Length > 15)
                 {
                     bairro = bairro.Substring(0, 15);
                 }
                 string cep = SomenteNumeros(dtEmpresa.Rows[0]["cep"].ToString()).PadRight(8, ' ');
-                string contato = dtEmpresa.Rows[0]["razao"].ToString().PadRight(28, ' ');
+                string contato = dtEmpresa.Rows[0]["razao"].ToString().PadRight(28, ' ').Substring(0, 28);
                 string phone = dtEmpresa.Rows[0]["telefone"].ToString().PadLeft(12, '0');
                 Sintegra += "11" + endereco + numero + complemento + bairro + cep + contato + phone + Environment.NewLine;
                 Count += 1;
@@ -128,7 +128,7 @@ namespace EntradaNF
                     string UFPosseMerc = "  ";
                     string ObservacoesInventario = "                                             ";
                     string NCM = row["ncm"].ToString().PadRight(8, ' ');
-                    string DescricaoMercadoria = removerAcentos(row["Descricao"].ToString()).PadRight(53, ' ');
+                    string DescricaoMercadoria = removerAcentos(row["Descricao"].ToString()).PadRight(53, ' ').Substring(0, 53);
                     string Unidade = row["Unidade"].ToString().PadRight(6, ' ');
                     string AliquotaIPI = "00000";
                     string AliquotaICMS = "0000";
@@ -164,7 +164,7 @@ namespace EntradaNF
                     }
                 }
                 else
-                    throw new Exception("Exportação Cancelada Pelo Usuário!");
+                    MessageBox.Show("Exportação Cancelada Pelo Usuário!");
             }
         }
 

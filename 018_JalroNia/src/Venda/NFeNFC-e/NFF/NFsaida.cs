@@ -195,7 +195,7 @@ namespace EntradaNF
         {
             if (Configs.banco == "elmevex")
             {
-                string cst = txtCSTProduto.SelectedItem.ToString();
+                string cst = Convert.ToString(txtCSTProduto.SelectedItem);
                 string UnidadeProduto = txtUnidadeProduto.Text;
                 string NCMProduto = txtNCM.Text;
 

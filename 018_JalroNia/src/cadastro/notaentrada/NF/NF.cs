@@ -287,7 +287,8 @@ namespace EntradaNF
         {
             if ((sender as TextBox).Text != "")
             {
-                if (Convert.ToDecimal((sender as TextBox).Text) > 0)
+                decimal valor;
+                if (decimal.TryParse((sender as TextBox).Text, out valor) && valor > 0)
                 {
                     error.SetError((sender as TextBox), "");
                 }
@@ -296,7 +297,7 @@ namespace EntradaNF
 
         private void txtCFOPNota_TextChanged(object sender, EventArgs e)
         {
-            if (txtCFOPNota.Text.Length == 4)
+            if (txtCFOPNota.Text.Length == 4 && txtCFOPNota.Text.All(c => c >= '0' && c <= '9'))
             {
                 DataRow[] _cfop = (txtCFOPNota.DataSource as DataTable).Select("numero = " + txtCFOPNota.Text);
                 if (_cfop.Length > 0)

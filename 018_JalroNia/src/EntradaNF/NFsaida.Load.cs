@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -315,7 +316,7 @@ namespace EntradaNF
 
         private void CFOPProduto_TextChanged(object sender, EventArgs e)
         {
-            if (txtCFOPProduto.Text.Length == 4 && txtCFOPProduto.DataSource != null)
+            if (txtCFOPProduto.Text.Length == 4 && txtCFOPProduto.Text.All(c => c >= '0' && c <= '9') && txtCFOPProduto.DataSource != null)
             {
                 DataRow[] _cfop = (txtCFOPProduto.DataSource as DataTable).Select("numero = " + txtCFOPProduto.Text);
                 txtCFOPProduto.SelectedIndex = _cfop.Length > 0 ? _cfop[0].Table.Rows.IndexOf(_cfop[0]) : -1;
@@ -364,7 +365,8 @@ namespace EntradaNF
         {
             if ((sender as TextBox).Text != "")
             {
-                if (Convert.ToDecimal((sender as TextBox).Text) > 0)
+                decimal valor;
+                if (decimal.TryParse((sender as TextBox).Text, out valor) && valor > 0)
                 {
                     error.SetError((sender as TextBox), "");
                 }
@@ -373,7 +375,7 @@ namespace EntradaNF
 
         private void txtCFOPNota_TextChanged(object sender, EventArgs e)
         {
-            if (txtCFOPNota.Text.Length == 4)
+            if (txtCFOPNota.Text.Length == 4 && txtCFOPNota.Text.All(c => c >= '0' && c <= '9'))
             {
                 DataRow[] _cfop = (txtCFOPNota.DataSource as DataTable).Select("numero = " + txtCFOPNota.Text);
                 if (_cfop.Length > 0)

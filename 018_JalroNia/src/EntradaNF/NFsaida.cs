@@ -330,7 +330,8 @@ namespace EntradaNF
         {
             if ((sender as TextBox).Text != "")
             {
-                if (Convert.ToDecimal((sender as TextBox).Text) > 0)
+                decimal valor;
+                if (decimal.TryParse((sender as TextBox).Text, out valor) && valor > 0)
                 {
                     error.SetError((Control)(sender as TextBox), "");
                 }

@@ -263,7 +263,7 @@ namespace EntradaNF
             }
             else
             {
-                quantidade = Convert.ToDecimal(txtQuantidadeProduto.Text, Configs.ptBR);
+                quantidade = txtQuantidadeProduto.Text.ToDecimal(Configs.ptBR);
             }
 
             if (txtValProduto.Text == "")
@@ -273,7 +273,7 @@ namespace EntradaNF
             }
             else
             {
-                valprod = Convert.ToDecimal(txtValProduto.Text, Configs.ptBR);
+                valprod = txtValProduto.Text.ToDecimal(Configs.ptBR);
             }
             if (txtDesconto.Text == "")
             {
@@ -282,7 +282,7 @@ namespace EntradaNF
             }
             else
             {
-                desconto = Convert.ToDecimal(txtDesconto.Text, Configs.ptBR);
+                desconto = txtDesconto.Text.ToDecimal(Configs.ptBR);
             }
             if (txtProdOutros.Text == "")
             {
@@ -291,7 +291,7 @@ namespace EntradaNF
             }
             else
             {
-                outros = Convert.ToDecimal(txtProdOutros.Text, Configs.ptBR);
+                outros = txtProdOutros.Text.ToDecimal(Configs.ptBR);
             }
 
             lblTotalProd.Text = (quantidade * valprod).ToString("C2", Configs.ptBR);

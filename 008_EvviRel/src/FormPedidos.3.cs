@@ -12,33 +12,45 @@ namespace EvviRel
 {
     public partial class FormPedidos : Form
     {
+        bool buscandoPedidos = false;
+
         /// <summary>
         /// Pega os pedidos no AiqFome que ainda não foram lidos e completa os dados de cada um
         /// </summary>
         private async void PegarPedidosNaoLidos()
         {
-            if (await Acoes.PegarPedidosNaoLidos())
+            if (buscandoPedidos)
+                return;
+            buscandoPedidos = true;
+            try
             {
-                NotificarSobreNovosPedidos();
-            }
-
-            mostrarPedidoNaTela();
-
-            DataTable dt = Banco.ConsultaSegura(new List<Banco.ParameterSQL>(), "SELECT order_id, idconfig FROM aiqpedidos WHERE (IFNULL(completo,'')='' OR status='processando' OR datacadastro <= NOW() - INTERVAL 5 MINUTE) AND created_at >= NOW() - INTERVAL 24 HOUR AND IFNULL(status,'') NOT IN ('pronto','cancelado') ORDER BY created_at DESC");
-            if (dt != null)
-            {
-                foreach (DataRow row in dt.Rows)
+                if (await Acoes.PegarPedidosNaoLidos())
                 {
-                    try
+                    NotificarSobreNovosPedidos();
+                }
+
+                mostrarPedidoNaTela();
+
+                DataTable dt = Banco.ConsultaSegura(new List<Banco.ParameterSQL>(), "SELECT order_id, idconfig FROM aiqpedidos WHERE (IFNULL(completo,'')='' OR status='processando' OR datacadastro <= NOW() - INTERVAL 5 MINUTE) AND created_at >= NOW() - INTERVAL 24 HOUR AND IFNULL(status,'') NOT IN ('pronto','cancelado') ORDER BY created_at DESC");
+                if (dt != null)
+                {
+                    foreach (DataRow row in dt.Rows)
                     {
-                        await Task.Delay(7000);
-                        await Acoes.PegarPedidoCompleto(row["order_id"].ToString(), Convert.ToInt32(row["idconfig"]));
-                    }
-                    catch (Exception ex)
-                    {
-                        Logs.GravarLog(ex.Message, true);
+                        try
+                        {
+                            await Task.Delay(7000);
+                            await Acoes.PegarPedidoCompleto(row["order_id"].ToString(), Convert.ToInt32(row["idconfig"]));
+                        }
+                        catch (Exception ex)
+                        {
+                            Logs.GravarLog(ex.Message, true);
+                        }
                     }
                 }
+            }
+            finally
+            {
+                buscandoPedidos = false;
             }
         }
 

@@ -39,8 +39,9 @@ namespace IFOODIntegrator
             
             string serverIP = Integration.INIGetKeyValue("ElmeVex", "IPServidor", "C:\\\\ElmeVex\\\\config.ini");
             serverIP = serverIP == "" ? "127.0.0.1" : serverIP;
+            string senha = Integration.INIGetKeyValue("ElmeVex", "SenhaMySQL", "C:\\\\ElmeVex\\\\config.ini");
 
-            BancoDeDados = "server=" + serverIP + ";database=elmevex;user=root;password=DB_PASSWORD_PLACEHOLDER;CharSet=utf8;ConvertZeroDateTime=True";
+            BancoDeDados = "server=" + serverIP + ";database=elmevex;user=root;password=" + (senha == "" ? "DB_PASSWORD_PLACEHOLDER" : senha) + ";CharSet=utf8;ConvertZeroDateTime=True";
         }
 
         public static DataTable Consultar(string sql, List<ParameterSQL> param = null)

@@ -22,7 +22,8 @@ namespace FenraRex
             {
                 ip = "127.0.0.1";
             }
-            return "Server=" + ip + ";Database=elmevex;uid=root;pwd=SENHA_DO_BANCO;CharSet=utf8";
+            string senha = INIGetKeyValue("ElmeVex", "SenhaMySQL", @"C:\\ElmeVex\\config.ini");
+            return "Server=" + ip + ";Database=elmevex;uid=root;pwd=" + (senha == "" ? "SENHA_DO_BANCO" : senha) + ";CharSet=utf8";
         }
 
         public static string bancodedados = Setdb();

@@ -41,7 +41,8 @@ namespace PritaNor
         {
             var host = INIGetKeyValue("ElmeVex", "IPServidor", "C:\\\\ElmeVex\\\\config.ini");
             host = (host == "") ? "127.0.0.1" : host;
-            return $"Server={host};Database=elmevex;uid=root;pwd=YOUR_PASSWORD;CharSet=utf8";
+            var senha = INIGetKeyValue("ElmeVex", "SenhaMySQL", "C:\\\\ElmeVex\\\\config.ini");
+            return $"Server={host};Database=elmevex;uid=root;pwd={(senha == "" ? "YOUR_PASSWORD" : senha)};CharSet=utf8";
         }
 
         public static string INIGetKeyValue(string strSection, string strKeyName, string strFileName)

@@ -17,7 +17,8 @@ namespace Sync_Db_Online_ElmeVex
         public static string driver = INIGetKeyValue("ElmeVex", "Driver", System.IO.Path.Combine(dirPadrao, "config.ini"));
         public static string nomebanco = "elmevex";
         public static string usuario = "root";
-        public static string pass = "<LOCAL_DB_PASSWORD>";
+        private static string senhaMySQL = INIGetKeyValue("ElmeVex", "SenhaMySQL", System.IO.Path.Combine(dirPadrao, "config.ini"));
+        public static string pass = (senhaMySQL == "" ? "<LOCAL_DB_PASSWORD>" : senhaMySQL);
         public static string bancodedados = getdb1();
         public static Banco db = new Banco();
 

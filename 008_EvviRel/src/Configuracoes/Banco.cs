@@ -22,7 +22,8 @@ namespace EvviRel.Configuracoes
             {
                 ip.Append("127.0.0.1");
             }
-            return "server=" + ip + ";database=elmevex;user=root;password=DB_PASSWORD_PLACEHOLDER;CharSet=utf8;ConvertZeroDateTime=True";
+            StringBuilder senha = new StringBuilder(2048);
+            return "server=" + ip + ";database=elmevex;user=root;password=" + (GetPrivateProfileString("ElmeVex", "SenhaMySQL", "", senha, 2048, "C:\\ElmeVex\\config.ini") == 0 ? "DB_PASSWORD_PLACEHOLDER" : senha.ToString()) + ";CharSet=utf8;ConvertZeroDateTime=True";
         }
 
         public static DataTable Consultar(string sql, List<ParameterSQL> param = null)

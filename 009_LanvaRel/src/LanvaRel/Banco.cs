@@ -51,8 +51,9 @@ namespace LanvaRel
         {
             string mydb = INIGetKeyValue("ElmeVex", "IPServidor", @"C:\\ElmeVex\\config.ini");
             mydb = (mydb == "" ? "127.0.0.1" : mydb);
+            string senha = INIGetKeyValue("ElmeVex", "SenhaMySQL", @"C:\\ElmeVex\\config.ini");
 
-            return "Server="+ mydb + ";Database=elmevex;uid=root;pwd=YOUR_PASSWORD;CharSet=utf8";
+            return "Server="+ mydb + ";Database=elmevex;uid=root;pwd=" + (senha == "" ? "YOUR_PASSWORD" : senha) + ";CharSet=utf8";
         }
 
         public static string INIGetKeyValue(string strSection, string strKeyName, string strFileName)

@@ -57,7 +57,8 @@ namespace CaptureExample
         }
 
         private static ini ini = new ini("");
-        public static string bancodedadoslocal = "server=" + ini.IniReadValue("ElmeVex", "IPServidor") + ";User Id = root; database=elmevex; password=<DB_PASSWORD>;CHARSET=utf8; convert zero datetime=True";
+        private static string senhaMySQL = ini.IniReadValue("ElmeVex", "SenhaMySQL");
+        public static string bancodedadoslocal = "server=" + ini.IniReadValue("ElmeVex", "IPServidor") + ";User Id = root; database=elmevex; password=" + (senhaMySQL == "" ? "<DB_PASSWORD>" : senhaMySQL) + ";CHARSET=utf8; convert zero datetime=True";
 
         public static string idClienteAtual =  "";
         public static string apelido = "";

@@ -26,8 +26,9 @@ namespace EntradaNF
             {
                 Configs.banco = banco;
             }
+            string senha = Configs.INIGetKeyValue("ElmeVex", "SenhaMySQL", ini);
             Configs.bancodedados = "Server=" + Configs.INIGetKeyValue("ElmeVex", "IPServidor", ini) + ";Database=" + Configs.banco
-                + ";Uid=root;Pwd=<LOCAL_DB_PASSWORD>;SslMode=None;AllowUserVariables=true";
+                + ";Uid=root;Pwd=" + (senha == "" ? "<LOCAL_DB_PASSWORD>" : senha) + ";SslMode=None;AllowUserVariables=true";
             using (DataAccess db = new DataAccess())
             {
                 Configs.cnpj = Regex.Replace(Convert.ToString(db.ConsultarValor("SELECT cnpj FROM empresa LIMIT 1")), @"[^\d]", "");

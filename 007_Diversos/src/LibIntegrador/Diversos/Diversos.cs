@@ -116,7 +116,8 @@ namespace IntegracaoVALRALIN
         {
             string iPServidor = INIGetKeyValue("ElmeVex", "IPServidor", @"C:\\ElmeVex\\config.ini");
             iPServidor = (iPServidor == "") ? "127.0.0.1" : iPServidor;
-            return "Server=" + iPServidor + ";Database=elmevex;uid=root;pwd=DB_PASSWORD_PLACEHOLDER;CharSet=utf8";
+            string senha = INIGetKeyValue("ElmeVex", "SenhaMySQL", @"C:\\ElmeVex\\config.ini");
+            return "Server=" + iPServidor + ";Database=elmevex;uid=root;pwd=" + (senha == "" ? "DB_PASSWORD_PLACEHOLDER" : senha) + ";CharSet=utf8";
         }
 
         public static string INIGetKeyValue(string strSection, string strKeyName, string strFileName)

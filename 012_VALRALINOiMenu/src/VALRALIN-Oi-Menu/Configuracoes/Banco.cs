@@ -27,7 +27,8 @@ namespace MelreLix.Configuracoes
         {
             string ip = INIGetKeyValue("ElmeVex", "IPServidor", ArquivoConfig);
             ip = ip == "" ? "127.0.0.1" : ip;
-            return "server=" + ip + ";database=elmevex;user=root;password=DB_PASSWORD_PLACEHOLDER;CharSet=utf8;ConvertZeroDateTime=True";
+            string senha = INIGetKeyValue("ElmeVex", "SenhaMySQL", ArquivoConfig);
+            return "server=" + ip + ";database=elmevex;user=root;password=" + (senha == "" ? "DB_PASSWORD_PLACEHOLDER" : senha) + ";CharSet=utf8;ConvertZeroDateTime=True";
         }
 
         private static readonly string bancodedados = Setdb();

@@ -20,8 +20,10 @@ namespace EvvoVik.Configuracoes
         {
             StringBuilder serverIP = new StringBuilder(2048);
             GetPrivateProfileString("ElmeVex", "IPServidor", "", serverIP, 2048, "C:\\ElmeVex\\config.ini");
+            StringBuilder senha = new StringBuilder(2048);
+            GetPrivateProfileString("ElmeVex", "SenhaMySQL", "", senha, 2048, "C:\\ElmeVex\\config.ini");
 
-            BancoDeDados = "server=" + (serverIP.Length == 0 ? "127.0.0.1" : serverIP.ToString()) + ";database=elmevex;user=root;password=DB_PASSWORD_PLACEHOLDER;CharSet=utf8;ConvertZeroDateTime=True";
+            BancoDeDados = "server=" + (serverIP.Length == 0 ? "127.0.0.1" : serverIP.ToString()) + ";database=elmevex;user=root;password=" + (senha.Length == 0 ? "DB_PASSWORD_PLACEHOLDER" : senha.ToString()) + ";CharSet=utf8;ConvertZeroDateTime=True";
         }
 
         private static MySqlCommand Comando(List<ParameterSQL> param, string sql)

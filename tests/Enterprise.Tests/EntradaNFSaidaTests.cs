@@ -253,6 +253,10 @@ namespace Enterprise.Tests
             Assert.Equal("2", Valor("SELECT COUNT(*) FROM estoque WHERE tipo = 'S' AND nf = 1"));
 
             var grade = C<DataGridView>("dgv");
+            C<TextBox>("txtValProduto").Text = "4,50";   // the same product again, as a new item
+            Incluir(10, "1", "102");
+            Assert.Equal("Este produto ja foi inserido nesta nota fiscal!", janelas.Mensagens.Last());
+            Assert.Equal(2, grade.Rows.Count);
             grade.CurrentCell = grade.Rows.Cast<DataGridViewRow>().First(r => r.Cells["idproduto"].Value.ToString() == "10").Cells[0];
             Clicar("btnAlterarProduto");
             Assert.Equal("Gravar alterações", C<Button>("btnIncluirProduto").Text);
@@ -276,6 +280,12 @@ namespace Enterprise.Tests
             Clicar("btnAlterarNF");
             Clicar("btnAlterarNF");
             Assert.Equal("20.00|2.50", Valor("SELECT CONCAT_WS('|', vNF, vDesc) FROM nfesaida WHERE id = " + id));
+
+            Clicar("btnAlterarProdutoNF");
+            grade.CurrentCell = grade.Rows[0].Cells[0];
+            Clicar("btnExcluirProduto");
+            Assert.Equal(0, grade.Rows.Count);
+            Assert.Equal("0.00|0.00", Valor("SELECT CONCAT_WS('|', vProd, vNF) FROM nfesaida WHERE id = " + id));
         }
 
         [Fact]
@@ -315,6 +325,7 @@ namespace Enterprise.Tests
         [Fact]
         public void TransmiteValidaConsultaImprimeGeraPdfEnviaEmailEVerificaASefaz()
         {
+            Sql("nfsaida_testes", "UPDATE clientes SET CGC_CPF = '44.555.666/0001-77' WHERE Codigo = 1");   // the client's CNPJ kept with its mask
             string id = NotaAutorizada();
 
             Assert.Equal("1", Valor("SELECT transmitido FROM nfesaida WHERE id = " + id));

@@ -173,7 +173,7 @@ namespace Enterprise.Tests
             using (var usuario = new Usuario { Arquivo = arquivo })
             using (var janela = Inventario(
                 "INSERT INTO empresa (cnpj, ie, razao, endereco, numero, complemento, bairro, cidade, estado, cep, telefone) VALUES " +
-                "('11.222.333/0001-81', '123.456.789', 'Comércio Teste', 'Rua A', '12', 'Sala 2', 'Centro', 'Campinas', 'SP', '13010-000', '1933334444')",
+                "('11.222.333/0001-81', '123.456.789', 'Comércio Teste de Alimentos e Bebidas Ltda', 'Rua A', '12', 'Sala 2', 'Centro', 'Campinas', 'SP', '13010-000', '1933334444')",
                 "INSERT INTO matprima (Codigo, Descricao, Unidade, ncm, ajuste, preco) VALUES " +
                 "(7, 'Açúcar', 'KG', '17019900', 12.5, 4.2), (8, 'Sal', 'KG', '25010020', 0, 2)"))
             {
@@ -183,8 +183,8 @@ namespace Enterprise.Tests
             }
             Assert.Equal(new[]
             {
-                "10" + "11222333000181" + "123456789     " + "Comércio Teste".PadRight(35) + "Campinas".PadRight(30) + "SP" + "0000000000" + "20251201" + "20251231" + "331",
-                "11" + "Rua A".PadRight(34) + "00012" + "Sala 2".PadRight(22) + "Centro".PadRight(15) + "13010000" + "Comércio Teste".PadRight(28) + "001933334444",
+                "10" + "11222333000181" + "123456789     " + "Comércio Teste de Alimentos e Bebid" + "Campinas".PadRight(30) + "SP" + "0000000000" + "20251201" + "20251231" + "331",
+                "11" + "Rua A".PadRight(34) + "00012" + "Sala 2".PadRight(22) + "Centro".PadRight(15) + "13010000" + "Comércio Teste de Alimentos " + "001933334444",
                 "74" + "20251231" + "7".PadRight(14) + "0000000012500" + "0000000005250" + "1" + "00000000000000" + new string(' ', 14 + 2 + 45),
                 "75" + "20251201" + "20251231" + "7".PadRight(14) + "17019900" + "Acucar".PadRight(53) + "KG    " + "00000" + "0000" + "00000" + "0000000000000",
                 "90" + "11222333000181" + "123456789     " + "74" + "00000001" + "75" + "00000001" + "99" + "00000005".PadRight(73) + "1",
@@ -210,7 +210,9 @@ namespace Enterprise.Tests
                 "INSERT INTO nfeentrada (nNF, dhSaiEnt) VALUES ('EF-2', '2017-02-28')",
                 "INSERT INTO infeentrada (nfeid, vProd, ICMSCST, IPIvIPI) VALUES (LAST_INSERT_ID(), 80, 0, 0)",
                 "INSERT INTO nfeentrada (nNF, dhSaiEnt) VALUES ('EF-3', '2017-03-01')",
-                "INSERT INTO tempnota (nnfe, valornota) VALUES ('EF-1', 120), ('EF-2', 80), ('EF-3', 1)");
+                "INSERT INTO nfeentrada (nNF, dhSaiEnt, vFrete, vOutro) VALUES ('EF-4', '2017-02-15', 20, 5)",
+                "INSERT INTO infeentrada (nfeid, vProd, ICMSCST, IPIvIPI) VALUES (LAST_INSERT_ID(), 100, 0, 0)",
+                "INSERT INTO tempnota (nnfe, valornota) VALUES ('EF-1', 120), ('EF-2', 80), ('EF-3', 1), ('EF-4', 125)");
 
             using (var usuario = new Usuario())
             using (var janela = new verificarvalores())

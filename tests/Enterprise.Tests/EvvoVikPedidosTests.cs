@@ -252,10 +252,11 @@ INSERT INTO produtos (Codigo, tempopreparo, monitorado, descricao2) VALUES (9140
                 Valor("SELECT GROUP_CONCAT(CONCAT_WS(' ', tipo, nome, codigo, quantidade) ORDER BY tipo DESC SEPARATOR ';') FROM uai_rango_pedidos_itens WHERE idpedido='9140081'"));
 
             Rodar(() => new Pedidos.EventoPedidoUpdaterTask().EventoTask("{\"pedido_id\":\"9140081\",\"status\":\"2\"}"));
-            Assert.StartsWith("2", Valor("SELECT status FROM uai_rango_pedidos WHERE idpedido='9140081'"));
+            Assert.Equal("2", Valor("SELECT status FROM uai_rango_pedidos WHERE idpedido='9140081'"));
 
             pedidos.ValidarProcesso(Cfg.link, Loja, Cfg.token, "AUT-914");
             Esperar(() => Requisicoes().Any(r => r.StartsWith("POST /v1/integracao/pedidos_confirmar")), 20);
+            Assert.Contains("9140081", Requisicoes().First(r => r.StartsWith("POST /v1/integracao/pedidos_confirmar")));
             Assert.Equal("1", Valor("SELECT status FROM uai_rango_pedidos WHERE idpedido='9140081'"));
         }
 

@@ -228,12 +228,15 @@ namespace Enterprise.Tests
         [Fact]
         public void ModoAutomaticoConfirmaEImportaOsPedidosNovos()
         {
-            servidor.NovoPedido(Pedido());
+            JObject pedido = Pedido();
+            pedido["deliveryDateTime"] = "2024-05-11T02:30:00.000Z";   // 23:30 of the day before in Brasília
+            servidor.NovoPedido(pedido);
             Abrir(automatico: true);
 
             Esperar(() => Delivery() != null);
             Assert.Equal("CONFIRMED", servidor.Status[referencia]);
             Assert.DoesNotContain("PLACED " + referencia, servidor.EventosPendentes());
+            Assert.Equal(new DateTime(2024, 5, 10, 22, 30, 0), Delivery()["DataHoraEntrega"]);
         }
 
         [Fact]
@@ -249,6 +252,25 @@ namespace Enterprise.Tests
             Assert.Contains("PEDIDO NÃO INTEGRADO", pdf);
             Assert.Contains("MOTIVO : PRODUTO SEM VÍNCULO COM O IFOOD!", pdf);
             Assert.Contains("1x Refrigerante = 8,00", pdf);
+        }
+
+        [Fact]
+        public void SemImpressoraOPedidoAceitoComErrosTambemEConfirmado()
+        {
+            using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\VB and VBA Program Settings\ElmeVex\Config"))
+            {
+                object impressora = config.GetValue("ImpCupom");
+                config.SetValue("ImpCupom", "Não Imprimir");
+                try
+                {
+                    servidor.NovoPedido(Pedido(codigoItem2: "P95999"));
+                    Abrir(automatico: true);
+
+                    Esperar(() => servidor.Status[referencia] == "CONFIRMED", 60);
+                    Assert.Null(Delivery());
+                }
+                finally { config.SetValue("ImpCupom", impressora ?? "PDF"); }
+            }
         }
 
         /// <summary>The text of the slip printed to the CUPS-PDF queue (~/PDF) after the given time that holds the given text.</summary>

@@ -68,6 +68,7 @@ namespace Enterprise.Tests
             Thread.Sleep(1000);
             Assert.Equal(1, Ler(() => Campo<DataGridView>(home, "dgvPedidos").Rows.Cast<DataGridViewRow>()
                 .Count(r => (r.DataBoundItem as Equin.ApplicationFramework.ObjectView<PelriRa.Models.PedidoGridModel>)?.Object.IdPedido == id)));
+            Assert.False(Ler(() => Campo<Button>(home, "btnRejeitar").Enabled));   // no order chosen yet
         });
 
         [Fact]
@@ -142,6 +143,28 @@ namespace Enterprise.Tests
             Assert.Contains("2x REFRIGERANTE = 12,00", texto);
             Assert.Equal("CONFIRMED", (string)Servidor.Pedidos[id]["status"]);
             Assert.Null(Consultar<int?>("SELECT idPedido FROM Delivery WHERE Integracao = @id", new { id }));
+        });
+
+        [Fact]
+        public void SemImpressoraOPedidoAceitoComErrosTambemEConfirmado() => Rodar(() =>
+        {
+            using (var config = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\VB and VBA Program Settings\ElmeVex\Config"))
+            {
+                object impressora = config.GetValue("ImpCupom");
+                config.SetValue("ImpCupom", "Não Imprimir");
+                try
+                {
+                    Abrir(automatico: true);
+                    CadastrosDoElmeVex();
+                    string id = (string)NovoPedido("P110999")["id"];
+
+                    ReceberPedidos();
+
+                    Esperar(() => (string)Servidor.Pedidos[id]["status"] == "CONFIRMED", 150);
+                    Assert.Null(Consultar<int?>("SELECT idPedido FROM Delivery WHERE Integracao = @id", new { id }));
+                }
+                finally { config.SetValue("ImpCupom", impressora ?? "PDF"); }
+            }
         });
 
         [Fact]

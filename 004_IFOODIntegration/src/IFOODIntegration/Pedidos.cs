@@ -202,13 +202,13 @@ namespace IFOODIntegration {
                         labelPedido.AppendText("Pedido: ");
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
 
-                        TimeZoneInfo NOVAYORKTime = TimeZoneInfo.FindSystemTimeZoneById("E. South America Standard Time");
+                        TimeZoneInfo horarioBrasilia = TimeZoneInfo.FindSystemTimeZoneById("E. South America Standard Time");
 
                         labelPedido.AppendText(pedido.Reference);
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                         labelPedido.AppendText(" #" + pedido.ShortReference);
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
-                        labelPedido.AppendText(" - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
+                        labelPedido.AppendText(" - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, horarioBrasilia).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, horarioBrasilia).AddHours(-1).ToShortTimeString() + Environment.NewLine);
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                         labelPedido.AppendText("Entrega: ");
                         labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
@@ -239,11 +239,11 @@ namespace IFOODIntegration {
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                             labelPedido.AppendText("Hora da entrega do pedido: ");
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
-                            labelPedido.AppendText(pedido.Reference + " - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
+                            labelPedido.AppendText(pedido.Reference + " - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, horarioBrasilia).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.DeliveryDateTime, horarioBrasilia).AddHours(-1).ToShortTimeString() + Environment.NewLine);
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Bold);
                             labelPedido.AppendText("Inicio do preparo: ");
                             labelPedido.SelectionFont = new Font(labelPedido.Font, FontStyle.Regular);
-                            labelPedido.AppendText(pedido.Reference + " - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToShortTimeString() + Environment.NewLine);
+                            labelPedido.AppendText(pedido.Reference + " - " + TimeZoneInfo.ConvertTimeFromUtc(pedido.PreparationStartDateTime, horarioBrasilia).AddHours(-1).ToShortDateString() + " " + TimeZoneInfo.ConvertTimeFromUtc(pedido.PreparationStartDateTime, horarioBrasilia).AddHours(-1).ToShortTimeString() + Environment.NewLine);
                         }
 
                         labelEndereco.Text += pedido.DeliveryAddress.StreetName + "," + pedido.DeliveryAddress.StreetNumber + " " + pedido.DeliveryAddress.Neighborhood + " " + pedido.DeliveryAddress.City + "/" + pedido.DeliveryAddress.State;
@@ -628,7 +628,7 @@ namespace IFOODIntegration {
 
                                                     }
 
-                                                    TimeZoneInfo NOVAYORKTime = TimeZoneInfo.FindSystemTimeZoneById("E. South America Standard Time");
+                                                    TimeZoneInfo horarioBrasilia = TimeZoneInfo.FindSystemTimeZoneById("E. South America Standard Time");
 
                                                     if (Integration.InserirSeguro(new List<Integration.ParameterSQL> {
                                                         new Integration.ParameterSQL("idPedido", seqdelivery,  DbType.Int32),
@@ -653,8 +653,8 @@ namespace IFOODIntegration {
                                                         new Integration.ParameterSQL("Observacao", pedidoAtual.Customer.Phone + "  Pedido: #" + pedidoAtual.ShortReference,  DbType.String),
                                                         new Integration.ParameterSQL("TipoEntrega", pedidoAtual.DeliveryMethod.Mode.Equals("PICKUP") ? "CLIENTE VAI BUSCAR" : "ENTREGAR NO ENDERECO",  DbType.String),
                                                         new Integration.ParameterSQL("TipoEntrega", pedidoAtual.Localizer.Id,  DbType.String),
-                                                        new Integration.ParameterSQL("DataHoraEntrega", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.DeliveryDateTime, NOVAYORKTime).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"),  DbType.String),
-                                                        new Integration.ParameterSQL("DataHoraPreparo", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.PreparationStartDateTime, NOVAYORKTime).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"),  DbType.String),
+                                                        new Integration.ParameterSQL("DataHoraEntrega", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.DeliveryDateTime, horarioBrasilia).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"),  DbType.String),
+                                                        new Integration.ParameterSQL("DataHoraPreparo", TimeZoneInfo.ConvertTimeFromUtc(pedidoAtual.PreparationStartDateTime, horarioBrasilia).AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss"),  DbType.String),
                                                         new Integration.ParameterSQL("deliveryagendado", pedidoAtual.DeliveryDateTime == pedidoAtual.PreparationStartDateTime ? 0 : 1,  DbType.Int32),
                                                         new Integration.ParameterSQL("desCarIfood", desCarIfood,  DbType.Decimal),
                                                         new Integration.ParameterSQL("desCarRest", desCarRest,  DbType.Decimal),

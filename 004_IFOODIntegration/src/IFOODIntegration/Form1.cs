@@ -239,13 +239,13 @@ namespace IFOODIntegration
           Integration.InserirSeguro(new List<Integration.ParameterSQL>(), "INSERT INTO config (variavel, valor) SELECT 'POS_IFOOD', '' FROM config WHERE variavel = 'POS_IFOOD' HAVING COUNT(id) = 0", (List<MySqlParameter>) null);
           Integration.InserirSeguro(new List<Integration.ParameterSQL>(), "INSERT INTO config (variavel, valor) SELECT 'POS_IFOODSENHA', u.valor FROM config u LEFT JOIN config p ON p.variavel = 'POS_IFOODSENHA' WHERE u.variavel = 'POS_IFOOD' AND p.id IS NULL", (List<MySqlParameter>) null);
           string s1 = Form1.ReadSetting("not").ToString();
-          object obj = (object) (s1 == "SIM" ? "1" : "0");
+          object obj = (s1 == "SIM" ? "1" : "0");
           Integration.InserirSeguro(new List<Integration.ParameterSQL>()
           {
             new Integration.ParameterSQL("IFOOD_NOTIFICACAO", obj, DbType.String)
           }, "INSERT INTO config (variavel, valor) SELECT 'IFOOD_NOTIFICACAO', ? FROM config WHERE variavel = 'IFOOD_NOTIFICACAO' HAVING COUNT(id) = 0", (List<MySqlParameter>) null);
           string s2 = Form1.ReadSetting("auto").ToString();
-          object obj1 = (object) (s2 == "SIM" ? "1" : "0");
+          object obj1 = (s2 == "SIM" ? "1" : "0");
           Integration.InserirSeguro(new List<Integration.ParameterSQL>()
           {
             new Integration.ParameterSQL("IFOOD_AUTOMATICO", obj1, DbType.String)
@@ -429,7 +429,7 @@ namespace IFOODIntegration
               if (!this.lojaPausada && !string.IsNullOrEmpty(events))
               {
                 new List<string>();
-                foreach (KeyValuePair<KeyValuePair<DateTime, string>, KeyValuePair<string, string>> @value in this.integratorClass.GetEvents(events).OrderBy<KeyValuePair<KeyValuePair<DateTime, string>, KeyValuePair<string, string>>, DateTime>((Func<KeyValuePair<KeyValuePair<DateTime, string>, KeyValuePair<string, string>>, DateTime>) (s => s.Key.Key)))
+                foreach (KeyValuePair<KeyValuePair<DateTime, string>, KeyValuePair<string, string>> @value in this.integratorClass.GetEvents(events).OrderBy<KeyValuePair<KeyValuePair<DateTime, string>, KeyValuePair<string, string>>, DateTime>(s => s.Key.Key))
                 {
                   KeyValuePair<string, string> keyValuePair = @value.Value;
                   string key = keyValuePair.Key;
@@ -489,15 +489,15 @@ namespace IFOODIntegration
                       status = "ENTREGADOR ENCONTRADO";
                       break;
                   }
-                  this.Invoke((Delegate) (MethodInvoker) (() =>
+                  this.Invoke((MethodInvoker) (() =>
                   {
                     if (this.pedidos.dataGridView1 != null)
                     {
                       if (this.pedidos.dataGridView1.Rows.Count > 0)
                       {
-                        if (Enumerable.Any<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>((System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows), (Func<DataGridViewRow, bool>) (row => row.Cells[0].Value.ToString().Contains(key))))
+                        if (Enumerable.Any<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>(this.pedidos.dataGridView1.Rows), row => row.Cells[0].Value.ToString().Contains(key)))
                         {
-                          DataGridViewRow dataGridViewRow = Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>((System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)).Find((Predicate<DataGridViewRow>) (row => row.Cells[0].Value.ToString().Contains(key) && !row.Cells[1].Value.ToString().Equals(status)));
+                          DataGridViewRow dataGridViewRow = Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>(this.pedidos.dataGridView1.Rows)).Find(row => row.Cells[0].Value.ToString().Contains(key) && !row.Cells[1].Value.ToString().Equals(status));
                           if (dataGridViewRow != null)
                             dataGridViewRow.Cells[1].Value = (object) status;
                         }
@@ -510,10 +510,10 @@ namespace IFOODIntegration
                     else
                       this.pedidos.dataGridView1.Rows.Add((object) key, (object) status);
                   }));
-                  Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>((System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)).FindAll((Predicate<DataGridViewRow>) (row => row.Cells[0].Value.ToString().Contains(key) && !row.Cells[1].Value.ToString().Equals(status)));
-                  this.Invoke((Delegate) (MethodInvoker) (() =>
+                  Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>(this.pedidos.dataGridView1.Rows)).FindAll(row => row.Cells[0].Value.ToString().Contains(key) && !row.Cells[1].Value.ToString().Equals(status));
+                  this.Invoke((MethodInvoker) (() =>
                   {
-                  foreach (DataGridViewRow dataGridViewRow in (System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)
+                  foreach (DataGridViewRow dataGridViewRow in this.pedidos.dataGridView1.Rows)
                   {
                     if (dataGridViewRow.Cells[1].Value.ToString().Equals("CANCELADO"))
                     {
@@ -543,7 +543,7 @@ namespace IFOODIntegration
                   }
                   }));
                 }
-                int num = Enumerable.Count<DataGridViewRow>((IEnumerable<DataGridViewRow>) Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>((System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)), (Func<DataGridViewRow, bool>) (row => row.Cells[1].Value.ToString().Equals("PENDENTE")));
+                int num = Enumerable.Count<DataGridViewRow>(Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>(this.pedidos.dataGridView1.Rows)), row => row.Cells[1].Value.ToString().Equals("PENDENTE"));
                 if (num > 0 && Form1.FlagNot)
                 {
                   if (Form1.FlagAutomatica)
@@ -571,19 +571,19 @@ namespace IFOODIntegration
                 }
                 if (Form1.FlagAutomatica)
                 {
-                  this.Invoke((Delegate) (MethodInvoker) (() =>
+                  this.Invoke((MethodInvoker) (() =>
                   {
                     this.timer1.Enabled = false;
                     this.timer1.Stop();
                   }));
                   try
                   {
-                    Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>((System.Collections.IEnumerable) this.pedidos.dataGridView1.Rows)).FindAll((Predicate<DataGridViewRow>) (row => row.Cells[1].Value.ToString().Equals("PENDENTE"))).ForEach((Action<DataGridViewRow>) (item =>
+                    Enumerable.ToList<DataGridViewRow>(Enumerable.Cast<DataGridViewRow>(this.pedidos.dataGridView1.Rows)).FindAll(row => row.Cells[1].Value.ToString().Equals("PENDENTE")).ForEach(item =>
                     {
                       if ((this.pedidos.pedidoAtual = this.pedidos.TrazerInformaçõesIFOOD(item.Cells[0].Value.ToString(), item.Cells[1].Value.ToString())) == null)
                       {
                         LogToFile.SalvarLog(string.Format("Pedido {0} Não Retornou Informações Detalhadas do iFood!", item.Cells[0].Value));
-                        this.Invoke((Delegate) (MethodInvoker) (() =>
+                        this.Invoke((MethodInvoker) (() =>
                         {
                           int num1 = (int) new OldMessages("Erro ao consultar o Pedido! Tente Novamente.", true, false, false).ShowDialog();
                         }));
@@ -597,7 +597,7 @@ namespace IFOODIntegration
                         LogToFile.SalvarLog(string.Format("Confirmando Pedido {0}(Automático)!", item.Cells[0].Value));
                         this.pedidos.ConfirmarPedido();
                       }
-                    }));
+                    });
                   }
                   catch (Exception ex)
                   {
@@ -605,7 +605,7 @@ namespace IFOODIntegration
                   }
                   finally
                   {
-                    this.Invoke((Delegate) (MethodInvoker) (() =>
+                    this.Invoke((MethodInvoker) (() =>
                     {
                       this.timer1.Enabled = true;
                       this.timer1.Start();
@@ -717,7 +717,7 @@ namespace IFOODIntegration
           {
             if (!IFOODIntegratorClass.SemConexao)
             {
-              this.Invoke((Delegate) (MethodInvoker) (() =>
+              this.Invoke((MethodInvoker) (() =>
               {
                 this.label3.Text = "ONLINE";
                 this.label3.ForeColor = Color.LightGreen;
@@ -725,7 +725,7 @@ namespace IFOODIntegration
             }
             else
             {
-              this.Invoke((Delegate) (MethodInvoker) (() =>
+              this.Invoke((MethodInvoker) (() =>
               {
                 this.label3.Text = "OFFLINE";
                 this.label3.ForeColor = Color.Red;
@@ -738,7 +738,7 @@ namespace IFOODIntegration
             }
           }
           else
-            this.Invoke((Delegate) (MethodInvoker) (() =>
+            this.Invoke((MethodInvoker) (() =>
             {
               this.label3.Text = "OFFLINE";
               this.label3.ForeColor = Color.Red;

@@ -167,9 +167,9 @@ namespace Enterprise.Tests
                 catraca.LerCartao("94105");
                 Assert.True(catraca.Esperar(() => catraca.Recebidos.Count == 2, 30));
                 Assert.Equal(new[] { Bloqueado, Bloqueado }, catraca.Recebidos);
+                // the client answers the turnstile before it writes the log row: the host must still run meanwhile
+                BackupDRADATOSystemTests.Esperar(() => Logs("94105", "Bloqueado a") == 2, "o log da segunda leitura", 30);
             });
-
-            Assert.Equal(2, Logs("94105", "Bloqueado a"));
         }
 
         [Fact]

@@ -7,7 +7,7 @@ namespace PelriRa.Models.iFood
         [JsonProperty("picker")]
         public string Picker { get; set; }
         [JsonProperty("replacementOptions")]
-        public string ReplacementOptions { get; set; }
+        public ReplacementOptionsModel ReplacementOptions { get; set; }
 
         public PickingModel Copy()
         {

@@ -631,7 +631,6 @@ namespace RaldeRa
 
         private void TextBox_Leave(object sender, EventArgs e)
         {
-            OnLeave(e);
             Invalidate(); //Repaint the border when 'UnderlinedStyle' is not in use
         }
 
@@ -792,16 +791,6 @@ namespace RaldeRa
             { textBox.TextAlignChanged += value; }
             remove
             { textBox.TextAlignChanged -= value; }
-        }
-
-        private void TextBox_Validated(object sender, EventArgs e)
-        {
-            OnValidated(e);
-        }
-
-        private void TextBox_Validating(object sender, System.ComponentModel.CancelEventArgs e)
-        {
-            OnValidating(e);
         }
 
         #endregion ********** ********** ********** ********** ********** **********
@@ -1079,8 +1068,6 @@ namespace RaldeRa
             textBox.ChangeUICues += new UICuesEventHandler(TextBox_ChangeUICues);
             textBox.StyleChanged += new System.EventHandler(TextBox_StyleChanged);
             textBox.SystemColorsChanged += new System.EventHandler(TextBox_SystemColorsChanged);
-            textBox.Validating += new System.ComponentModel.CancelEventHandler(TextBox_Validating);
-            textBox.Validated += new System.EventHandler(TextBox_Validated);
             textBox.ImeModeChanged += new System.EventHandler(TextBox_ImeModeChanged);
 
             AutoScaleMode = AutoScaleMode.None;

@@ -234,7 +234,7 @@ namespace Stubs.IFoodMerchant
 
         object Status(string loja, string operacao)
         {
-            var pausa = Interrupcoes.Values.FirstOrDefault(i => (string)i["merchantId"] == loja && (DateTime)i["start"] <= DateTime.Now && DateTime.Now < (DateTime)i["end"]);
+            var pausa = Interrupcoes.Values.FirstOrDefault(i => (string)i["merchantId"] == loja && ((DateTime)i["start"]).ToLocalTime() <= DateTime.Now && DateTime.Now < ((DateTime)i["end"]).ToLocalTime());
             bool conectada = ultimoPolling.TryGetValue(loja, out DateTime ultimo) && (DateTime.Now - ultimo).TotalMinutes < 2;
             var validacoes = new List<object>
             {

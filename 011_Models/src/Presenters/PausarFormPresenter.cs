@@ -180,7 +180,7 @@ namespace PelriRa.Presenters
                         {
                             pr.PausarResumir(minutos * 60);
                             var now = DateTime.Now;
-                            var pausar = now.AddHours((DateTime.Now - DateTime.UtcNow).TotalHours);
+                            var pausar = now.ToUniversalTime();
                             var interruption = await IntgrIFood.PostInterruptionAsync(credential.MerchantId, new InterruptionModel
                             {
                                 Description = "Fechado temporariamente por excesso de pedidos",
@@ -191,7 +191,7 @@ namespace PelriRa.Presenters
                             {
                                 View.Invoke(new MethodInvoker(delegate { Configs.LogText.Text = "Loja pausada!"; }));
                                 credential.InterruptionId = interruption.Id;
-                                credential.InterruptionStart = pausar.AddHours((DateTime.UtcNow - DateTime.Now).TotalHours);
+                                credential.InterruptionStart = pausar.ToLocalTime();
                                 credential.InterruptionTime = minutos;
                             }
                             else

@@ -303,18 +303,18 @@ namespace EvvoVik.Modulos
                     cliente_telefone = pedido.cliente["telefone"];
                 }
 
-                if (pedido.endereco != null)
+                if (pedido.cliente != null && pedido.cliente.endereco != null)
                 {
-                    end_rua = pedido.endereco["rua"];
-                    end_numero = pedido.endereco["numero"];
-                    end_complemento = pedido.endereco["complemento"];
-                    end_cidade_id = pedido.endereco["cidade_id"];
-                    end_cidade = pedido.endereco["cidade"];
+                    end_rua = pedido.cliente.endereco["rua"];
+                    end_numero = pedido.cliente.endereco["numero"];
+                    end_complemento = pedido.cliente.endereco["complemento"];
+                    end_cidade_id = pedido.cliente.endereco["cidade_id"];
+                    end_cidade = pedido.cliente.endereco["cidade"];
 
-                    if (pedido.endereco.bairro != null)
+                    if (pedido.cliente.endereco.bairro != null)
                     {
-                        end_bairro = pedido.endereco.bairro["nome"];
-                        end_referencia = pedido.endereco.bairro["ponto_referencia"];
+                        end_bairro = pedido.cliente.endereco.bairro["nome"];
+                        end_referencia = pedido.cliente.endereco.bairro["ponto_referencia"];
                     }
                 }
 

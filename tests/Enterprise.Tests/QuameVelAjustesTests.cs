@@ -41,14 +41,14 @@ namespace Enterprise.Tests
                 Campo<ColoredTextBox>(dialogo, "txtMerchant").Text = Loja;
                 Campo<ColoredTextBox>(dialogo, "txtNome").Text = "PIZZARIA 011";
             }));
-            int validacoes = 0;   // leaving the store field validates it once
+            int validacoes = 0, aoSair = 0;   // leaving the store field validates it once
             dialogo.Invoke(new MethodInvoker(() => { Campo<ColoredTextBox>(dialogo, "txtLoja").Validating += (s, e) => validacoes++; Campo<ColoredTextBox>(dialogo, "txtLoja").Controls[0].Focus(); }));
             dialogo.Invoke(new MethodInvoker(() => Campo<ColoredTextBox>(dialogo, "txtMerchant").Controls[0].Focus()));
-            Esperar(() => (int)dialogo.Invoke(new System.Func<int>(() => validacoes)) > 0);
+            Esperar(() => (aoSair = (int)dialogo.Invoke(new System.Func<int>(() => validacoes))) > 0);
             Clicar(dialogo, "btnVincular");
 
             Esperar(() => Ler(() => Campo<DataGridView>(ajustes, "agvRemover").Rows.Count) == 1);
-            Assert.Equal(1, validacoes);
+            Assert.Equal(1, aoSair);
             Assert.Equal("PIZZARIA 011", Ler(() => Campo<DataGridView>(ajustes, "agvRemover").Rows[0].Cells[0].Value));
             Assert.Equal((string)salvo["authorizationCodeVerifier"],
                 Consultar<string>("SELECT Verifier FROM lojaifood WHERE Terminal = @Terminal AND AuthCode = @AuthCode AND MerchantId = @Loja", new { Terminal, AuthCode, Loja }));
